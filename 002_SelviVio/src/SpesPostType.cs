@@ -1,0 +1,12 @@
+namespace SelviVio {
+	/// <summary>
+	/// ukjent is first, so 0 or an unset value reads as unknown.
+	/// </summary>
+	public enum SpesPostType {
+		ukjent,
+		startpost,
+		vare,
+		time,
+		avsnitt
+	}
+}

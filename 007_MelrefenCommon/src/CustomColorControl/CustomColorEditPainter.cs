@@ -1,0 +1,11 @@
+using DevExpress.XtraEditors.Drawing;
+
+namespace Melrefen.Common.CustomColorControl
+{
+    public class CustomColorEditPainter : ColorEditPainter
+    {
+        public CustomColorEditPainter()
+        {
+        }
+    }
+}

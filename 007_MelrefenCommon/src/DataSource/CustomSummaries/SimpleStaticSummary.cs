@@ -1,0 +1,48 @@
+namespace Melrefen.Common.DataSource.CustomSummaries {
+    /// <summary>
+    /// Shows a fixed number through a format string, ignoring the rows. Add and Reset are no-ops.
+    /// </summary>
+    public class SimpleStaticSummary : ICustomSummary {
+        private string m_FormatString;
+
+        #region Constructors
+
+        public SimpleStaticSummary(string formatString) {
+            m_FormatString = formatString;
+        }
+
+        #endregion
+
+        #region public properties
+
+        public double FixedValue {
+            get;
+            set;
+        }
+
+        #endregion
+
+        #region ICustomSummary Members
+
+        public void Add(IBrowseDataSourceItem item) {
+        }
+
+        public void Reset() {
+        }
+
+        /// <summary>
+        /// Return value should be of the same type as the cell value that has the custom summary
+        /// </summary>
+        /// <returns></returns>
+        public object Result() {
+            // A null or empty format gives a null result instead of an empty string. The format
+            // must reference {0} to show FixedValue.
+            if (!string.IsNullOrEmpty(m_FormatString)) {
+                return string.Format(m_FormatString, FixedValue);
+            }
+            return null;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Melrefen.Common.ErrorHandling
+{
+    public abstract class CustomNullReferenceExceptionBase : NullReferenceException
+    {
+        public CustomNullReferenceExceptionBase(string message, Exception innerException) : base(message, innerException) { }
+        public int BrowseTableID { get; set; }
+        public string Type { get; set; }
+        public int Tag { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Melrefen.Common.ErrorHandling.Logging
+{
+    public class Type
+    {
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,25 @@
+namespace Melrefen.Common.Import.Bilagsregistrering
+{
+    public class KundeData
+    {
+        public int KundeNr { get; set; }
+
+        public string KundeNavn { get; set; }
+
+        public string Addresse1 { get; set; }
+
+        public string Addresse2 { get; set; }
+
+        public string PostNr { get; set; }
+
+        public string PostSted { get; set; }
+
+        public string Land { get; set; }
+
+        public string telefonNr { get; set; }
+
+        public string FaxNr { get; set; }
+
+        public string valuta { get; set; }
+    }
+}
