@@ -137,7 +137,7 @@ namespace SelviVio
                 Notat notat = obj as Notat;
                 if (notat != null)
                 {
-                    if (notat.notatType == NotatTypeEnum.Standard)
+                    if (notat.notatType == NotatType.notat)
                     {
                         this.Notat = notat;
                     }

@@ -149,7 +149,7 @@ namespace SelviVio
 	            if (String.IsNullOrEmpty(FtpBestilling.UserId) || String.IsNullOrEmpty(FtpBestilling.Password))
                     return false;
 
-	            if (FtpBestilling.FilFormat == BestillingFilFormat.Ukjent)
+	            if (FtpBestilling.FilFormat == BestillingFilFormat.IkkeValgt)
                     return false;
 
                 return true;

@@ -1,0 +1,10 @@
+namespace SelviVio
+{
+    public enum FilterCompareResult
+    {
+        equal,
+        less,
+        greater,
+        uncomparable
+    }
+}

@@ -1,0 +1,9 @@
+namespace SelviVio
+{
+    public enum FilterResult
+    {
+        passed,
+        rejected,
+        unknown
+    }
+}

@@ -1,0 +1,8 @@
+namespace SelviVio
+{
+    public enum HenvendelseStatus
+    {
+        Aktiv,
+        Avsluttet
+    }
+}

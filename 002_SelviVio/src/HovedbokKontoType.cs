@@ -1,0 +1,10 @@
+namespace SelviVio
+{
+    public enum HovedbokKontoType
+    {
+        Kostnad,
+        Inntekt,
+        Eiendeler,
+        GjeldEgenkapital
+    }
+}

@@ -1,0 +1,7 @@
+namespace SelviVio
+{
+    public interface IConnectableObject
+    {
+        void ConnectObject(MelrefenObject obj, int connectParm);
+    }
+}

@@ -1,0 +1,7 @@
+namespace SelviVio
+{
+    public interface IFilterTester
+    {
+        FilterResult Test(IValueSource target, OperatorFilter filter);
+    }
+}

@@ -1,0 +1,6 @@
+namespace SelviVio
+{
+    public enum JobbType
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace SelviVio
+{
+    public enum NotatType
+    {
+        notat,
+        ordre = notat,
+        intern,
+        service
+    }
+}

@@ -1,0 +1,8 @@
+namespace SelviVio
+{
+    public enum OrdreType
+    {
+        Orders,
+        Service
+    }
+}
