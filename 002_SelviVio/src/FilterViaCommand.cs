@@ -165,14 +165,14 @@ namespace SelviVio
                 TypeId Type,
                 BaseFilter Filter = null,
                 uint[] FieldList = null,
-                ExtraReadParams Params = null,
+                ExtraReadParams params_ = null,
                 int MaxAntall = 0,
                 SortOptionCollection SortOptions = null)
         {
             this.Type = Type;
             this.Filter = Filter;
             this.Fieldlist = FieldList;
-            this.Params = Params;
+            this.Params = params_;
             this.MaxAntall = MaxAntall;
             this.SortOptions = SortOptions;
         }

@@ -206,7 +206,8 @@ namespace SelviVio
         WebApiEksternId = 9,
         MelrefenStemplingKort = 10, //Av historiske årsaker blandes stempelpinnen og stempelkortnummeret (de får da samme verdi)
         MelrefenStemplingPin = 11,
-        InkassoCaseNumber = 12
+        InkassoCaseNumber = 12,
+        Generell = Ïngen
     }
 
     /// <summary>

@@ -48,6 +48,8 @@ namespace SelviVio
             }
         }
 
+        public static TypeId TypeId => TypeId.RegnskapsOppsett;
+
         /// <summary>
         /// Return the identifier for this object.
         /// </summary>

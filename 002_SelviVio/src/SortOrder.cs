@@ -5,5 +5,6 @@ namespace SelviVio {
     public enum SortOrder {
         Ascending = 0,
         Descending = 1,
+        DESCENDING = Descending,
     }
 }

@@ -7,6 +7,8 @@ namespace SelviVio {
 		startpost,
 		vare,
 		time,
-		avsnitt
+		avsnitt,
+		Vare = vare,
+		Kalkyleort = vare
 	}
 }

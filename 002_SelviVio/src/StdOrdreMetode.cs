@@ -42,6 +42,7 @@ namespace SelviVio
     {
         #region Overrides
         public override TypeId Type { get { return TypeId.StdOrdreMetode; } }
+        public static TypeId TypeId => TypeId.StdOrdreMetode;
         /// <summary>
         /// The id comes from the string given to the constructor and cannot be changed later.
         /// </summary>

@@ -97,7 +97,21 @@ namespace SelviVio {
 		PosHardwareConfig = 1042,
 		EditBufferCacheItem = 1043,
 		ServiceSelectorConfig = 1044,
-		SolvaliaVare = 1045
+		SolvaliaVare = 1045,
+
+		// Andre skrivemåter av de samme verdiene
+		ORDRE = Ordre,
+		ORDRE_TIMEREG = OrdreTimereg,
+		SJKLSTEMAL = SjekklisteMal,
+		SMTP_CFG = SmtpConfig,
+		STDTXT = StdTekst,
+		TimeKategori = Timekategori,
+		WebMaterialreg = WebMaterialReg,
+		Medarbeider = Medarb,
+		Eksternreferanse = EksternReferanse,
+		Boligmappa = BoligmappaConfig,
+		AzureDevopsConfig = AzureDevops,
+		AkkordKategori = Akkordkategori
 
 	}
 }
