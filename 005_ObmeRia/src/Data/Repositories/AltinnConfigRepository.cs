@@ -2,9 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using ObmeRia.Data.Interfaces;
-using ObmeRia.Repositories.Interfaces;
 using SelviVio;
-using SelviVio.BaseTypes;
 
 namespace ObmeRia.Data.Repositories
 {
@@ -18,6 +16,11 @@ namespace ObmeRia.Data.Repositories
         protected override TypeId TypeId
         {
             get { return TypeId.AltinnConfig; }
+        }
+
+        protected override MelrefenObjectId CreateObjectId(object id)
+        {
+            return AltinnConfigId.Create();
         }
 
         protected override ExtraReadParams DefaultReadParams

@@ -1,7 +1,6 @@
 using ObmeRia.Data.DataAccess;
 using ObmeRia.Data.Interfaces;
 using SelviVio;
-using ObmeRia.Data.DataClasses;
 using System.Security.Cryptography;
 using System;
 using System.Threading.Tasks;

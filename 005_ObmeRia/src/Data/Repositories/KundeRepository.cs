@@ -19,6 +19,11 @@ namespace ObmeRia.Data.Repositories
 
         protected override TypeId TypeId => TypeId.Kunde;
 
+        protected override MelrefenObjectId CreateObjectId(object id)
+        {
+            return KundeId.Create((int)id);
+        }
+
         protected override ExtraReadParams DefaultReadParams => new KundeReadParams { LesKontaktpersoner = false };
         protected override ExtraSaveParams DefaultSaveParams => new KundeSaveParams
         {
@@ -191,6 +196,11 @@ namespace ObmeRia.Data.Repositories
             };
             var result = await _dataAccess.FetchObjectsByReadCommandsAsync(readCommands);
             return result.OfType<Ordre>();
+        }
+
+        public async Task<Kunde> UpdateCustomer(Kunde kunde)
+        {
+            return await SaveAsync(kunde).ConfigureAwait(false);
         }
     }
 }

@@ -121,5 +121,10 @@ namespace ObmeRia.Data.Repositories
 
             return (await _dataAccess.FetchObjectsByReadCommandsAsync(readCommands)).OfType<Medarbeider>();
         }
+
+        public async Task<Medarbeider> UpdateMedarbeider(Medarbeider medarb)
+        {
+            return await SaveAsync(medarb).ConfigureAwait(false);
+        }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using ObmeRia.Data.Interfaces;
-using ObmeRia.Repositories.Interfaces;
 using SelviVio;
 
 namespace ObmeRia.Data.Repositories
@@ -17,6 +16,12 @@ namespace ObmeRia.Data.Repositories
         protected override TypeId TypeId
         {
             get { return TypeId.Notat; }
+        }
+
+        protected override MelrefenObjectId CreateObjectId(object id)
+        {
+            // Lookup by id is not supported; always throws.
+            throw new System.NotSupportedException();
         }
 
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using ObmeRia.Data.Interfaces;
-using ObmeRia.Repositories.Interfaces;
 using SelviVio;
 
 namespace ObmeRia.Data.Repositories

@@ -16,6 +16,11 @@ namespace ObmeRia.Data.Repositories
 
         protected override TypeId TypeId => TypeId.StdOrdreMetode;
 
+        protected override MelrefenObjectId CreateObjectId(object id)
+        {
+            return StdOrdreMetodeId.Create((string)id);
+        }
+
         public async Task<IEnumerable<StdOrdreMetode>> GetOrdreMetoderAsync()
         {
             var readCommands = new ReadCommandCollection {

@@ -301,7 +301,7 @@ namespace ObmeRia.Data.Repositories
         /// <returns>The saved job</returns>
         public async Task<Jobb> SaveJobb(Jobb jobb)
         {
-            return await _dataAccess.SaveOneObjectAsync(jobb);
+            return await new DataAccess<Jobb>(_dataAccess.clientPool).SaveOneObjectAsync(jobb);
         }
     }
 }

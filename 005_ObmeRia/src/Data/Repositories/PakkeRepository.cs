@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using ObmeRia.Data.DataAccess;
 using ObmeRia.Data.Interfaces;
-using ObmeRia.Repositories.Interfaces;
 using SelviVio;
 
 namespace ObmeRia.Data.Repositories
@@ -22,6 +21,12 @@ namespace ObmeRia.Data.Repositories
         protected override TypeId TypeId
         {
             get { return TypeId.Pakke; }
+        }
+
+        protected override MelrefenObjectId CreateObjectId(object id)
+        {
+            // Lookup by id is not supported; always throws.
+            throw new System.NotSupportedException();
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using ObmeRia.Data.DataAccess;
 using ObmeRia.Data.Interfaces;
 using SelviVio;
-using SelviVio.Datasource;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

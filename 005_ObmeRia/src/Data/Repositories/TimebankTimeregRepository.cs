@@ -20,6 +20,12 @@ namespace ObmeRia.Data.Repositories
 
         protected override TypeId TypeId => TypeId.TimebankTimereg;
 
+        protected override MelrefenObjectId CreateObjectId(object id)
+        {
+            // Lookup by id is not supported; always throws.
+            throw new System.NotSupportedException();
+        }
+
         /// <summary>
         /// A new params object is built on every read, so a caller changing it cannot alter later
         /// reads; only external references are loaded, while category, customer and order are left

@@ -19,6 +19,13 @@ namespace ObmeRia.Data.Repositories
         public VareRepository(IDataAccess<Vare> dataAccess) : base(dataAccess) { }
 
         protected override TypeId TypeId => TypeId.Vare;
+
+        protected override MelrefenObjectId CreateObjectId(object id)
+        {
+            // Lookup by id is not supported; always throws.
+            throw new System.NotSupportedException();
+        }
+
         /// <summary>
         /// Stock information is never loaded by the default reads, which keeps product fetches
         /// smaller.

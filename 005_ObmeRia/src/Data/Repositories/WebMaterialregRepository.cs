@@ -20,6 +20,11 @@ namespace ObmeRia.Data.Repositories
 
         protected override TypeId TypeId => TypeId.WebMaterialreg;
 
+        protected override MelrefenObjectId CreateObjectId(object id)
+        {
+            return MaterialRegistreringId.Create(TypeId, (int)id);
+        }
+
         /// <summary>
         /// Employee, product, order and customer are not loaded with a registration, so only its
         /// own fields are filled.

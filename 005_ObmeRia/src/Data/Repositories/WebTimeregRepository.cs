@@ -24,6 +24,11 @@ namespace ObmeRia.Data.Repositories
 
         protected override TypeId TypeId => TypeId.WebTimereg;
 
+        protected override MelrefenObjectId CreateObjectId(object id)
+        {
+            return TimeRegistreringId.Create(TypeId, (int)id);
+        }
+
         /// <summary>
         /// Time category, external references and customer are loaded with each registration; order
         /// is not set here, so it keeps whatever default the params type has.
