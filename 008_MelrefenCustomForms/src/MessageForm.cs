@@ -5,7 +5,6 @@ using System.Drawing;
 
 using System.Text;
 using System.Windows.Forms;
-using Melrefen.Common.Forms;
 
 namespace Melrefen.CustomForms
 {

@@ -7,9 +7,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Net;
 using System.Net.Security;
 using System.Runtime.CompilerServices;
-using Melrefen.Common.Interfaces;
-using Melrefen.Common.Enums;
-using Melrefen.Common.Extensions;
 using System.Text.RegularExpressions;
 
 namespace Melrefen.CustomForms

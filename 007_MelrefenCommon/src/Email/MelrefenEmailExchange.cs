@@ -19,7 +19,7 @@ namespace Melrefen.Common.Email
         public bool Send(IEmailMessage message)
         {
             ExchangeService service = new ExchangeService();
-            EmailMessage email = new EmailMessage(service);
+            Microsoft.Exchange.WebServices.Data.EmailMessage email = new Microsoft.Exchange.WebServices.Data.EmailMessage(service);
 
             email.ToRecipients.Add(new EmailAddress() { Address = "recipient@mail.example", Name = "Test Recipient" });
             email.Send();

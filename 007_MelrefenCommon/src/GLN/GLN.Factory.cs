@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Mail;
+using SelviVio.GLN;
 
 namespace Melrefen.Common.GLN
 {

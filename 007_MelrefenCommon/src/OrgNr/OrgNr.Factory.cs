@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Mail;
+using SelviVio.OrgNr;
 
 namespace Melrefen.Common.OrgNr {
     public static class Factory {

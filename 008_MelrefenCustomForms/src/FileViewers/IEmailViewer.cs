@@ -1,7 +1,6 @@
 using Melrefen.Common.Formats.OutlookMsg;
 using Melrefen.CustomForms.UserControls.MelrefenEmail;
 using Melrefen.Common.Email;
-using Melrefen.Common.Data;
 
 namespace Melrefen.CustomForms.FileViewers {
     /// <summary>

@@ -6,7 +6,7 @@ using System.IO;
 using System.Net.Mail;
 using System.Windows.Forms;
 using Melrefen.Common.Formats.OutlookMsg.Internals;
-using MessageStorage = Melrefen.Common.Formats.OutlookMsg.Internals.Message.Storage;
+using MessageStorage = MsgReader.Outlook.Storage;
 
 namespace Melrefen.Common.Formats.OutlookMsg {
     /// <summary>
@@ -220,9 +220,9 @@ namespace Melrefen.Common.Formats.OutlookMsg {
         /// </summary>
         public DateTime? GetTime() {
             if (!m_Message.SentOn.HasValue) {
-                return m_Message.ReceivedOn;
+                return m_Message.ReceivedOn?.LocalDateTime;
             }
-            return m_Message.SentOn;
+            return m_Message.SentOn?.LocalDateTime;
         }
 
         public string GetSubject() {

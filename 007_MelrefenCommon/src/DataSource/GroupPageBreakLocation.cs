@@ -1,0 +1,9 @@
+namespace Melrefen.Common.DataSource
+{
+    public enum GroupPageBreakLocation
+    {
+        None,
+        Header,
+        Footer
+    }
+}

@@ -1,0 +1,10 @@
+namespace Melrefen.Common.DataSource
+{
+    public enum GroupSummaryLocation
+    {
+        None,
+        Footer,
+        Header,
+        Both
+    }
+}

@@ -1,0 +1,9 @@
+namespace Melrefen.Common.DataSource
+{
+    public interface ICustomSummary
+    {
+        void Reset();
+        void Add(IBrowseDataSourceItem item);
+        object Result();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Melrefen.Common.ErrorHandling.Logging
+{
+    public interface ISessionLogging
+    {
+        void CreateSessionInfo();
+        bool PostSession();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Melrefen.Common.ErrorHandling.Logging
+{
+    public interface IStackTraceSendLog
+    {
+        bool PostStackTrace(StackTraceInfo stacktraceInfo);
+        bool PostSession(SessionInfo sessionInfo);
+    }
+}

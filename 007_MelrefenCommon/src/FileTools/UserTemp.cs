@@ -1,0 +1,6 @@
+namespace Melrefen.Common.FileTools
+{
+    public class UserTemp : Melrefen.Common.UserTemp
+    {
+    }
+}

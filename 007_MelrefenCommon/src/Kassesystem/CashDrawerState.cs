@@ -1,0 +1,8 @@
+namespace Melrefen.Common.Kassesystem
+{
+    public enum CashDrawerState
+    {
+        Open,
+        Closed
+    }
+}

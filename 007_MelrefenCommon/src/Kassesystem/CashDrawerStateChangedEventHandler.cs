@@ -1,0 +1,4 @@
+namespace Melrefen.Common.Kassesystem
+{
+    public delegate void CashDrawerStateChangedEventHandler(object sender, CashDrawerStateChangedEventArgs e);
+}

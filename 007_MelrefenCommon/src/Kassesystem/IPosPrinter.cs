@@ -1,0 +1,6 @@
+namespace Melrefen.Common.Kassesystem
+{
+    public interface IPosPrinter
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Melrefen.Common.PaymentTerminal {
+    public enum RequestCommand {
+        Purchase,
+        Refund,
+        Cancel,
+    }
+}

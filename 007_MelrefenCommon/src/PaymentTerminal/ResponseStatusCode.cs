@@ -1,0 +1,7 @@
+namespace Melrefen.Common.PaymentTerminal {
+    public enum ResponseStatusCode {
+        Ok,
+        Declined,
+        Error,
+    }
+}
