@@ -299,7 +299,7 @@ namespace Melrefen.ExternalServices.BoligmappaApi
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    [System.ServiceModel.MessageContractAttribute(WrapperName = "Add Job", WrapperNamespace = "http://webservice.boligmappa.no/BoligmappaApi.asmx", IsWrapped = true)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName = "AddJob", WrapperNamespace = "http://webservice.boligmappa.no/BoligmappaApi.asmx", IsWrapped = true)]
     public class AddJob
     {
         

@@ -1,0 +1,6 @@
+namespace Melrefen.ExternalServices.BoligmappaApi
+{
+    public class EditApartmentTagInput
+    {
+    }
+}
