@@ -82,9 +82,7 @@ namespace ObmeRia.Helpers.Ftp
             {
                 System.IO.Directory.CreateDirectory(filepath);
             }
-            // OpenWrite does not truncate, so a longer existing local file keeps its trailing
-            // bytes.
-            Stream fileStream = File.OpenWrite(localFile);
+            Stream fileStream = File.Create(localFile);
             Client.DownloadFile(remoteFile, fileStream);
             fileStream.Dispose();
 

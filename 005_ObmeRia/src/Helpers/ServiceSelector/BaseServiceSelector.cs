@@ -12,7 +12,8 @@ namespace ObmeRia.Helpers.ServiceSelector
         #region Fields
         protected IParameters parameters;
         protected ServiceType serviceType;
-        private readonly string baseUrl = "http://serviceselector.example/ServiceSelector.php";
+        // appSettings "ServiceSelectorUrl" in the config file points the selector at another server.
+        private readonly string baseUrl = System.Configuration.ConfigurationManager.AppSettings["ServiceSelectorUrl"] ?? "http://serviceselector.example/ServiceSelector.php";
         protected static Dictionary<Tuple<ServiceType, RequestType>, bool> versionLocked = new Dictionary<Tuple<ServiceType, RequestType>, bool>();
         protected static Dictionary<Tuple<ServiceType, RequestType>, string> fetchedVersion = new Dictionary<Tuple<ServiceType, RequestType>, string>();
         #endregion
