@@ -1,0 +1,154 @@
+// Stand-in for the DevExpress.XtraCharts namespace.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Utils;
+
+namespace DevExpress.XtraCharts
+{
+    public enum ViewType
+    {
+        Bar,
+        Line,
+        Pie
+    }
+
+    public enum LegendMarkerMode
+    {
+        Marker,
+        CheckBox,
+        CheckBoxAndMarker,
+        None
+    }
+
+    public class Legend
+    {
+        public LegendMarkerMode MarkerMode { get; set; }
+        public DefaultBoolean Visibility { get; set; } = DefaultBoolean.Default;
+    }
+
+    public class SeriesPoint
+    {
+        public SeriesPoint(object argument, params double[] values)
+        {
+            Argument = argument;
+            Values = values;
+        }
+
+        public object Argument { get; set; }
+        public double[] Values { get; set; }
+    }
+
+    public class SeriesPointCollection : Collection<SeriesPoint>
+    {
+    }
+
+    public class SeriesLabel
+    {
+        public string TextPattern { get; set; }
+    }
+
+    public class Series
+    {
+        public Series(string name, ViewType view)
+        {
+            Name = name;
+            View = view;
+        }
+
+        public string Name { get; set; }
+        public ViewType View { get; set; }
+        public SeriesPointCollection Points { get; } = new SeriesPointCollection();
+        public string CrosshairLabelPattern { get; set; }
+        public SeriesLabel Label { get; } = new SeriesLabel();
+        public DefaultBoolean LabelsVisibility { get; set; } = DefaultBoolean.Default;
+        public bool Visible { get; set; } = true;
+    }
+
+    public class SeriesCollection : Collection<Series>
+    {
+    }
+
+    public class ChartTitle
+    {
+        public string Text { get; set; }
+    }
+
+    public class ChartTitleCollection : Collection<ChartTitle>
+    {
+    }
+
+    /// <summary>Draws the titles, then the visible series (bars, lines or a pie from the first value of each point), then the legend.</summary>
+    public class ChartControl : Control
+    {
+        private static readonly Color[] palette = { Color.SteelBlue, Color.IndianRed, Color.SeaGreen, Color.Goldenrod, Color.MediumPurple, Color.Gray };
+
+        public ChartControl()
+        {
+            DoubleBuffered = true;
+            BackColor = Color.White;
+        }
+
+        public Legend Legend { get; } = new Legend();
+        public SeriesCollection Series { get; } = new SeriesCollection();
+        public ChartTitleCollection Titles { get; } = new ChartTitleCollection();
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            Graphics g = e.Graphics;
+            int y = 4;
+            foreach (ChartTitle title in Titles)
+            {
+                g.DrawString(title.Text, Font, Brushes.Black, 4, y);
+                y += Font.Height + 2;
+            }
+            List<Series> shown = Series.Where(s => s.Visible).ToList();
+            bool legend = Legend.Visibility != DefaultBoolean.False && shown.Count > 0;
+            Rectangle area = new Rectangle(10, y + 4, Width - (legend ? 130 : 20), Height - y - 14);
+            if (area.Width < 10 || area.Height < 10) return;
+            double max = Math.Max(1, shown.SelectMany(s => s.Points).Select(p => p.Values.FirstOrDefault()).DefaultIfEmpty(0).Max());
+            for (int n = 0; n < shown.Count; n++)
+            {
+                Series s = shown[n];
+                Brush brush = new SolidBrush(palette[n % palette.Length]);
+                int count = s.Points.Count;
+                if (s.View == ViewType.Pie)
+                {
+                    double sum = s.Points.Sum(p => p.Values.FirstOrDefault());
+                    float angle = 0;
+                    int d = Math.Min(area.Width, area.Height);
+                    for (int i = 0; i < count && sum > 0; i++)
+                    {
+                        float sweep = (float)(360 * s.Points[i].Values.FirstOrDefault() / sum);
+                        g.FillPie(new SolidBrush(palette[i % palette.Length]), area.X, area.Y, d, d, angle, sweep);
+                        angle += sweep;
+                    }
+                    continue;
+                }
+                PointF[] line = new PointF[count];
+                for (int i = 0; i < count; i++)
+                {
+                    float slot = area.Width / (float)count;
+                    float h = (float)(area.Height * s.Points[i].Values.FirstOrDefault() / max);
+                    if (s.View == ViewType.Bar)
+                        g.FillRectangle(brush, area.X + i * slot + n * slot / shown.Count, area.Bottom - h, slot / shown.Count - 2, h);
+                    line[i] = new PointF(area.X + i * slot + slot / 2, area.Bottom - h);
+                }
+                if (s.View == ViewType.Line && count > 1)
+                    g.DrawLines(new Pen(brush, 2), line);
+            }
+            if (legend)
+            {
+                for (int n = 0; n < shown.Count; n++)
+                {
+                    g.FillRectangle(new SolidBrush(palette[n % palette.Length]), area.Right + 10, area.Y + n * 18, 12, 12);
+                    g.DrawString(shown[n].Name, Font, Brushes.Black, area.Right + 26, area.Y + n * 18);
+                }
+            }
+        }
+    }
+}
