@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 
+using Melrefen.Common.Formats.EHF.Schemas.Schema.UBL_2;
+
 namespace Melrefen.Common.Formats.EHF
 {
 	/// <summary>
@@ -353,7 +355,7 @@ namespace Melrefen.Common.Formats.EHF
 				{
 					if (matchingLine.AllowanceCharge != null && matchingLine.AllowanceCharge.Length != 0)
 					{
-						matchingLine.AllowanceCharge[0].ChargeIndicator.Value = allowanceAmount < decimal.One;
+						matchingLine.AllowanceCharge[0].ChargeIndicator.Value = allowanceAmount > decimal.Zero;
 						matchingLine.AllowanceCharge[0].Amount.Value = decimal.Round(System.Math.Abs(allowanceAmount), 2,
 							MidpointRounding.AwayFromZero);
 					}

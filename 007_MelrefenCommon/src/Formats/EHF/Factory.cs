@@ -4,6 +4,7 @@ using System.Linq;
 
 using Melrefen.Common.Codes;
 using Melrefen.Common.OrgNr;
+using SelviVio.OrgNr;
 using Melrefen.Common.Formats.EHF.Schemas.Schema.UBL_2;
 
 namespace Melrefen.Common.Formats.EHF
@@ -331,7 +332,7 @@ namespace Melrefen.Common.Formats.EHF
 				default:
 					// The message includes the alphanumerical form of the number so the failing
 					// input can be identified.
-					throw new ArgumentException("Klarer ikke avlede nasjonalitet fra gitt organisasjonsnummer: " + orgnr.GetAsAlphaNumerical());
+					throw new ArgumentException("Klarer ikke avlede nasjonalitet fra gitt organisasjonsnummer: " + orgnr?.GetAsAlphaNumerical());
 			}
 
 			return CreateEndpointID(orgnr, scheme);
