@@ -94,7 +94,7 @@ namespace Melrefen.Common.Kassesystem
 
         public void OnCashDrawerStateChanged(object sender, CashDrawerStateChangedEventArgs e)
         {
-            if (e.NewState == CashDrawerState.Closed)
+            if (e.NewState == CashDrawerState.Open)
             {
                 // A state change while a transaction is in the Finalizing stage logs the finalize
                 // variant and moves the journal stage to Closed.

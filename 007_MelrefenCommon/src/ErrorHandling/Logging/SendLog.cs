@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Net;
 using System.Text;
 using Melrefen.Common.ExtendedClasses;
@@ -20,6 +21,13 @@ namespace Melrefen.Common.ErrorHandling.Logging
 
         public SendLog()
         {
+            // appSettings "LogServer" in the config file points the logs at another server.
+            string logServer = ConfigurationManager.AppSettings["LogServer"];
+            if (!string.IsNullOrEmpty(logServer))
+            {
+                stacktraceAdress = logServer + "/error";
+                sessionAdress = logServer + "/sessions";
+            }
         }
 
         public bool PostStackTrace(StackTraceInfo stacktraceInfo)
@@ -62,7 +70,8 @@ namespace Melrefen.Common.ErrorHandling.Logging
 
         private void UploadAsync(string uri, string data)
         {
-            WebClient client = CreateWebClient();
+            WebClientExtended client = CreateWebClient();
+            client.Timeout = timeOut;
             client.UploadStringAsync(new Uri(uri), "POST", data);
         }
 

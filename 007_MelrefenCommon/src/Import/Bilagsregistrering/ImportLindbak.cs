@@ -97,7 +97,7 @@ namespace Melrefen.Common.Import.Bilagsregistrering
                 int.TryParse(values[9], out KreditKontoNr);
 
                 double BruttoBelop;
-                double.TryParse(values[11], NumberStyles.AllowDecimalPoint, CultureInfo.GetCultureInfo("en-US"), out BruttoBelop);
+                double.TryParse(values[11], NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign, CultureInfo.GetCultureInfo("en-US"), out BruttoBelop);
 
                 int InvoNr;
                 int.TryParse(values[12], out InvoNr);

@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Melrefen.Common.Email;
+using NetOffice.OutlookApi.Enums;
+using Xunit;
+using Exchange = Microsoft.Exchange.WebServices.Data;
+
+namespace Melrefen.Tests.CommonTests
+{
+    public class EmailTests
+    {
+        static EmailMessage LagMelding(string emne)
+        {
+            var melding = new EmailMessage { Subject = emne, Body = "<p>Se vedlegg</p>" };
+            melding.ToRecipients.Add("kunde@eksempel.no");
+            return melding;
+        }
+
+        [Fact]
+        public void Smtp_sender_epost_med_vedlegg()
+        {
+            using (var smtp = new Loopback("-m aiosmtpd -n -l localhost:{0} -c aiosmtpd.handlers.Mailbox {1}/maildir"))
+            {
+                string vedlegg = Path.Combine(smtp.Folder, "tilbud.txt");
+                File.WriteAllText(vedlegg, "Tilbud 4711");
+                var melding = LagMelding("Tilbud");
+                melding.CcRecipients.Add("leder@eksempel.no");
+                melding.Attachments.Add(vedlegg);
+                var service = new EmailServiceSmtp(new SmtpSettings { Host = "localhost", Port = smtp.Port, Username = "post", Password = "hemmelig", From = "post@eksempel.no" });
+                bool sendt = false;
+                service.MessageSent += (s, e) => sendt = true;
+
+                Assert.True(service.Send(melding));
+
+                Assert.True(sendt);
+                string mottatt = File.ReadAllText(Directory.GetFiles(Path.Combine(smtp.Folder, "maildir", "new")).Single());
+                Assert.Contains("From: post@eksempel.no", mottatt);
+                Assert.Contains("To: kunde@eksempel.no", mottatt);
+                Assert.Contains("Cc: leder@eksempel.no", mottatt);
+                Assert.Contains("Subject: Tilbud", mottatt);
+                Assert.Contains("text/html", mottatt);
+                Assert.Contains("tilbud.txt", mottatt);
+                Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("Tilbud 4711")), mottatt);
+            }
+        }
+
+        [Fact]
+        public void Smtp_uten_avsender_gir_konfigurasjonsfeil()
+        {
+            var service = new EmailServiceSmtp(new SmtpSettings { Host = "localhost", Port = 1, From = "" });
+
+            Assert.Contains("manglende innstillinger", Assert.Throws<EmailConfigurationException>(() => service.Send(LagMelding("Tilbud"))).Message);
+        }
+
+        [Fact]
+        public void Outlook_legger_sendt_epost_i_egen_mappe_under_sendte()
+        {
+            Assert.True(new EmailServiceOutlook().Send(LagMelding("Ordrebekreftelse 1")));
+            Assert.True(new EmailServiceOutlook().Send(LagMelding("Ordrebekreftelse 2")));
+
+            var sendte = new NetOffice.OutlookApi.Application().Session.GetDefaultFolder(OlDefaultFolders.olFolderSentMail);
+            var mappe = sendte.Folders.Single(f => f.Name == "Sendt fra Melrefen");
+            var siste = mappe.Items.Last();
+            Assert.Equal("Ordrebekreftelse 2", siste.Subject);
+            Assert.Equal(";kunde@eksempel.no", siste.To);
+            Assert.Equal("<p>Se vedlegg</p>", siste.HTMLBody);
+        }
+
+        [Fact]
+        public void Exchange_sender_gjennom_tjenesten()
+        {
+            Assert.True(new MelrefenEmailExchange().Send(LagMelding("Test")));
+
+            Assert.Equal("recipient@mail.example", Exchange.ExchangeService.SentItems.Last().ToRecipients.Single().Address);
+        }
+    }
+}
