@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using Melrefen.Common.Integration.AzureDevops;
 using Newtonsoft.Json.Linq;
+using Melrefen.Tests.ObmeRiaTests;
 using Xunit;
 
 namespace Melrefen.Tests.CommonTests
@@ -45,7 +46,8 @@ namespace Melrefen.Tests.CommonTests
         [InlineData("", 0, "Feil ved sending av henvendelse til Azure Devops")]
         public void Work_item_opprettes_og_id_returneres(string tittel, int id, string meldingsboks)
         {
-            using (var tjeneste = new Loopback("{2}/stubs/AzureDevOps/azure_devops_service.py {0} {1}"))
+            string mappe = Tjener.NyMappe();
+            using (var tjeneste = new Tjener("/usr/bin/python3", port => Tjener.Rot("stubs/AzureDevOps/azure_devops_service.py") + " " + port + " " + mappe))
             {
                 var henvendelse = new Henvendelse
                 {
@@ -58,7 +60,7 @@ namespace Melrefen.Tests.CommonTests
                 Assert.Equal(meldingsboks, vist);
                 if (id > 0)
                 {
-                    var lagret = JObject.Parse(File.ReadAllText(Path.Combine(tjeneste.Folder, id + ".json")));
+                    var lagret = JObject.Parse(File.ReadAllText(Path.Combine(mappe, id + ".json")));
                     Assert.Equal(tittel, (string)lagret["fields"]["System.Title"]);
                     Assert.Equal("Fra kunde 100", (string)lagret["fields"]["System.Description"]);
                     Assert.Equal("Kundeservice", (string)lagret["fields"]["System.TeamProject"]);

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using Melrefen.Common.Email;
 using NetOffice.OutlookApi.Enums;
+using Melrefen.Tests.ObmeRiaTests;
 using Xunit;
 using Exchange = Microsoft.Exchange.WebServices.Data;
 
@@ -21,9 +22,10 @@ namespace Melrefen.Tests.CommonTests
         [Fact]
         public void Smtp_sender_epost_med_vedlegg()
         {
-            using (var smtp = new Loopback("-m aiosmtpd -n -l localhost:{0} -c aiosmtpd.handlers.Mailbox {1}/maildir"))
+            string mappe = Tjener.NyMappe();
+            using (var smtp = new Tjener("/usr/bin/python3", port => "-m aiosmtpd -n -l localhost:" + port + " -c aiosmtpd.handlers.Mailbox " + mappe + "/maildir"))
             {
-                string vedlegg = Path.Combine(smtp.Folder, "tilbud.txt");
+                string vedlegg = Path.Combine(mappe, "tilbud.txt");
                 File.WriteAllText(vedlegg, "Tilbud 4711");
                 var melding = LagMelding("Tilbud");
                 melding.CcRecipients.Add("leder@eksempel.no");
@@ -35,7 +37,7 @@ namespace Melrefen.Tests.CommonTests
                 Assert.True(service.Send(melding));
 
                 Assert.True(sendt);
-                string mottatt = File.ReadAllText(Directory.GetFiles(Path.Combine(smtp.Folder, "maildir", "new")).Single());
+                string mottatt = File.ReadAllText(Directory.GetFiles(Path.Combine(mappe, "maildir", "new")).Single());
                 Assert.Contains("From: post@eksempel.no", mottatt);
                 Assert.Contains("To: kunde@eksempel.no", mottatt);
                 Assert.Contains("Cc: leder@eksempel.no", mottatt);

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using Melrefen.Common.ErrorHandling.Logging;
 using Newtonsoft.Json.Linq;
+using Melrefen.Tests.ObmeRiaTests;
 using Xunit;
 
 namespace Melrefen.Tests.CommonTests
@@ -63,20 +64,21 @@ namespace Melrefen.Tests.CommonTests
         [Fact]
         public void Feillogg_og_sesjonslogg_postes_til_loggserveren()
         {
-            using (var server = new Loopback("{2}/stubs/LogServer/log_server.py {0} {1}"))
+            string mappe = Tjener.NyMappe();
+            using (var server = new Tjener("/usr/bin/python3", port => Tjener.Rot("stubs/LogServer/log_server.py") + " " + port + " " + mappe))
             {
                 Guid sessionId = Guid.Empty;
                 var postet = MedLoggserver("http://localhost:" + server.Port + "/v1", klient =>
                 {
                     var svar = klient.Post();
                     sessionId = klient.SessionId;
-                    for (int i = 0; i < 50 && Directory.GetFiles(server.Folder).Length < 2; i++)
+                    for (int i = 0; i < 50 && Directory.GetFiles(mappe).Length < 2; i++)
                         Thread.Sleep(100);
                     return svar;
                 });
 
                 Assert.Equal(new[] { true, true }, postet);
-                var filer = Directory.GetFiles(server.Folder).OrderBy(f => f).ToArray();
+                var filer = Directory.GetFiles(mappe).OrderBy(f => f).ToArray();
                 Assert.Equal(new[] { "001-error.json", "002-sessions.json" }, filer.Select(Path.GetFileName));
                 var feil = JObject.Parse(File.ReadAllText(filer[0]));
                 Assert.Equal("Noe gikk galt", (string)feil["ErrorMessage"]);

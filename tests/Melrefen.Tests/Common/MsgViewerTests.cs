@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Melrefen.Common.Formats.OutlookMsg;
+using Melrefen.Tests.ObmeRiaTests;
 using Xunit;
 
 namespace Melrefen.Tests.CommonTests
@@ -17,7 +18,7 @@ namespace Melrefen.Tests.CommonTests
         {
             var viewer = new MsgViewer();
 
-            viewer.Load(Path.Combine(Loopback.Root, "tests", "Melrefen.Tests", "Common", "Melding.msg"));
+            viewer.Load(Tjener.Rot("tests/Melrefen.Tests/Common/Melding.msg"));
 
             Assert.Equal("Tilbud på varmepumpe", viewer.GetSubject());
             Assert.Contains("<p>Hei, her er tilbudet.</p>", viewer.GetBody());
