@@ -17,8 +17,8 @@ namespace Melrefen.Tests.CommonTests
         }
 
         /// <summary>
-        /// Sends the work item and closes the message box it shows, as the user would; gives the
-        /// returned id and the message box's caption.
+        /// Sends the work item and closes the message box it shows on this thread, as the user
+        /// would; gives the returned id and the message box's caption.
         /// </summary>
         static int Send(WorkItemWorker worker, out string tittel)
         {
@@ -29,6 +29,8 @@ namespace Melrefen.Tests.CommonTests
                 {
                     foreach (Form form in Application.OpenForms)
                     {
+                        if (form.InvokeRequired)
+                            continue;
                         funnet = form.Text;
                         form.Close();
                         return;

@@ -64,8 +64,8 @@ namespace Melrefen.Tests.CommonTests
 
             var sendte = new NetOffice.OutlookApi.Application().Session.GetDefaultFolder(OlDefaultFolders.olFolderSentMail);
             var mappe = sendte.Folders.Single(f => f.Name == "Sendt fra Melrefen");
-            var siste = mappe.Items.Last();
-            Assert.Equal("Ordrebekreftelse 2", siste.Subject);
+            Assert.Contains(mappe.Items, i => i.Subject == "Ordrebekreftelse 1");
+            var siste = mappe.Items.Single(i => i.Subject == "Ordrebekreftelse 2");
             Assert.Equal(";kunde@eksempel.no", siste.To);
             Assert.Equal("<p>Se vedlegg</p>", siste.HTMLBody);
         }
