@@ -47,7 +47,7 @@ namespace SelviVio {
 		}
 
 		public override int GetHashCode() {
-			return base.GetHashCode();
+			return Type.GetHashCode();
 		}
 	}
 
@@ -65,13 +65,13 @@ namespace SelviVio {
 		}
 
 		public override int GetHashCode() {
-			return Values.GetHashCode();
+			return Values.GetHashCode() ^ Type.GetHashCode();
 		}
 
 		public override bool Equals(object obj) {
 			var _ooid = obj as MelrefenObjectId<T>;
 			if (_ooid == null) return false;
-			return Values.Equals(_ooid.Values);
+			return Type == _ooid.Type && Values.Equals(_ooid.Values);
 		}
 
 		/// <summary>

@@ -292,8 +292,6 @@ namespace SelviVio
 			int fileSize = (int)fi.Length;
 			
 			await SendInt32Async(fileSize).ConfigureAwait(false);
-			if (fileSize <= 0)
-				return false;
 
 			int numWritten = 0;
 			using (var file = new FileStream(filename, FileMode.Open))
@@ -323,10 +321,9 @@ namespace SelviVio
 
 		public bool SendFile(byte[] fileData)
 		{
-			if (fileData == null || fileData.Length == 0)
-				return false;
-			SendInt32(fileData.Length);
-			_stream.Write(fileData, 0, fileData.Length);
+			SendInt32(fileData == null ? 0 : fileData.Length);
+			if (fileData != null)
+				_stream.Write(fileData, 0, fileData.Length);
 			if (GetMessage() == BigReadResult_ChunkSize)
 				return true;
 			else
@@ -335,10 +332,9 @@ namespace SelviVio
 
 		public async Task<bool> SendFileAsync(byte[] fileData)
 		{
-			if (fileData == null || fileData.Length == 0)
-				return false;
-			await SendInt32Async(fileData.Length).ConfigureAwait(false);
-			await _stream.WriteAsync(fileData, 0, fileData.Length).ConfigureAwait(false);
+			await SendInt32Async(fileData == null ? 0 : fileData.Length).ConfigureAwait(false);
+			if (fileData != null)
+				await _stream.WriteAsync(fileData, 0, fileData.Length).ConfigureAwait(false);
 			if (await GetMessageAsync().ConfigureAwait(false) == BigReadResult_ChunkSize)
 				return true;
 			else
