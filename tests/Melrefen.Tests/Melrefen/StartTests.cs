@@ -1,6 +1,8 @@
 using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
+using Melrefen.Tests.SelviVioTests;
+using SelviVio;
 using Xunit;
 
 namespace Melrefen.Tests.MelrefenTests
@@ -35,16 +37,41 @@ namespace Melrefen.Tests.MelrefenTests
         }
 
         [Fact]
-        public void Uten_server_vises_feilen_og_Main_returnerer()
+        public void Mot_serveren_aapnes_hovedvinduet_tilkoblet()
+        {
+            using (var server = new MelrefenServerProsess())
+            {
+                Assert.Equal(0, Start("127.0.0.1:" + server.Port, out string vindu));
+                Assert.Equal("Melrefen - 127.0.0.1:" + server.Port + " (Melrefen-server " + MelrefenServerVersion.GetVersion() + ")", vindu);
+            }
+        }
+
+        [Theory]
+        [InlineData(null, "Får ikke kontakt med Melrefen-serveren på 127.0.0.1:")]
+        [InlineData("2.0.0.0", "kan ikke brukes mot Melrefen-serveren på 127.0.0.1:")]
+        public void Feil_ved_oppstart_vises_og_Main_returnerer(string serverVersjon, string melding)
+        {
+            MelrefenServerProsess server = serverVersjon != null ? new MelrefenServerProsess(serverVersjon) : null;
+            int port = server?.Port ?? FriPort();
+            try
+            {
+                Assert.Equal(1, Start("127.0.0.1:" + port, out string vindu));
+                Assert.Equal("Melrefen", vindu);
+                Assert.Contains(melding + port, Program.Feil[Program.Feil.Count - 1]);
+            }
+            finally
+            {
+                server?.Dispose();
+            }
+        }
+
+        static int FriPort()
         {
             var lytter = new TcpListener(IPAddress.Loopback, 0);
             lytter.Start();
-            string server = "127.0.0.1:" + ((IPEndPoint)lytter.LocalEndpoint).Port;
+            int port = ((IPEndPoint)lytter.LocalEndpoint).Port;
             lytter.Stop();
-
-            Assert.Equal(1, Start(server, out string vindu));
-            Assert.Equal("Melrefen", vindu);
-            Assert.Contains("Får ikke kontakt med Melrefen-serveren på " + server, Program.Feil[Program.Feil.Count - 1]);
+            return port;
         }
     }
 }
