@@ -1,39 +1,52 @@
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using Melrefen.Tests.SelviVioTests;
+using ObmeRia.Data.Factories;
 using SelviVio;
 using Xunit;
 
 namespace Melrefen.Tests.MelrefenTests
 {
+    [Collection("Melrefen-server")]
     public class StartTests
     {
         /// <summary>
-        /// Runs the program's Main and closes the first window it shows on this thread, as the user
-        /// would; gives Main's return value and that window's text.
+        /// Runs the program's Main on a thread of its own, as the program runs, and closes the first
+        /// window it shows, as the user would; gives Main's return value and that window's text.
+        /// Main registers its own pool, so the collection's pool is put back afterwards.
         /// </summary>
         internal static int Start(string server, out string vindu)
         {
             string funnet = null;
-            using (var timer = new Timer { Interval = 200 })
+            int rc = -1;
+            var trad = new Thread(() =>
             {
-                timer.Tick += (s, e) =>
+                using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
                 {
-                    foreach (Form form in Application.OpenForms)
+                    timer.Tick += (s, e) =>
                     {
-                        if (form.InvokeRequired || !form.Visible)
-                            continue;
-                        funnet = funnet ?? form.Text;
-                        form.Close();
-                        return;
-                    }
-                };
-                timer.Start();
-                int rc = Program.Main(new[] { server });
-                vindu = funnet;
-                return rc;
-            }
+                        foreach (Form form in Application.OpenForms)
+                        {
+                            if (form.InvokeRequired || !form.Visible)
+                                continue;
+                            funnet = funnet ?? form.Text;
+                            form.Close();
+                            return;
+                        }
+                    };
+                    timer.Start();
+                    rc = Program.Main(new[] { server });
+                }
+            });
+            trad.SetApartmentState(ApartmentState.STA);
+            IClientPool pool = RepositoryFactory.Pool;
+            trad.Start();
+            trad.Join();
+            RepositoryFactory.RegisterPool(pool);
+            vindu = funnet;
+            return rc;
         }
 
         [Fact]
