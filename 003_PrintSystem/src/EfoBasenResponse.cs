@@ -1,3 +1,5 @@
+namespace PrintSystem.PrintProcess;
+
 /// <summary>
 /// Data classes mirroring a product-database JSON response. Property names keep the JSON casing so
 /// the names match during deserialisation.

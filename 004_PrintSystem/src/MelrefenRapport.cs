@@ -7,7 +7,6 @@ using System.Drawing;
 
 using DevExpress.XtraReports.UI;
 
-using CommonMIVONEX.GeneralException;
 using DevExpress.XtraPrinting;
 using System.Linq;
 using DevExpress.XtraRichEdit;
@@ -17,7 +16,6 @@ using Melrefen.Common.DataSource;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using CommonMIVONEX.SystemUtilities;
 
 #endregion
 
@@ -372,7 +370,6 @@ namespace PrintSystem
         public MelrefenDetailReport CreateDetailReport(string reportName)
         {
             var dr = new MelrefenDetailReport(this,reportName);
-            Bands.Add(dr);
             m_ActiveDetailReport = dr;
             return dr;
         }
@@ -859,6 +856,7 @@ namespace PrintSystem
                 if (splitPageBreaks)
                 {
                     var paraBreaks = RichSplitPageBreaks(rtfText);
+                    wdt = wdt * 10;
                     foreach (var paraItem in paraBreaks)
                     {
                         MelrefenDetailReport detailReport = new MelrefenDetailReport(this, "RichText");
@@ -868,10 +866,6 @@ namespace PrintSystem
                         System.Drawing.PointF pnt = new System.Drawing.PointF((float)hpos * 10, (float)vpos * 10);
                         rt.Rtf = paraItem.RtfSplitContent;
                         rt.WidthF = (float)(this.PrintableWidth() - pnt.X - 10);
-                        // wdt is multiplied by 10 on every pass through the loop, so from the
-                        // second piece on it is 100, then 1000 and so on, times the value passed
-                        // in.
-                        wdt = wdt * 10;
                         if (wdt > 0 && wdt < rt.WidthF)
                             rt.WidthF = (float)(wdt);
                         pnt.Y = (0);

@@ -124,7 +124,6 @@ namespace PrintSystem
 
             XRTableRow row = new XRTableRow();
 
-            var barcodecell = new XRTableCell();
             table.Rows.Add(row);
            
 
@@ -141,9 +140,7 @@ namespace PrintSystem
             foreach (var barcodecol in barCodeColumns)
             {
 
-                // The same barcodecell instance is added again for every barcode column, so it is
-                // not a separate cell per barcode column. Each pass adds another XRBarCode to that
-                // one cell.
+                var barcodecell = new XRTableCell();
                 row.Cells.Add(barcodecell);
                 barcodecell.Borders = BorderSide.None;
                 barcodecell.Padding = new PaddingInfo(10, 5, 10, 5);

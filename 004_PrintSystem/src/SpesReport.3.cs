@@ -45,6 +45,7 @@ namespace PrintSystem
                 InitTotalSummaries();
                 InitHeaderSection();
                 InitDetailSection();
+                InitFooterSection();
               };
 
     }

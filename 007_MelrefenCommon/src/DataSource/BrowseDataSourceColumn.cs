@@ -14,7 +14,7 @@ namespace Melrefen.Common.DataSource
         /// </summary>
         public Type DataType { get; set; }
         public string Caption { get; set; }
-        public double Width { get; set; }
+        public float Width { get; set; }
         public string PictureMask { get; set; }
         public int DecimalCount { get; set; }
         public bool ShowTotal { get; set; }
@@ -42,6 +42,7 @@ namespace Melrefen.Common.DataSource
             switch (fieldType)
             {
                 case FieldType.Standard:
+                case FieldType.Text:
                     formatString = "{0}";
                     break;
                 case FieldType.Currency:

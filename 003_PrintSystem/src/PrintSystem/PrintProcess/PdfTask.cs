@@ -45,9 +45,10 @@ namespace PrintSystem.PrintProcess
                     result.Messages.Add("Klarte ikke å opprette PDF.");
                 }
             }
-            // Creates the target folder even when validation failed, so Process can write without
+            // Creates the target folder even when the PDF failed, so Process can write without
             // a missing-directory error.
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
+            if (fileName != string.Empty)
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
             return result;
         }
 

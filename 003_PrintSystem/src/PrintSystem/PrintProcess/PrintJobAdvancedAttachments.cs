@@ -239,7 +239,7 @@ namespace PrintSystem.PrintProcess
             }
             catch (Exception ex) when (ex is ArgumentException || ex is FileNotFoundException)
             {
-                ErrorMessages.Add("Klarte ikke å legge bildefil " + image.FileInformation.Name + "til dokumentet.");                
+                ErrorMessages.Add("Klarte ikke å legge bildefil " + image.FileInformation.Name + " til dokumentet.");                
             }
 
             return result;

@@ -179,4 +179,155 @@ namespace Melrefen.Export.SAFTFinancial.Data
             }
         }
     }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class AuditFileHeader
+    {
+        public CompanyHeaderStructure Company { get; set; }
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class CompanyHeaderStructure : CompanyStructure
+    {
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class AddressStructure
+    {
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class ContactInformationStructure
+    {
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class TaxIDStructure
+    {
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class BankAccountStructure
+    {
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class AuditFileMasterFiles
+    {
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class AuditFileGeneralLedgerEntries
+    {
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class AuditFileSourceDocuments
+    {
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class AuditFileMasterFilesAccount
+    {
+        public string AccountID { get; set; }
+        public string AccountDescription { get; set; }
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class AuditFileMasterFilesCustomer : CompanyStructure
+    {
+        public string CustomerID { get; set; }
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class AuditFileMasterFilesSupplier : CompanyStructure
+    {
+        public string SupplierID { get; set; }
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class AuditFileMasterFilesTaxTableEntry
+    {
+        public string TaxType { get; set; }
+        public string Description { get; set; }
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class AuditFileMasterFilesAnalysisTypeTableEntry
+    {
+        public string AnalysisType { get; set; }
+        public string AnalysisTypeDescription { get; set; }
+        public string AnalysisID { get; set; }
+        public string AnalysisIDDescription { get; set; }
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class AuditFileGeneralLedgerEntriesJournal
+    {
+        public string JournalID { get; set; }
+        public string Description { get; set; }
+        public string Type { get; set; }
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class AuditFileGeneralLedgerEntriesJournalTransaction
+    {
+        public string TransactionID { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(DataType = "date")]
+        public System.DateTime TransactionDate { get; set; }
+        public string Description { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("Line")]
+        public AuditFileGeneralLedgerEntriesJournalTransactionLine[] Line { get; set; }
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class AuditFileGeneralLedgerEntriesJournalTransactionLine
+    {
+        public string AccountID { get; set; }
+        public string Description { get; set; }
+        public AmountStructure DebitAmount { get; set; }
+        public AmountStructure CreditAmount { get; set; }
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:StandardAuditFile-Taxation-Financial:NO")]
+    public class AmountStructure
+    {
+        public decimal Amount { get; set; }
+    }
 }

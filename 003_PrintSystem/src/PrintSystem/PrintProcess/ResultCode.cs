@@ -1,0 +1,9 @@
+namespace PrintSystem.PrintProcess
+{
+    public enum ResultCode
+    {
+        Ok,
+        Error,
+        Abort
+    }
+}

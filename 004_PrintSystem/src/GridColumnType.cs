@@ -1,0 +1,10 @@
+namespace PrintSystem
+{
+    public enum GridColumnType
+    {
+        String,
+        Date,
+        Numeric,
+        Percent
+    }
+}

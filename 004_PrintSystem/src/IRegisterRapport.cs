@@ -1,0 +1,6 @@
+namespace PrintSystem
+{
+    public interface IRegisterRapport
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the DevExpress.Charts.Native namespace.
+namespace DevExpress.Charts.Native
+{
+    public interface ISeries
+    {
+        System.Collections.IList ActualPoints { get; }
+    }
+}

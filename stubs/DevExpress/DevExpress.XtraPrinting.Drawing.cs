@@ -1,0 +1,9 @@
+// Stand-in for the DevExpress.XtraPrinting.Drawing namespace.
+namespace DevExpress.XtraPrinting.Drawing
+{
+    public enum DirectionMode
+    {
+        Horizontal,
+        BackwardDiagonal
+    }
+}
