@@ -3,7 +3,7 @@ namespace DevExpress.XtraPrinting.Drawing
 {
     public enum DirectionMode
     {
-        Horizontal,
+        ForwardDiagonal,
         BackwardDiagonal
     }
 }
