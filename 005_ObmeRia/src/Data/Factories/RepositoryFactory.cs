@@ -193,6 +193,56 @@ namespace ObmeRia.Data.Factories {
             return new KontantnotaEventRepository(new DataAccess<KontantnotaEvent>(_pool));
         }
 
+        public static IAkkordkodeRepository GetAkkordkodeRepository () {
+            checkPool ();
+            return new AkkordkodeRepository (new DataAccess<Akkordkode> (_pool), new DataAccess<Akkordkategori> (_pool));
+        }
+
+        public static IAnleggRepository GetAnleggRepository () {
+            checkPool ();
+            return new AnleggRepository (new DataAccess<Anlegg> (_pool));
+        }
+
+        public static IAvtaleRepository GetAvtaleRepository () {
+            checkPool ();
+            return new AvtaleRepository (new DataAccess<Avtale> (_pool));
+        }
+
+        public static IBestillingRepository GetBestillingRepository () {
+            checkPool ();
+            return new BestillingRepository (new DataAccess<Bestilling> (_pool));
+        }
+
+        public static IOrdreMaterialregRepository GetOrdreMaterialregRepository () {
+            checkPool ();
+            return new OrdreMaterialregRepository (new DataAccess<OrdreMaterialReg> (_pool));
+        }
+
+        public static IPakkeRepository GetPakkeRepository () {
+            checkPool ();
+            return new PakkeRepository (new DataAccess<Pakke> (_pool));
+        }
+
+        public static IStdTekstRepository GetStdTekstRepository () {
+            checkPool ();
+            return new StdTekstRepository (new DataAccess<StdTekst> (_pool));
+        }
+
+        public static ITimebankTimeregRepository GetTimebankTimeregRepository () {
+            checkPool ();
+            return new TimebankTimeregRepository (new DataAccess<TimebankTimereg> (_pool));
+        }
+
+        public static ITransportConfigRepository GetTransportConfigRepository () {
+            checkPool ();
+            return new TransportConfigRepository (new DataAccess<KjørebokConfig> (_pool));
+        }
+
+        public static IVareRepository GetVareRepository () {
+            checkPool ();
+            return new VareRepository (new DataAccess<Vare> (_pool));
+        }
+
         /// <summary>
         /// This and the getters below return the generic interface or the concrete class instead of
         /// a dedicated interface, so callers receive those types.

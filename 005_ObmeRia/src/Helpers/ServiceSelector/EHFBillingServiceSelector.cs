@@ -58,7 +58,7 @@ namespace ObmeRia.Helpers.ServiceSelector
 
         private EHFBillingVersion GetEHFBillingVersion(string version)
         {
-            return codes.FirstOrDefault(x => x.Value == version).Key;
+            return codes.Where(x => x.Value == version).Select(x => x.Key).DefaultIfEmpty(EHFBillingVersion.NotSelected).First();
         }
     }
 }

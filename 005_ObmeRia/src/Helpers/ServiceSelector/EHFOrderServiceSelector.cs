@@ -61,7 +61,7 @@ namespace ObmeRia.Helpers.ServiceSelector
 
         private EHFOrderVersion GetEHFOrderVersion(string version)
         {
-            return codes.FirstOrDefault(x => x.Value == version).Key;
+            return codes.Where(x => x.Value == version).Select(x => x.Key).DefaultIfEmpty(EHFOrderVersion.NotSelected).First();
         }
     }
 }

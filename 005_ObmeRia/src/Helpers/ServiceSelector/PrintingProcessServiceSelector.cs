@@ -65,9 +65,7 @@ namespace ObmeRia.Helpers.ServiceSelector
 
         private PrintingProcessVersion GetPrintingProcessVersion(string version)
         {
-            // FirstOrDefault returns the default pair when nothing matches, so Key is the enum's
-            // default value; the return line treats NotSelected as "none".
-            return codes.FirstOrDefault(x => x.Value == version).Key;
+            return codes.Where(x => x.Value == version).Select(x => x.Key).DefaultIfEmpty(PrintingProcessVersion.NotSelected).First();
         }
     }
 }
