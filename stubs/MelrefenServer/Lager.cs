@@ -16,6 +16,7 @@ namespace MelrefenServer
         {
             public List<MelrefenObject> Objekter = new List<MelrefenObject>();
             public Dictionary<string, int> Tellere = new Dictionary<string, int>();
+            public Dictionary<MelrefenObjectId, MelrefenObjectId> Foreldre = new Dictionary<MelrefenObjectId, MelrefenObjectId>();
         }
 
         private readonly string _mappe;
@@ -78,6 +79,20 @@ namespace MelrefenServer
             }
         }
 
+        /// <summary>
+        /// Eieren øverst i treet objektet ble lagret under (for dokumenter: ordren, kunden …), eller null.
+        /// </summary>
+        public MelrefenObjectId Eier(MelrefenObjectId id)
+        {
+            lock (_lås)
+            {
+                MelrefenObjectId forelder = null;
+                while (id != null && _innhold.Foreldre.TryGetValue(id, out id))
+                    forelder = id;
+                return forelder;
+            }
+        }
+
         private static bool ErAvType(MelrefenObject obj, TypeId type)
         {
             TypeId klasse;
@@ -137,6 +152,9 @@ namespace MelrefenServer
             MelrefenObjectId id = GiNøkkel(obj);
             if (string.IsNullOrEmpty(obj.DatabaseTag))
                 typeof(MelrefenObject).GetField("DatabaseTag").SetValue(obj, id == null ? obj.Type + "_" + Tell(obj.Type.ToString()) : Nøkkeltekst(id));
+
+            if (kommando.ConnectParams != null && id != null)
+                _innhold.Foreldre[id] = kommando.ConnectParams.Parent;
 
             int plass = Finn(id);
             if (plass >= 0)

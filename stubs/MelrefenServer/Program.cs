@@ -23,7 +23,10 @@ namespace MelrefenServer
                 adresse = Dns.GetHostAddresses(args[0])[0];
             string versjon = args.Length > 3 ? args[3] : MelrefenServerVersion.GetVersjonString();
 
-            var server = new Server(adresse, int.Parse(args[1]), new Lager(args[2]), versjon);
+            var lager = new Lager(args[2]);
+            Feltkart.Lager = lager;
+            Verdikilde.Feltoppslag.Add(Feltkart.Verdi);
+            var server = new Server(adresse, int.Parse(args[1]), lager, versjon);
             server.Start();
             Console.WriteLine("MelrefenServer {0} lytter på {1}:{2}, data i {3}", versjon, adresse, args[1], args[2]);
             server.Kjør();

@@ -187,5 +187,142 @@ namespace Melrefen.Tests.ObmeRiaTests
             Assert.True(await repo.DeleteEksternReferanseByDbTag(new DbTag("T9"), EksternReferanseType.WebApiId));
             Assert.Null(await repo.GetEksternReferanseByDbTag(new DbTag("T9"), EksternReferanseType.WebApiId));
         }
+
+        [Fact]
+        public async Task Dokumenter_lagres_i_mapper_og_lastes_opp_og_ned()
+        {
+            var repo = RepositoryFactory.GetDokumentRepository();
+            var dokument = new DokumentData { RelativePath = "Bilder\\Bad\\før.jpg", Beskrivelse = "Før" };
+            var lagret = (DokumentData)await repo.SaveOrdreDokumentAsync(dokument, 21, null);
+            await repo.SaveOrdreDokumentAsync(new DokumentData { RelativePath = "Bilder\\Bad\\etter.jpg" }, 21, null);
+            await repo.SaveKundeDokumentAsync(new DokumentData { RelativePath = "avtale.pdf" }, 21);
+
+            var dokumenter = await repo.GetDokumentByOrdreNummerAsync(21);
+            Assert.Equal(new[] { "Før", null }, dokumenter.Select(d => ((DokumentData)d).Beskrivelse));
+            Assert.Single(await repo.GetDokumentByKundeNummerAsync(21));
+            int id = int.Parse(lagret.Id.Split('_').Last());
+            Assert.True(await repo.SaveBinaryDokumentData(id, new byte[] { 4, 5 }));
+            Assert.Equal(new byte[] { 4, 5 }, await repo.GetBinaryDokumentData(id));
+            Assert.True(await repo.DeleteDokumentAsync(id));
+            Assert.Single(await repo.GetDokumentByOrdreNummerAsync(21));
+        }
+
+        [Fact]
+        public async Task Timeregistreringer_fra_web_ordre_og_timebank()
+        {
+            var web = RepositoryFactory.GetWebTimeregRepository();
+            var reg = await web.SaveWebTimeregAsync(new WebTimereg { OrdreNr = 30, MedarbeiderNr = 8, Dato = DateTime.Today, Antall = 7.5m });
+            Assert.Equal(7.5m, (await web.GetWebTimeregAsync(orderNumber: 30)).Single().Antall);
+            Assert.Single(await web.GetWebTimeregAsync(employeeNumber: 8, fromDate: Igår, toDate: DateTime.Today));
+            Assert.Equal(reg.Dba, (await web.GetWebTimeregByObjectId((MelrefenObjectId<TimeRegistreringId>)reg.GetId())).Dba);
+            Assert.True(await web.DeleteWebTimeregAsync((MelrefenObjectId<TimeRegistreringId>)reg.GetId()));
+            Assert.Null(await web.GetWebTimeregByObjectId((MelrefenObjectId<TimeRegistreringId>)reg.GetId()));
+
+            melrefen.Lagre(new OrdreTimereg { OrdreNr = 31, MedarbeiderNr = 9, Dato = DateTime.Today },
+                new TimebankTimereg { MedarbeiderNr = 10, Dato = Igår, Antall = 2 },
+                new TimeKategori { TimekatNr = "N", Navn = "Normal", TimeStamp = DateTime.Now });
+            Assert.Single(await RepositoryFactory.GetOrdreTimeregRepository().GetOrdreTimeregAsync(orderNumber: 31));
+            Assert.Single(await RepositoryFactory.GetOrdreTimeregRepository().GetOrdreTimeregAsync(employeeNumber: 9, fromDate: Igår, toDate: DateTime.Today));
+            Assert.Single(await RepositoryFactory.GetTimebankTimeregRepository().GetEmployeeHourbankRegistrations(10, Igår, DateTime.Today));
+            var kategorier = RepositoryFactory.GetTimekategoriRepository();
+            Assert.Equal("Normal", (await kategorier.GetTimekategoriAsync("N")).Navn);
+            Assert.Single(await kategorier.GetTimekategorierAsync(lastUpdated: Igår));
+        }
+
+        [Fact]
+        public async Task Materialregistreringer_fra_web_og_ordre()
+        {
+            var web = RepositoryFactory.GetWebMaterialregRepository();
+            var reg = await web.SaveWebMaterialregAsync(new WebMaterialReg { OrdreNummer = 40, MedarbeiderNr = 8, Dato = DateTime.Today, VareNummer = "1001" });
+            Assert.Equal("1001", (await web.GetWebMaterialregAsync(orderNumber: 40, fromDate: Igår, toDate: DateTime.Today)).Single().VareNummer);
+            Assert.Single(await web.GetWebMaterialregAsync(employeeNumber: 8));
+            Assert.True(await web.DeleteWebMaterialregAsync((MelrefenObjectId<MaterialRegistreringId>)reg.GetId()));
+            Assert.Empty(await web.GetWebMaterialregAsync(orderNumber: 40));
+
+            var ordreReg = new OrdreMaterialReg(null, 5) { OrdreNummer = 41, MedarbeiderNr = 9, Dato = DateTime.Today };
+            melrefen.Lagre(ordreReg);
+            var ordre = RepositoryFactory.GetOrdreMaterialregRepository();
+            Assert.Single(await ordre.GetOrdreMaterialRegAsync(41, Igår, DateTime.Today.AddDays(1)));
+            Assert.Single(await ordre.GetOrdreMaterialRegByEmployeeAsync(9, null, null));
+            Assert.Equal(41, (await ordre.GetOrdreMatrialRegById((MelrefenObjectId<MaterialRegistreringId>)ordreReg.GetId())).OrdreNummer);
+        }
+
+        [Fact]
+        public async Task Avtaler_og_avtaletyper()
+        {
+            var repo = RepositoryFactory.GetAvtaleRepository();
+            var avtale = await repo.SaveAvtaleAsync(new Avtale { MedarbeiderNummer = 6, Start = DateTime.Today.AddHours(9), Slutt = DateTime.Today.AddHours(10), Beskrivelse = "Befaring" });
+            Assert.Equal("Befaring", (await repo.GetAvtaler(6, Igår, DateTime.Today.AddDays(1))).Single().Beskrivelse);
+            Assert.Empty(await repo.GetAvtaler(5, Igår, DateTime.Today.AddDays(1)));
+            Assert.Equal(avtale.Id, (await repo.GetAvtale(avtale.Id)).Id);
+
+            melrefen.Lagre(new AvtaleTypeKonfig(3) { Beskrivelse = "Service" });
+            var typer = RepositoryFactory.GetAvtaleTypeKonfigRepository();
+            Assert.Equal("Service", (await typer.GetAvtaleTyperAsync()).Single().Beskrivelse);
+        }
+
+        [Fact]
+        public async Task Varer_finnes_på_nummer_EAN_og_tekst()
+        {
+            melrefen.Lagre(new Vare { FagområdeId = 3, Varenr = "1001", Ean = "7020000000011", Beskrivelse = "Rør 15 mm", TimeStamp = DateTime.Now },
+                new Vare { FagområdeId = 4, Varenr = "1002", Beskrivelse = "Kabel", MestBrukt = true });
+            var repo = RepositoryFactory.GetVareRepository();
+            Assert.Equal("Rør 15 mm", (await repo.GetVareAsync("1001", 3)).Beskrivelse);
+            Assert.Single(await repo.GetVarerAsync("1001"));
+            Assert.Equal("1001", (await repo.GetVarerByEanAsync("7020000000011")).Single().Varenr);
+            Assert.Equal("1001", (await repo.GetProductsByTextSearch("rør")).Single().Varenr);
+            Assert.Equal("1002", (await repo.GetProductsByTextSearch("", mostUsed: true)).Single().Varenr);
+            Assert.Equal(2, (await repo.GetProductsByProductNumberSearch("100")).Count());
+            Assert.Equal("1002", (await repo.GetProductsByProductNumberSearch(4, "100")).Single().Varenr);
+            Assert.Equal("1001", (await repo.GetVarerAsync(Igår)).Single().Varenr);
+        }
+
+        [Fact]
+        public async Task Pakker_akkordkoder_og_anlegg()
+        {
+            melrefen.Lagre(new PakkeKategori { KategoriId = 1, Navn = "Bad" }, new Pakke { PakkeNr = "P1", PakkeKategori = 1, Beskrivelse = "Dusj" },
+                new Akkordkategori(null) { Id = 2, Beskrivelse = "Rør" }, new Akkordkode(null) { KategoriId = 2, Kode = "A10" },
+                new Anlegg(null) { Anleggsnummer = "AN-1", Kundeummer = 5 });
+            var pakker = RepositoryFactory.GetPakkeRepository();
+            Assert.Equal("Bad", (await pakker.GetPakkeKategorierAsync()).Single().Navn);
+            Assert.Equal("P1", (await pakker.GetPakker(1)).Single().PakkeNr);
+            Assert.Equal("Dusj", (await pakker.GetPakke(1, "P1")).Beskrivelse);
+
+            var akkord = RepositoryFactory.GetAkkordkodeRepository();
+            Assert.Equal("A10", (await akkord.GetAkkordkoderAsync("A1", 2, null, null)).Single().Kode);
+            Assert.Empty(await akkord.GetAkkordkoderAsync(null, 3, null, null));
+            Assert.Equal("Rør", (await akkord.GetAllAkkordkategorierAsync()).Single().Beskrivelse);
+
+            var anlegg = RepositoryFactory.GetAnleggRepository();
+            Assert.Equal("AN-1", (await anlegg.GetAnleggAsync("AN", null, null)).Single().Anleggsnummer);
+            Assert.Single(await anlegg.GetKundeAnelggAsync(5, null, null));
+        }
+
+        [Fact]
+        public async Task Bestillinger_med_spesifikasjon_og_Solvalia_varer()
+        {
+            var bestilling = new Bestilling { LeverandørNummer = 77, SistOppdatert = new MelrefenTimeStamp(DateTime.Now, "ola"), Spesifikasjon = new BestillingSpesifikasjon(true) };
+            ((SpesVare)bestilling.Spesifikasjon.AddSpesPost(SpesPostType.Vare).Info).VareNummer = "1001";
+            var repo = RepositoryFactory.GetBestillingRepository();
+            var lagret = await repo.SaveAsync(bestilling);
+            Assert.Equal("1001", ((SpesVare)lagret.Spesifikasjon.StartPost.UnderPoster.Single().Info).VareNummer);
+            Assert.Equal(lagret.BestilllingsNummer, (await repo.GetAllAsync(Igår)).Single().BestilllingsNummer);
+            Assert.Empty(await repo.GetAllAsync(DateTime.Today.AddDays(1)));
+
+            melrefen.Lagre(new SolvaliaVare { Varenummer = "1001", Fagområde = 3, Dato = DateTime.Today });
+            var solvalia = RepositoryFactory.GetSolvaliaVareRepository();
+            Assert.Single(await solvalia.GetSolvaliaVarerAsync(3, Igår, DateTime.Today, "1001", null));
+            Assert.Empty(await solvalia.GetSolvaliaVarerAsync(4, Igår, DateTime.Today, "1001", null));
+        }
+
+        [Fact]
+        public void Redigeringsbufferet_lagres_leses_og_slettes()
+        {
+            var repo = RepositoryFactory.GetEditBufferCacheRepository();
+            repo.Save(new EditBufferCacheItem { Id = "ordre-1", Buffer = new byte[] { 9 } });
+            Assert.Equal(new byte[] { 9 }, repo.GetById("ordre-1").Buffer);
+            repo.Delete("ordre-1");
+            Assert.Null(repo.GetById("ordre-1"));
+        }
     }
 }
