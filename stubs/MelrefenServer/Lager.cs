@@ -90,7 +90,7 @@ namespace MelrefenServer
             {
                 return obj.GetId();
             }
-            catch (NotImplementedException)
+            catch (Exception)
             {
                 return null;
             }
@@ -263,8 +263,11 @@ namespace MelrefenServer
         /// </summary>
         public byte[] HentDokument(int dokumentId)
         {
-            string fil = Dokumentfil(dokumentId);
-            return File.Exists(fil) ? File.ReadAllBytes(fil) : null;
+            lock (_lås)
+            {
+                string fil = Dokumentfil(dokumentId);
+                return File.Exists(fil) ? File.ReadAllBytes(fil) : null;
+            }
         }
 
         public void LagreDokument(int dokumentId, byte[] data)

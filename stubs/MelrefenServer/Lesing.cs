@@ -27,19 +27,23 @@ namespace MelrefenServer
 
         private ReadCommandResult Les(ReadCommand kommando)
         {
-            List<MelrefenObject> treff;
             try
             {
-                var tester = new Filtertester();
-                var spesial = kommando.Filter as SpecialFilter;
-                treff = _lager.Objekter(kommando.Type)
-                    .Where(o => spesial != null ? Passer(spesial, o) : kommando.TestFilter(o, tester))
-                    .ToList();
+                return Utfør(kommando);
             }
             catch (Exception e)
             {
                 return new ReadCommandResult(kommando) { ErrorMessage = e.Message };
             }
+        }
+
+        private ReadCommandResult Utfør(ReadCommand kommando)
+        {
+            var tester = new Filtertester();
+            var spesial = kommando.Filter as SpecialFilter;
+            List<MelrefenObject> treff = _lager.Objekter(kommando.Type)
+                .Where(o => spesial != null ? Passer(spesial, o) : kommando.TestFilter(o, tester))
+                .ToList();
 
             if (kommando is ReadCountCommand)
                 return new ReadCountCommandResult((ReadCountCommand)kommando) { Count = treff.Count };

@@ -55,7 +55,10 @@ namespace MelrefenServer
                 }
             }
             catch (IOException) { }
-            catch (ObjectDisposedException) { }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine(e);
+            }
             finally
             {
                 _klient.Close();
