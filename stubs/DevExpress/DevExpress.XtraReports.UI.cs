@@ -752,8 +752,6 @@ namespace DevExpress.XtraReports.UI
 
         public void Add(Band band)
         {
-            if (bands.Contains(band))
-                return;
             bands.Add(band);
             band.Parent = owner;
             var header = band as GroupHeaderBand;
@@ -766,7 +764,7 @@ namespace DevExpress.XtraReports.UI
             if (footer != null)
             {
                 footer.Owner = this;
-                GroupHeaderBand pair = headers.FirstOrDefault(h => h.Footer == null && headers.IndexOf(h) == headers.Count(x => x.Footer != null));
+                GroupHeaderBand pair = bands.OfType<GroupHeaderBand>().FirstOrDefault(h => h.Footer == null);
                 if (pair != null)
                     pair.Footer = footer;
                 else
