@@ -1354,7 +1354,7 @@ namespace DevExpress.XtraReports.UI
                 var framed = new Block { Height = height };
                 framed.Bricks.Add(Frame(control, new RectangleF(0, 0, control.WidthF > 0 ? control.WidthF : content.Bricks.Select(b => b.Rect.Right).DefaultIfEmpty(0).Max(), height)));
                 framed.Append(content, 0, 0);
-                return framed;
+                return BordersOnTop(framed);
             }
             var table = control as XRTable;
             if (table != null)
@@ -1416,7 +1416,7 @@ namespace DevExpress.XtraReports.UI
             var result = new Block { Height = Math.Max(height2, brick.Rect.Bottom) };
             result.Bricks.Add(brick);
             result.Append(children, 0, 0);
-            return result;
+            return BordersOnTop(result);
         }
 
         private Block LayoutTable(XRTable table, float width)
@@ -1452,6 +1452,18 @@ namespace DevExpress.XtraReports.UI
             }
             block.Bricks[0].Rect = new RectangleF(0, 0, Math.Max(table.WidthF, right), y);
             block.Height = y;
+            return BordersOnTop(block);
+        }
+
+        /// <summary>The borders of a control with content inside are drawn after that content, so it does not cover them.</summary>
+        private static Block BordersOnTop(Block block)
+        {
+            Brick frame = block.Bricks[0];
+            if (block.Bricks.Count > 1 && frame.Borders != BorderSide.None)
+            {
+                block.Bricks.Add(new Brick { Rect = frame.Rect, Borders = frame.Borders, BorderColor = frame.BorderColor, BorderWidth = frame.BorderWidth });
+                frame.Borders = BorderSide.None;
+            }
             return block;
         }
 
@@ -1620,27 +1632,33 @@ namespace DevExpress.XtraReports.UI
         private float Place(Block block, float top)
         {
             foreach (Brick brick in block.Bricks)
-            {
-                brick.Move(report.Margins.Left, top);
-                brick.Rect = new RectangleF(brick.Rect.X * toDoc, brick.Rect.Y * toDoc, brick.Rect.Width * toDoc, brick.Rect.Height * toDoc);
-                if (toDoc != 1f)
-                {
-                    PaddingInfo p = brick.Padding;
-                    brick.Padding = new PaddingInfo((int)(p.Left * toDoc), (int)(p.Right * toDoc), (int)(p.Top * toDoc), (int)(p.Bottom * toDoc));
-                }
-                page.Bricks.Add(brick);
-            }
+                Place(brick, top, page);
             return block.Height;
         }
 
+        private void Place(Brick brick, float top, Page target)
+        {
+            brick.Move(report.Margins.Left, top);
+            brick.Rect = new RectangleF(brick.Rect.X * toDoc, brick.Rect.Y * toDoc, brick.Rect.Width * toDoc, brick.Rect.Height * toDoc);
+            if (toDoc != 1f)
+            {
+                PaddingInfo p = brick.Padding;
+                brick.Padding = new PaddingInfo((int)(p.Left * toDoc), (int)(p.Right * toDoc), (int)(p.Top * toDoc), (int)(p.Bottom * toDoc));
+            }
+            target.Bricks.Add(brick);
+        }
+
+        /// <summary>Bricks are placed top down but keep the block's drawing order on their page.</summary>
         public void Append(Block block, bool atBottom)
         {
             if (atBottom && y + block.Height <= Bottom)
                 y = Bottom - block.Height;
             float origin = y, shift = 0;
             var breaks = block.Breaks.OrderBy(b => b).ToList();
-            foreach (Brick brick in block.Bricks.OrderBy(b => b.Rect.Top).ToList())
+            var placed = new List<Tuple<int, Page, float>>();
+            foreach (int i in Enumerable.Range(0, block.Bricks.Count).OrderBy(i => block.Bricks[i].Rect.Top).ToList())
             {
+                Brick brick = block.Bricks[i];
                 while (breaks.Count > 0 && breaks[0] <= brick.Rect.Top)
                 {
                     if (origin + breaks[0] - shift > contentStart)
@@ -1658,11 +1676,10 @@ namespace DevExpress.XtraReports.UI
                     origin = y;
                     shift = brick.Rect.Top;
                 }
-                var single = new Block();
-                single.Bricks.Add(brick);
-                brick.Move(0, -shift);
-                Place(single, origin);
+                placed.Add(Tuple.Create(i, page, origin - shift));
             }
+            foreach (var p in placed.OrderBy(p => p.Item1))
+                Place(block.Bricks[p.Item1], p.Item3, p.Item2);
             y = origin + block.Height - shift;
             if (breaks.Any(b => b < block.Height))
                 PageBreak();
