@@ -14,6 +14,23 @@ namespace DevExpress.Utils
         Default
     }
 
+    public struct PointFloat
+    {
+        public PointFloat(float x, float y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public float X { get; set; }
+        public float Y { get; set; }
+
+        public static implicit operator PointFloat(PointF point)
+        {
+            return new PointFloat(point.X, point.Y);
+        }
+    }
+
     public enum HorzAlignment
     {
         Default,

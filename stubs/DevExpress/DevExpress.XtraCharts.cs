@@ -5,7 +5,9 @@ using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.Charts.Native;
 using DevExpress.Utils;
+using DevExpress.XtraCharts.Native;
 
 namespace DevExpress.XtraCharts
 {
@@ -13,7 +15,9 @@ namespace DevExpress.XtraCharts
     {
         Bar,
         Line,
-        Pie
+        Pie,
+        Gantt,
+        SideBySideGantt
     }
 
     public enum LegendMarkerMode
@@ -38,8 +42,18 @@ namespace DevExpress.XtraCharts
             Values = values;
         }
 
+        /// <summary>A range point, as a Gantt bar from the first date to the second.</summary>
+        public SeriesPoint(object argument, params DateTime[] dateTimeValues)
+        {
+            Argument = argument;
+            DateTimeValues = dateTimeValues;
+            Values = dateTimeValues.Select(d => d.ToOADate()).ToArray();
+        }
+
         public object Argument { get; set; }
         public double[] Values { get; set; }
+        public DateTime[] DateTimeValues { get; }
+        public string MatchingText { get; set; }
     }
 
     public class SeriesPointCollection : Collection<SeriesPoint>
@@ -51,7 +65,7 @@ namespace DevExpress.XtraCharts
         public string TextPattern { get; set; }
     }
 
-    public class Series
+    public class Series : ISeries
     {
         public Series(string name, ViewType view)
         {
@@ -66,10 +80,20 @@ namespace DevExpress.XtraCharts
         public SeriesLabel Label { get; } = new SeriesLabel();
         public DefaultBoolean LabelsVisibility { get; set; } = DefaultBoolean.Default;
         public bool Visible { get; set; } = true;
+
+        System.Collections.IList ISeries.ActualPoints
+        {
+            get { return Points; }
+        }
     }
 
     public class SeriesCollection : Collection<Series>
     {
+        public void AddRange(Series[] series)
+        {
+            foreach (Series s in series)
+                Add(s);
+        }
     }
 
     public class ChartTitle
@@ -82,8 +106,15 @@ namespace DevExpress.XtraCharts
     }
 
     /// <summary>Draws the titles, then the visible series (bars, lines or a pie from the first value of each point), then the legend.</summary>
-    public class ChartControl : Control
+    public class ChartControl : Control, IChartContainer
     {
+        private Chart chart;
+
+        Chart IChartContainer.Chart
+        {
+            get { return chart ?? (chart = new Chart(Series, Legend)); }
+        }
+
         private static readonly Color[] palette = { Color.SteelBlue, Color.IndianRed, Color.SeaGreen, Color.Goldenrod, Color.MediumPurple, Color.Gray };
 
         public ChartControl()

@@ -19,6 +19,7 @@ namespace DevExpress.XtraPdfViewer
     public class PdfViewer : Control
     {
         private string documentPath;
+        private byte[] documentData;
         private float zoomFactor = 100;
         private int rotationAngle;
 
@@ -48,6 +49,28 @@ namespace DevExpress.XtraPdfViewer
         }
 
         public event EventHandler ZoomChanged;
+        public bool ShowPrintStatusDialog { get; set; }
+
+        public void LoadDocument(Stream stream)
+        {
+            var copy = new MemoryStream();
+            stream.Position = 0;
+            stream.CopyTo(copy);
+            documentData = copy.ToArray();
+        }
+
+        /// <summary>See PdfPrinterSettings: to the printer through lp, or with no printer to a PDF file.</summary>
+        public void Print(DevExpress.Pdf.PdfPrinterSettings printerSettings)
+        {
+            printerSettings.Print(documentData ?? File.ReadAllBytes(documentPath), documentPath != null ? Path.GetFileNameWithoutExtension(documentPath) : "Document");
+        }
+
+        public void CloseDocument()
+        {
+            documentData = null;
+            documentPath = null;
+            Invalidate();
+        }
 
         public void LoadDocument(string path)
         {

@@ -1,4 +1,5 @@
 // Stand-in for the DevExpress.XtraRichEdit namespace.
+using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -28,6 +29,28 @@ namespace DevExpress.XtraRichEdit
                 Text = WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]*>", "")).Trim();
                 htmlShownAs = Text;
             }
+        }
+    }
+
+    public enum DocumentFormat
+    {
+        Rtf
+    }
+
+    /// <summary>Holds one document read from RTF; see API.Native.Document.</summary>
+    public class RichEditDocumentServer
+    {
+        public API.Native.Document Document { get; } = new API.Native.Document();
+
+        public string RtfText
+        {
+            set { Document.SetRtf(value); }
+        }
+
+        public void LoadDocument(Stream stream, DocumentFormat format)
+        {
+            using (var reader = new StreamReader(stream, System.Text.Encoding.Default, true, 1024, true))
+                Document.SetRtf(reader.ReadToEnd());
         }
     }
 }
