@@ -13,6 +13,6 @@ namespace Melrefen.CustomForms
         /// Selects a range of positions in the content, given as fraPos to tilPos.
         /// </summary>
         void SetRange(int fraPos, int tilPos);
-        event EventHandler<TextRangeControl.RangeChangedEventArgs> RangeChanged;
+        event EventHandler<UserControls.TextRangeControl.RangeChangedEventArgs> RangeChanged;
     }
 }

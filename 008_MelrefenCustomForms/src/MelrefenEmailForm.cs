@@ -194,7 +194,7 @@ namespace Melrefen.CustomForms
         {
             // Recipients are merged into the message, not replaced: existing ones stay and
             // duplicates by address are skipped.
-            foreach (EmailRecipient toRecipient in melrefenEmail1.SelectableRecipients)
+            foreach (EmailRecipient toRecipient in melrefenEmail1.Recipients)
             {
                 if (!message.ToRecipients.Contains(toRecipient.Email))
                 {

@@ -1396,7 +1396,7 @@ namespace Melrefen.CustomForms.Scheduler
 
         public bool VisOrdreJobb(Avtale avtale)
         {
-            if (avtale != null && avtale.OrdreNummer > 0 && !string.IsNullOrEmpty(avtale.JobbNummer) && avtale.JobbType != JobbTyper.Ukjent)
+            if (avtale != null && avtale.OrdreNummer > 0 && !string.IsNullOrEmpty(avtale.JobbNummer) && avtale.JobbType != AvtaleJobbType.Ukjent)
             {
                 VisOrdreJobb(avtale.OrdreNummer, avtale.JobbNummer);
                 form.schedulerControl.RefreshData();

@@ -1,6 +1,5 @@
 using System;
 using DevExpress.XtraScheduler;
-using DevExpress.Utils.Serializing;
 using DevExpress.Utils;
 using System.ComponentModel;
 using DevExpress.XtraScheduler.Native;

@@ -3,5 +3,5 @@ namespace Melrefen.CustomForms.Scheduler {
 	/// Modes the scheduler can show its data in.
 	/// </summary>
 	public enum SchedulerVisModus { medarbeiderListe, ordreListe, mineAvtaler, bemannOrdre, ordreFremdriftsPlan, tilbudGrovPlan };
-	public enum AvtaleJobbType { Annen, Jobb, Tillegg };
+	public enum AvtaleJobbType { Ukjent, Annen, Jobb, Tillegg };
 }

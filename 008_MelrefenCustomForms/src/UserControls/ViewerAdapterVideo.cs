@@ -5,7 +5,7 @@ namespace Melrefen.CustomForms.UserControls
 {
     /// <summary>
     /// Plays video through the Windows Media Player ActiveX control; only loading and showing are
-    /// supported, every other member throws.
+    /// supported, every other member but ZoomSet throws.
     /// </summary>
     public class ViewerAdapterVideo : IViewerAdapter
     {
@@ -87,9 +87,7 @@ namespace Melrefen.CustomForms.UserControls
         /// </summary>
         public void ZoomSet(int percentage)
         {
-            // Throws, and the host calls ZoomSet after every load, so showing a video also ends in
-            // this exception.
-            throw new NotImplementedException();
+            // A video has no zoom; the host calls ZoomSet after every load, so this does nothing.
         }
 
         #region IDisposable Members

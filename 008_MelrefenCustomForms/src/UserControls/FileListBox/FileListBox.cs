@@ -18,7 +18,7 @@ namespace Melrefen.CustomForms.UserControls.FileListBox
         /// <summary>
         /// Samling av filer som skal vises og håndteres.
         /// </summary>
-        public BindingList<FileInfo> Items { get; } = new BindingList<FileInfo>();
+        public BindingList<System.IO.FileInfo> Items { get; } = new BindingList<System.IO.FileInfo>();
 
         /// <summary>
         /// Visningsobjektene for filene som vises i listen.
