@@ -79,4 +79,49 @@ namespace DevExpress.XtraEditors.Controls
             if (e.KeyCode == Keys.Enter && SelectedItem is Color) EnterColor?.Invoke(this, new EnterColorEventArgs((Color)SelectedItem));
         }
     }
+
+    public enum TextEditStyles
+    {
+        Standard,
+        DisableTextEditor,
+        HideTextEditor
+    }
+
+    public class CheckedListBoxItem
+    {
+        public CheckedListBoxItem(object value, bool isChecked)
+        {
+            Value = value;
+            Description = value != null ? value.ToString() : "";
+            CheckState = isChecked ? CheckState.Checked : CheckState.Unchecked;
+        }
+
+        public object Value { get; set; }
+        public string Description { get; set; }
+        public CheckState CheckState { get; set; }
+    }
+
+    public class CheckedListBoxItemCollection : System.Collections.ObjectModel.Collection<CheckedListBoxItem>
+    {
+        public CheckedListBoxItem Add(object value, bool isChecked)
+        {
+            CheckedListBoxItem item = new CheckedListBoxItem(value, isChecked);
+            Add(item);
+            return item;
+        }
+    }
+
+    public class CustomDisplayTextEventArgs : EventArgs
+    {
+        public CustomDisplayTextEventArgs(object value, string displayText)
+        {
+            Value = value;
+            DisplayText = displayText;
+        }
+
+        public object Value { get; private set; }
+        public string DisplayText { get; set; }
+    }
+
+    public delegate void CustomDisplayTextEventHandler(object sender, CustomDisplayTextEventArgs e);
 }

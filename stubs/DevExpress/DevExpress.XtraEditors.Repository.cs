@@ -2,6 +2,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors.Repository
@@ -81,5 +82,34 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemColorEdit : RepositoryItem
     {
         public HighlightStyle HighlightedItemStyle { get; set; }
+    }
+
+    public class RepositoryItemComboBox : RepositoryItem
+    {
+        public System.Collections.Generic.List<object> Items { get; } = new System.Collections.Generic.List<object>();
+    }
+
+    /// <summary>A drop-down list of check boxes; the text shown is the checked items' descriptions, or what CustomDisplayText makes of it.</summary>
+    public class RepositoryItemCheckedComboBoxEdit : RepositoryItem
+    {
+        public CheckedListBoxItemCollection Items { get; } = new CheckedListBoxItemCollection();
+        public TextEditStyles TextEditStyle { get; set; }
+        public bool AllowMultiSelect { get; set; }
+        public string SelectAllItemCaption { get; set; } = "(Select All)";
+        public bool SelectAllItemVisible { get; set; }
+
+        public event CustomDisplayTextEventHandler CustomDisplayText;
+
+        internal System.Collections.Generic.List<object> GetCheckedValues()
+        {
+            return Items.Where(i => i.CheckState == System.Windows.Forms.CheckState.Checked).Select(i => i.Value).ToList();
+        }
+
+        internal string GetDisplayText(object value)
+        {
+            CustomDisplayTextEventArgs e = new CustomDisplayTextEventArgs(value, string.Join(", ", Items.Where(i => i.CheckState == System.Windows.Forms.CheckState.Checked).Select(i => i.Description)));
+            CustomDisplayText?.Invoke(this, e);
+            return e.DisplayText;
+        }
     }
 }

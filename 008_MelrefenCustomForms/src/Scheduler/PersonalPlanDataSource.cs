@@ -86,15 +86,14 @@ namespace Melrefen.CustomForms.Scheduler
 
         protected void AddTimeLineButton(RibbonPageGroup group)
         {
-            // The array has one slot per saved setup plus the header, but slots 1 to 5 are filled
-            // by fixed indexes. This needs at least five saved setups, or the indexing throws.
+            // One slot per saved setup plus the header.
             DropDownMenuItem[] items = new DropDownMenuItem[timeScaleSetupList.Count + 1];
             items[0] = new DropDownGroupHeader("Egendefinerte oppsett:");
-            items[1] = new DropDownMenuItem(timeScaleSetupList[0].Description, delegate { ActivateTimeScaleSetup(0); }, timeScaleSetupList[0].stdId);
-            items[2] = new DropDownMenuItem(timeScaleSetupList[1].Description, delegate { ActivateTimeScaleSetup(1); }, timeScaleSetupList[1].stdId);
-            items[3] = new DropDownMenuItem(timeScaleSetupList[2].Description, delegate { ActivateTimeScaleSetup(2); }, timeScaleSetupList[2].stdId);
-            items[4] = new DropDownMenuItem(timeScaleSetupList[3].Description, delegate { ActivateTimeScaleSetup(3); }, timeScaleSetupList[3].stdId);
-            items[5] = new DropDownMenuItem(timeScaleSetupList[4].Description, delegate { ActivateTimeScaleSetup(4); }, timeScaleSetupList[4].stdId);
+            for (int i = 0; i < timeScaleSetupList.Count; i++)
+            {
+                int _idx = i;
+                items[i + 1] = new DropDownMenuItem(timeScaleSetupList[i].Description, delegate { ActivateTimeScaleSetup(_idx); }, timeScaleSetupList[i].stdId);
+            }
 
             DropDownMenuItem[] items2 = new DropDownMenuItem[]
             {
@@ -289,6 +288,61 @@ namespace Melrefen.CustomForms.Scheduler
 
         public override void ButtonsEnable()
         {
+        }
+
+        public override void ButtonSetup(RibbonPageGroup group)
+        {
+            if (aktivVisning == SchedulerVisModus.bemannOrdre)
+            {
+                AddButton(group, "Lagre avtale", IMG_NY, MerkAvtaleForDeltaker);
+                AddButton(group, "Legg til deltaker", IMG_CHANGEUSER, LeggTilOrdreDeltaker);
+                AddButton(group, "Fjern deltaker", IMG_SLETT, FjernOrdreDeltaker);
+                AddButton(group, "Ferdig", IMG_HHFERDIG, MerkSomFerdig);
+            }
+            else
+            {
+                AddButton(group, "Mine avtaler", IMG_PERSON, VelgMineAvtaler);
+                AddButton(group, "Medarbeidere", IMG_MEDARB, VelgMedarbeiderListe);
+            }
+            AddTimeLineButton(group);
+            PopupMenu sortering = AddDropdownButton(group, "Sortering", IMG_SORTERING).DropDownControl as PopupMenu;
+            LeggTilValg(sortering, "Sorter på avdeling", sorterPrAvdeling, sorterPaaAvdelingChanged);
+            LeggTilValg(sortering, "Sorter på nummer", aktivMedarbeiderSortering == MedarbeiderSortering.Nr, sorterMedarbNrChanged);
+            LeggTilValg(sortering, "Vis sluttede", visMedarbeidereSomHarSluttet, visSluttetChanged);
+            LeggTilValg(sortering, "Vis håndholdt-brukere", visMedarbeidereSomHarHaandholdt, visHHBrukereChanged);
+            avdelingerSelectEdit = AddDropdownCheckList(group, "Avdelinger", IMG_AVDELING, avdelinger.Select(a => new CheckedListMenuItem(a.Navn, a.AvdelingId) { selected = a.Aktiv }).ToList());
+            (avdelingerSelectEdit.Edit as RepositoryItemCheckedComboBoxEdit).CustomDisplayText += AvdSelect_CustomDisplayText;
+            avdelingerSelectEdit.EditValueChanged += AvdSelect_EditValueChanged;
+            AddButton(group, "Utskrift", IMG_PRINT, SkrivUtPlan);
+            AddDropdownButton(group, "Outlook", IMG_EKSPORT,
+                new DropDownMenuItem("Eksporter til Outlook", EksportTilOutlook),
+                new DropDownMenuItem("Importer fra Outlook", ImportFraOutlook));
+            AddDropdownButton(group, "Oppsett", IMG_KONFIG,
+                new DropDownMenuItem("Konfigurasjon", AapneKonfigurasjon),
+                new DropDownMenuItem("Egendefinerte felt", AapneEgendefinerteFelt),
+                new DropDownMenuItem("Arbeidsdager", RedigerArbeidsdager));
+        }
+
+        private void LeggTilValg(PopupMenu meny, string tekst, bool valgt, ItemClickEventHandler endret)
+        {
+            BarCheckItem _item = new BarCheckItem(meny.Manager, valgt);
+            _item.Caption = tekst;
+            _item.ItemClick += endret;
+            meny.AddItem(_item);
+        }
+
+        void AvdSelect_EditValueChanged(object sender, EventArgs e)
+        {
+            RepositoryItemCheckedComboBoxEdit cbe = avdelingerSelectEdit.Edit as RepositoryItemCheckedComboBoxEdit;
+            foreach (CheckedListBoxItem _item in cbe.Items)
+            {
+                MedarbeiderAvdeling _avd = avdelinger.Find(a => a.AvdelingId == ((CheckedListMenuItem)_item.Value).itemId);
+                if (_avd != null)
+                {
+                    _avd.Aktiv = _item.CheckState == CheckState.Checked;
+                }
+            }
+            OppdaterRessursFilter();
         }
 
         public override void HentAvtaleTyper(bool refresh = false)
@@ -514,9 +568,7 @@ namespace Melrefen.CustomForms.Scheduler
                 case SchedulerVisModus.medarbeiderListe:
                 case SchedulerVisModus.mineAvtaler:
                 case SchedulerVisModus.bemannOrdre:
-                    // Appointments always map to the resource id of an active employee (Sluttet
-                    // false), even in views that list employees who have quit.
-                    avtale.resourceString = MedarbeiderResourceId(avtale.MedarbeiderNummer, false);
+                    avtale.resourceString = MedarbeiderResourceId(avtale.MedarbeiderNummer, aktiveMedarbeidere.Exists(m => m.MedarbeiderNummer == avtale.MedarbeiderNummer && m.Sluttet));
                     break;
             }
         }
@@ -794,7 +846,7 @@ namespace Melrefen.CustomForms.Scheduler
                 string itemText = item.ToString();
                 if (itemText.StartsWith("M"))
                 {
-                    string itemValue = itemText.Substring(1);
+                    string itemValue = itemText.Substring(2);
                     int medarbNo = 0;
                     if (int.TryParse(itemValue, out medarbNo))
                     {
