@@ -110,7 +110,7 @@ namespace DevExpress.XtraBars
         {
             EventHandler update = (s, e) =>
             {
-                button.Text = Caption;
+                button.Text = Caption != null ? Caption.Replace("\n", " ") : null;
                 button.Image = Glyph;
                 button.Enabled = Enabled;
                 button.Visible = Visibility != BarItemVisibility.Never && Visibility != BarItemVisibility.OnlyInCustomizing;
@@ -258,6 +258,7 @@ namespace DevExpress.XtraBars
                 button.DropDownItems.Add("");
                 Action showText = () => button.Text = Caption + ": " + checkedEdit.GetDisplayText(EditValue);
                 showText();
+                checkedEdit.Changed += (s, e) => showText();
                 button.DropDownOpening += (s, e) =>
                 {
                     button.DropDownItems.Clear();

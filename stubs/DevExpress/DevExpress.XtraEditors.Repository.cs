@@ -98,7 +98,13 @@ namespace DevExpress.XtraEditors.Repository
         public string SelectAllItemCaption { get; set; } = "(Select All)";
         public bool SelectAllItemVisible { get; set; }
 
-        public event CustomDisplayTextEventHandler CustomDisplayText;
+        private CustomDisplayTextEventHandler customDisplayText;
+
+        public event CustomDisplayTextEventHandler CustomDisplayText
+        {
+            add { customDisplayText += value; OnChanged(); }
+            remove { customDisplayText -= value; OnChanged(); }
+        }
 
         internal System.Collections.Generic.List<object> GetCheckedValues()
         {
@@ -108,7 +114,7 @@ namespace DevExpress.XtraEditors.Repository
         internal string GetDisplayText(object value)
         {
             CustomDisplayTextEventArgs e = new CustomDisplayTextEventArgs(value, string.Join(", ", Items.Where(i => i.CheckState == System.Windows.Forms.CheckState.Checked).Select(i => i.Description)));
-            CustomDisplayText?.Invoke(this, e);
+            customDisplayText?.Invoke(this, e);
             return e.DisplayText;
         }
     }
