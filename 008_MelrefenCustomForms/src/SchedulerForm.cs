@@ -49,6 +49,7 @@ namespace Melrefen.CustomForms
             SettAvtaleTyper(false);
             dataSource.InitialRead(dataSource.GetStartDate());
             dataSource.ButtonSetup(ribbonPageGroup1);
+            schedulerControl.RefreshData();
             SetFocusedNode(dataSource.GetFirstAssignedResource());
             ButtonsEnable();
         }

@@ -34,7 +34,8 @@ namespace DevExpress.XtraScheduler.UI
 
     /// <summary>
     /// The scheduler's resource rows as a grid, row for row beside the control: the caption (a double click
-    /// collapses or expands a resource with children), then one column per custom field, named by the column's
+    /// collapses or expands a resource with children; InitCollapse asks for its first state once it has
+    /// children), then one column per custom field, named by the column's
     /// Name. An edited cell is raised as ResourceCellValueChanging and ResourceCellValueChanged, and the row then
     /// shows the resource's fields again.
     /// </summary>
@@ -88,15 +89,12 @@ namespace DevExpress.XtraScheduler.UI
         {
             if (schedulerControl == null || schedulerControl.Storage == null) return;
             ResourceStorage resources = schedulerControl.Storage.Resources;
-            foreach (Resource resource in resources.Items.Where(r => !known.Contains(r)).ToList())
+            foreach (Resource resource in resources.Items.Where(r => !known.Contains(r) && resources.Items.Any(c => c.ParentId != null && Equals(c.ParentId, r.Id))).ToList())
             {
                 known.Add(resource);
-                if (resources.Items.Any(r => r.ParentId != null && Equals(r.ParentId, resource.Id)))
-                {
-                    ResourceCollapseEventArgs e = new ResourceCollapseEventArgs(resource, false);
-                    InitCollapse?.Invoke(this, e);
-                    resource.Collapsed = e.Collapsed;
-                }
+                ResourceCollapseEventArgs e = new ResourceCollapseEventArgs(resource, false);
+                InitCollapse?.Invoke(this, e);
+                resource.Collapsed = e.Collapsed;
             }
             known.IntersectWith(resources.Items);
             Resource focused = FocusedResource;
