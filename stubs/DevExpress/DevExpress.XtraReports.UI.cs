@@ -1345,7 +1345,7 @@ namespace DevExpress.XtraReports.UI
                 var content = new Block();
                 if (subreport.ReportSource != null)
                 {
-                    var output = new BlockOutput(this);
+                    var output = new BlockOutput();
                     PrintReport(subreport.ReportSource, output);
                     content = output.Block;
                     content.Scale(ReportDpi(control) / subreport.ReportSource.ReportUnit.ToDpi());
@@ -1562,12 +1562,6 @@ namespace DevExpress.XtraReports.UI
     internal class BlockOutput : IOutput
     {
         internal readonly Block Block = new Block();
-        private readonly DocumentBuilder builder;
-
-        internal BlockOutput(DocumentBuilder builder)
-        {
-            this.builder = builder;
-        }
 
         public void Append(Block block, bool atBottom)
         {
