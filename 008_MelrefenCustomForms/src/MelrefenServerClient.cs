@@ -171,6 +171,21 @@ namespace Melrefen.CustomForms
         }
 
         /// <summary>
+        /// Henter firmanavnet fra serveren.
+        /// </summary>
+        public static string GetFirmaNavn(string hostname, int port)
+        {
+            MelrefenServerClient client = new MelrefenServerClient();
+            string firmaNavn = string.Empty;
+            if (client.Connect(hostname, port))
+            {
+                firmaNavn = client.GetFirmaNavn();
+                client.Disconnect();
+            }
+            return firmaNavn;
+        }
+
+        /// <summary>
         /// Retrieves Firma navn from server.
         /// </summary>
         /// <returns>Firmanavn</returns>

@@ -3,8 +3,10 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -24,6 +26,19 @@ namespace DevExpress.XtraEditors
 
     public class SimpleButton : Button
     {
+        /// <summary>Room for the text and the padding (Mono's button leaves the padding out).</summary>
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            Size text = TextRenderer.MeasureText(Text, Font);
+            Size size = base.GetPreferredSize(proposedSize);
+            return new Size(Math.Max(size.Width, text.Width + Padding.Horizontal + 12), Math.Max(size.Height, text.Height + Padding.Vertical + 8));
+        }
+
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+            base.ScaleControl(factor, specified);
+            if (AutoSize) Size = GetPreferredSize(Size.Empty);
+        }
     }
 
     public class TextEdit : TextBox
@@ -99,7 +114,7 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        public override string Text
+        public new string Text
         {
             get { return text; }
             set
@@ -131,7 +146,7 @@ namespace DevExpress.XtraEditors
 
         public event HyperlinkClickEventHandler HyperlinkClick;
 
-        public override string Text
+        public new string Text
         {
             get { return text; }
             set
@@ -245,11 +260,13 @@ namespace DevExpress.XtraEditors
         public ZoomTrackBarControl()
         {
             TickStyle = TickStyle.None;
+            ValueChanged += (s, e) => EditValueChanged?.Invoke(this, e);
             Properties.Changed += (s, e) =>
             {
                 Minimum = Properties.Minimum;
                 Maximum = Math.Max(Properties.Minimum, Properties.Maximum);
                 SmallChange = Properties.SmallChange;
+                Value = Math.Max(Minimum, Math.Min(Maximum, Value));
             };
         }
 
@@ -262,12 +279,6 @@ namespace DevExpress.XtraEditors
         }
 
         public event EventHandler EditValueChanged;
-
-        protected override void OnValueChanged(EventArgs e)
-        {
-            base.OnValueChanged(e);
-            EditValueChanged?.Invoke(this, e);
-        }
 
         public void BeginInit()
         {
@@ -394,6 +405,35 @@ namespace DevExpress.XtraEditors
         public RepositoryItemPictureEdit Properties { get; } = new RepositoryItemPictureEdit();
 
         public event EventHandler ZoomPercentChanged;
+
+        /// <summary>Reads the picture (a file or a URL) on a worker thread and shows it when read.</summary>
+        public new void LoadAsync(string url)
+        {
+            if (!IsHandleCreated)
+            {
+                Image = Read(url);
+                return;
+            }
+            ThreadPool.QueueUserWorkItem(state =>
+            {
+                Image image = Read(url);
+                if (!IsDisposed)
+                    BeginInvoke((Action)(() => Image = image));
+            });
+        }
+
+        private Image Read(string url)
+        {
+            try
+            {
+                byte[] data = File.Exists(url) ? File.ReadAllBytes(url) : new System.Net.WebClient().DownloadData(url);
+                return new Bitmap(new MemoryStream(data));
+            }
+            catch (Exception)
+            {
+                return ErrorImage;
+            }
+        }
 
         protected override void OnMouseEnter(EventArgs e)
         {
@@ -548,21 +588,23 @@ namespace DevExpress.XtraEditors
 
         public event RangeChangedEventHandler RangeChanged;
 
+        private const int Edge = 8;
+
         private int ContentWidth
         {
-            get { return (int)(ClientSize.Width * scaleFactor); }
+            get { return (int)((ClientSize.Width - 3 * Edge) * scaleFactor); }
         }
 
         private int CalcX(double normalized)
         {
-            return (int)(normalized * ContentWidth) - offset;
+            return Edge + (int)(normalized * ContentWidth) - offset;
         }
 
         public void CenterRangeInViewPort(bool animate)
         {
             if (client == null || selectedRange == null) return;
             int middle = (CalcX(client.Normalize(selectedRange.Minimum)) + CalcX(client.Normalize(selectedRange.Maximum))) / 2 + offset;
-            offset = Math.Max(0, Math.Min(ContentWidth - ClientSize.Width, middle - ClientSize.Width / 2));
+            offset = Math.Max(0, Math.Min(ContentWidth + 3 * Edge - ClientSize.Width, middle - ClientSize.Width / 2));
             Invalidate();
         }
 
@@ -582,7 +624,7 @@ namespace DevExpress.XtraEditors
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             base.OnMouseWheel(e);
-            offset = Math.Max(0, Math.Min(ContentWidth - ClientSize.Width, offset - e.Delta / 2));
+            offset = Math.Max(0, Math.Min(ContentWidth + 3 * Edge - ClientSize.Width, offset - e.Delta / 2));
             Invalidate();
         }
 
@@ -599,8 +641,8 @@ namespace DevExpress.XtraEditors
             if (client == null || dragStart == null) return;
             int from = Math.Min(dragStart.Value, e.X), to = Math.Max(dragStart.Value, e.X);
             dragStart = null;
-            object min = client.ValueAt((double)(from + offset) / ContentWidth);
-            object max = client.ValueAt((double)(to + offset) / ContentWidth);
+            object min = client.ValueAt((double)(from - Edge + offset) / ContentWidth);
+            object max = client.ValueAt((double)(to - Edge + offset) / ContentWidth);
             if (Convert.ToDouble(max) <= Convert.ToDouble(min)) max = Convert.ToInt32(min) + 1;
             SelectedRange = new RangeControlRange(min, max);
         }

@@ -107,6 +107,11 @@ namespace DevExpress.XtraGrid
             RowCellStyleEventArgs args = new RowCellStyleEventArgs(e.RowIndex, column);
             View.RaiseRowCellStyle(args);
             if (!args.Appearance.BackColor.IsEmpty) e.CellStyle.BackColor = args.Appearance.BackColor;
+            if (!View.OptionsSelection.EnableAppearanceFocusedCell && !View.OptionsSelection.EnableAppearanceFocusedRow)
+            {
+                e.CellStyle.SelectionBackColor = e.CellStyle.BackColor.IsEmpty ? DefaultCellStyle.BackColor : e.CellStyle.BackColor;
+                e.CellStyle.SelectionForeColor = e.CellStyle.ForeColor.IsEmpty ? DefaultCellStyle.ForeColor : e.CellStyle.ForeColor;
+            }
         }
 
         protected override void OnMouseDown(MouseEventArgs e)

@@ -32,6 +32,8 @@ namespace MelrefenServer
                 : new Innhold();
         }
 
+        public string Mappe { get { return _mappe; } }
+
         private string Fil { get { return Path.Combine(_mappe, "objekter.bin"); } }
 
         private void Skriv()

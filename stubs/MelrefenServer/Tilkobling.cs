@@ -24,6 +24,12 @@ namespace MelrefenServer
             { StreamMessage.EXECUTE_SERVERCOMMAND, t => t.Objektkall(o => t.Server.Utfør((ServerCommand)o)) },
             { StreamMessage.DOWNLOAD_DOCUMENT, t => t.LastNed() },
             { StreamMessage.UPLOAD_DOCUMENT, t => t.LastOpp() },
+            { StreamMessage.GET_FIRMANAVN, Admin.FirmaNavn },
+            { StreamMessage.KILL_USER, Admin.DrepBruker },
+            { StreamMessage.CREATE_KOPIDB, Admin.NyKopiDb },
+            { StreamMessage.GET_KOPIDB, Admin.HentKopiDb },
+            { StreamMessage.INSTALL_KOPIDB, Admin.InstallerKopiDb },
+            { StreamMessage.REMOVEDB_SILENT, Admin.FjernKopiDb },
         };
 
         private readonly TcpClient _klient;

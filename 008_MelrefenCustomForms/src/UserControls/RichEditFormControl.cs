@@ -48,7 +48,7 @@ namespace Melrefen.CustomForms.UserControls
 
         private void richEditFormAbortClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            SendKeys.Send("{ESCAPE}");
+            SendKeys.Send("{ESC}");
         }
 
         private void richEditFormHelpClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

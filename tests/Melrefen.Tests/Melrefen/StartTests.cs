@@ -1,7 +1,11 @@
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Melrefen.CustomForms;
+using Melrefen.Tests.CustomFormsTests;
 using Melrefen.Tests.SelviVioTests;
 using ObmeRia.Data.Factories;
 using SelviVio;
@@ -56,6 +60,34 @@ namespace Melrefen.Tests.MelrefenTests
             {
                 Assert.Equal(0, Start("127.0.0.1:" + server.Port, out string vindu));
                 Assert.Equal("Melrefen - 127.0.0.1:" + server.Port + " (Melrefen-server " + MelrefenServerVersion.GetVersion() + ")", vindu);
+            }
+        }
+
+        [Fact]
+        public void Hovedmenyen_aapner_meldingene_fra_oppstarten()
+        {
+            using (var server = new MelrefenServerProsess())
+            {
+                string logg = null;
+                IClientPool pool = RepositoryFactory.Pool;
+                Vindu.Kjør(() =>
+                {
+                    Vindu.Når(() => Vindu.Åpen<Hovedvindu>() != null, () =>
+                    {
+                        var hovedvindu = Vindu.Åpen<Hovedvindu>();
+                        Vindu.Når(() => Vindu.Åpen<MessageForm>() != null, () =>
+                        {
+                            var meldinger = Vindu.Åpen<MessageForm>();
+                            logg = Vindu.Alle(meldinger).OfType<MemoEdit>().Last().Text;
+                            meldinger.Close();
+                            Vindu.Når(() => Vindu.Åpen<MessageForm>() == null, hovedvindu.Close);
+                        });
+                        Vindu.Alle(hovedvindu).OfType<SimpleButton>().Single(k => k.Text == "Meldinger").PerformClick();
+                    });
+                    Program.Main(new[] { "127.0.0.1:" + server.Port });
+                });
+                RepositoryFactory.RegisterPool(pool);
+                Assert.Contains("Tilkoblet Melrefen-serveren på 127.0.0.1:" + server.Port, logg);
             }
         }
 
