@@ -5,8 +5,10 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using DevExpress.XtraReports.UI;
+using Melrefen.CustomForms.UserControls;
 using Melrefen.Export.SAFTFinancial;
 using Melrefen.Export.SAFTFinancial.Data;
 using PrintSystem;
@@ -112,6 +114,30 @@ namespace Melrefen.Tests.PrintSystemTests
             List<string> sider = Pdf.Sider(fil);
             Assert.Equal(8, sider.Count);
             Assert.Contains("Arbeidsordre 77", sider[4]);
+        }
+
+        [Fact]
+        public void Bildevisningens_utskrift_uten_skriver_gir_bildet_stående_på_en_side()
+        {
+            string bilde = Path.Combine(Pdf.NyMappe(), "liggende.png");
+            new Bitmap(400, 200).Save(bilde, ImageFormat.Png);
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            Size utskrevet = Size.Empty;
+            ViewerAdapterImage visning = null;
+            CustomFormsTests.Vindu.Vis(() => (PictureBox)(visning = new ViewerAdapterImage()).GetControl(), bildeboks =>
+            {
+                visning.LoadFromFile(bilde);
+                while (bildeboks.Image == null || bildeboks.Image == bildeboks.InitialImage)
+                    Application.DoEvents();
+
+                visning.Print();
+                utskrevet = bildeboks.Image.Size;
+            });
+
+            Assert.Equal(new Size(200, 400), utskrevet);
+            string fil = Directory.GetFiles(Path.Combine(Path.GetTempPath(), "PrintToFile"), "Report_*.pdf").Single(f => File.GetLastWriteTime(f) >= start);
+            Assert.Single(Pdf.Sider(fil));
+            Assert.Equal(1, Pdf.Bilder(fil, 0));
         }
 
         [Fact]
