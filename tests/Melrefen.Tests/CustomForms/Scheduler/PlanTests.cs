@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Runtime.ExceptionServices;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
@@ -16,12 +15,12 @@ namespace Melrefen.Tests.CustomFormsTests.SchedulerTests
     public class PlanTests
     {
         /// <summary>
-        /// Shows the form with its message loop on an STA thread, runs the steps once it is shown, then closes it.
+        /// Shows the form with its message loop, runs the steps once it is shown, then closes it.
         /// </summary>
         static void Vis(SchedulerForm form, SchedulerDataSource plan, Action steg)
         {
             Exception feil = null;
-            var tråd = new Thread(() =>
+            Vindu.Kjør(() =>
             {
                 form.DataSource = plan;
                 form.Shown += (s, e) =>
@@ -31,9 +30,6 @@ namespace Melrefen.Tests.CustomFormsTests.SchedulerTests
                 };
                 Application.Run(form);
             });
-            tråd.SetApartmentState(ApartmentState.STA);
-            tråd.Start();
-            Assert.True(tråd.Join(60000));
             if (feil != null) ExceptionDispatchInfo.Capture(feil).Throw();
         }
 
