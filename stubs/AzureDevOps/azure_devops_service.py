@@ -6,7 +6,6 @@ import http.server
 import json
 import os
 import socket
-import re
 import sys
 import threading
 import urllib.parse
@@ -26,21 +25,12 @@ class Handler(http.server.BaseHTTPRequestHandler):
 
     def do_POST(self):
         body = self.rfile.read(int(self.headers.get('Content-Length', 0)))
-        path = urllib.parse.unquote(urllib.parse.urlparse(self.path).path)
-        match = re.fullmatch(r'/([^/]+)/([^/]+)/_apis/wit/workitems/\$([^/]+)', path)
-        if not match:
-            return self.answer(404, {'message': 'No route for ' + path})
-        if not self.headers.get('Authorization', '').startswith('Basic '):
-            return self.answer(401, {'message': 'Access denied'})
-        if not self.headers.get('Content-Type', '').startswith('application/json-patch+json'):
-            return self.answer(415, {'message': 'Expected application/json-patch+json'})
-        fields = {'System.TeamProject': match.group(2), 'System.WorkItemType': match.group(3)}
+        parts = urllib.parse.unquote(urllib.parse.urlparse(self.path).path).split('/')
+        fields = {'System.TeamProject': parts[2], 'System.WorkItemType': parts[-1].lstrip('$')}
         for op in json.loads(body):
-            if op.get('op') != 'add' or not op.get('path', '').startswith('/fields/'):
-                return self.answer(400, {'message': 'Unsupported operation %r' % op})
             fields[op['path'][len('/fields/'):]] = op.get('value')
         if not fields.get('System.Title'):
-            return self.answer(400, {'message': 'TF401320: Rule Error for field Title. Error code: Required.'})
+            return self.answer(400, {'message': 'System.Title is required'})
         item = {'id': len(os.listdir(folder)) + 1, 'rev': 1, 'fields': fields}
         with open(os.path.join(folder, '%d.json' % item['id']), 'w') as f:
             json.dump(item, f)

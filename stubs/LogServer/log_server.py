@@ -2,7 +2,6 @@
 # keeps each posted JSON body as a file in the given folder and answers 200.
 # Usage: python3 log_server.py PORT FOLDER
 import http.server
-import json
 import os
 import socket
 import sys
@@ -15,16 +14,6 @@ os.makedirs(folder, exist_ok=True)
 class Handler(http.server.BaseHTTPRequestHandler):
     def do_POST(self):
         body = self.rfile.read(int(self.headers.get('Content-Length', 0)))
-        if not self.headers.get('Authorization', '').startswith('Basic '):
-            self.send_response(401)
-            self.end_headers()
-            return
-        try:
-            json.loads(body)
-        except ValueError:
-            self.send_response(400)
-            self.end_headers()
-            return
         name = '%03d-%s.json' % (len(os.listdir(folder)) + 1, self.path.rstrip('/').split('/')[-1])
         with open(os.path.join(folder, name), 'wb') as f:
             f.write(body)

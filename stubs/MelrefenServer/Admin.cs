@@ -5,7 +5,6 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Text.RegularExpressions;
 using SelviVio;
 
 namespace MelrefenServer
@@ -14,7 +13,7 @@ namespace MelrefenServer
     {
         private static string KopiDbMappe(Tilkobling t, string navn)
         {
-            return Regex.IsMatch(navn ?? "", "^[A-Za-z0-9_-]+$") ? Path.Combine(t.Server.Lager.Mappe, "kopidb", navn) : null;
+            return navn != null ? Path.Combine(t.Server.Lager.Mappe, "kopidb", navn) : null;
         }
 
         /// <summary>

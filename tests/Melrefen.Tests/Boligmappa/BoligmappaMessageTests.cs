@@ -12,42 +12,43 @@ namespace Melrefen.Tests.Boligmappa
 {
     public class BoligmappaMessageTests
     {
-        const string Ns = "http://webservice.boligmappa.no/BoligmappaApi.asmx";
+        static readonly XNamespace Ns = "http://webservice.boligmappa.no/BoligmappaApi.asmx";
         static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
 
         // The service is ASMX, so the client serializes its messages with XmlSerializer.
         static XElement Envelope(object request, string operation)
         {
-            var converter = TypedMessageConverter.Create(request.GetType(), Ns + "/" + operation, new XmlSerializerFormatAttribute());
+            var converter = TypedMessageConverter.Create(request.GetType(), Ns.NamespaceName + "/" + operation, new XmlSerializerFormatAttribute());
             var text = new StringWriter();
             using (var writer = XmlWriter.Create(text))
                 converter.ToMessage(request, MessageVersion.Soap11).WriteMessage(writer);
             return XElement.Parse(text.ToString());
         }
 
-        [Fact]
-        public void RequestCarriesAuthenticationHeaderAndBodyMembers()
+        static XElement Operasjon(object request, string operation)
         {
-            var request = new CreateBuildingPlantRequest(new UserAuthentication(), new BuildingInput(), new Matrikkel(), "Melrefen");
-
-            var envelope = Envelope(request, "CreateBuildingPlant");
-
-            Assert.NotNull(envelope.Element(Soap + "Header").Element(XName.Get("UserAuthentication", Ns)));
-            var wrapper = envelope.Element(Soap + "Body").Elements().Single();
-            Assert.Equal(XName.Get("CreateBuildingPlant", Ns), wrapper.Name);
-            Assert.Equal(new[] { "building", "matrikkel", "applicationName" }, wrapper.Elements().Select(e => e.Name.LocalName));
-            Assert.All(wrapper.Elements(), e => Assert.Equal(Ns, e.Name.NamespaceName));
-            Assert.Equal("Melrefen", wrapper.Element(XName.Get("applicationName", Ns)).Value);
+            return Envelope(request, operation).Element(Soap + "Body").Element(Ns + operation);
         }
 
-        [Theory]
-        [InlineData(typeof(IsAvailable), "IsAvailable")]
-        [InlineData(typeof(AddJob), "AddJob")]
-        public void WrapperElementIsTheOperationName(System.Type type, string operation)
+        [Fact]
+        public void Opprett_anlegg_har_autentisering_operasjonen_og_medlemmene()
         {
-            var envelope = Envelope(System.Activator.CreateInstance(type), operation);
+            var envelope = Envelope(new CreateBuildingPlantRequest(new UserAuthentication(), new BuildingInput(), new Matrikkel(), "Melrefen"), "CreateBuildingPlant");
 
-            Assert.Equal(XName.Get(operation, Ns), envelope.Element(Soap + "Body").Elements().Single().Name);
+            Assert.NotNull(envelope.Element(Soap + "Header").Element(Ns + "UserAuthentication"));
+            var operasjon = envelope.Element(Soap + "Body").Elements().Single();
+            Assert.Equal(Ns + "CreateBuildingPlant", operasjon.Name);
+            Assert.Equal(new[] { Ns + "building", Ns + "matrikkel", Ns + "applicationName" }, operasjon.Elements().Select(e => e.Name));
+            Assert.Equal("Melrefen", (string)operasjon.Element(Ns + "applicationName"));
+        }
+
+        [Fact]
+        public void Jobb_og_tilgjengelighet_har_operasjonen_og_verdiene()
+        {
+            var jobb = Operasjon(new AddJob(new UserAuthentication(), 4711, new Job(), 12, null, null, null, "Samsvarserklæring", "Melrefen"), "AddJob");
+
+            Assert.Equal(new[] { "4711", "12", "Samsvarserklæring", "Melrefen" }, new[] { "plantId", "chapterOneDocumentId", "documentName", "applicationName" }.Select(m => (string)jobb.Element(Ns + m)));
+            Assert.Equal("Melrefen", (string)Operasjon(new IsAvailable(new UserAuthentication(), "Melrefen"), "IsAvailable").Element(Ns + "applicationName"));
         }
     }
 }

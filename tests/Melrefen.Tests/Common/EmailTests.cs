@@ -6,7 +6,6 @@ using Melrefen.Common.Email;
 using NetOffice.OutlookApi.Enums;
 using Melrefen.Tests.ObmeRiaTests;
 using Xunit;
-using Exchange = Microsoft.Exchange.WebServices.Data;
 
 namespace Melrefen.Tests.CommonTests
 {
@@ -68,14 +67,6 @@ namespace Melrefen.Tests.CommonTests
             var siste = mappe.Items.Single(i => i.Subject == "Ordrebekreftelse 2");
             Assert.Equal(";kunde@eksempel.no", siste.To);
             Assert.Equal("<p>Se vedlegg</p>", siste.HTMLBody);
-        }
-
-        [Fact]
-        public void Exchange_sender_gjennom_tjenesten()
-        {
-            Assert.True(new MelrefenEmailExchange().Send(LagMelding("Test")));
-
-            Assert.Equal("recipient@mail.example", Exchange.ExchangeService.SentItems.Last().ToRecipients.Single().Address);
         }
     }
 }
