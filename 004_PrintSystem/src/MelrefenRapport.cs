@@ -370,6 +370,7 @@ namespace PrintSystem
         public MelrefenDetailReport CreateDetailReport(string reportName)
         {
             var dr = new MelrefenDetailReport(this,reportName);
+            Bands.Add(dr);
             m_ActiveDetailReport = dr;
             return dr;
         }

@@ -750,8 +750,11 @@ namespace DevExpress.XtraReports.UI
         /// <summary>The group headers, outermost first.</summary>
         internal IEnumerable<GroupHeaderBand> GroupHeaders { get { return Enumerable.Reverse(headers); } }
 
+        /// <summary>A band already here stays where it is.</summary>
         public void Add(Band band)
         {
+            if (bands.Contains(band))
+                return;
             bands.Add(band);
             band.Parent = owner;
             var header = band as GroupHeaderBand;
