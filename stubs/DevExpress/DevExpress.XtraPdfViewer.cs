@@ -83,8 +83,15 @@ namespace DevExpress.XtraPdfViewer
             File.Copy(documentPath, path, true);
         }
 
+        /// <summary>Asks for the printer when one is installed, then prints as Print(PdfPrinterSettings) does.</summary>
         public void Print()
         {
+            var printerSettings = new DevExpress.Pdf.PdfPrinterSettings();
+            if (System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count > 0)
+                using (var dialog = new PrintDialog { PrinterSettings = printerSettings.Settings, UseEXDialog = true })
+                    if (dialog.ShowDialog() != DialogResult.OK)
+                        return;
+            Print(printerSettings);
         }
 
         protected override void OnPaint(PaintEventArgs e)

@@ -73,7 +73,7 @@ namespace Melrefen.Tests.CustomFormsTests
         public void Filviser_blar_gjennom_bilde_pdf_og_video()
         {
             string bilde = Fil("bilde.png", sti => new Bitmap(40, 30).Save(sti, System.Drawing.Imaging.ImageFormat.Png));
-            string pdf = Fil("dok.pdf", sti => File.WriteAllText(sti, "%PDF-1.4\n%%EOF\n"));
+            string pdf = Fil("dok.pdf", sti => { var r = new PrintSystem.MelrefenRapport(); r.PrintString(0, 0, "Tegning"); r.ExportToPdf(sti); });
             string video = Fil("film.wmv", sti => File.WriteAllBytes(sti, new byte[100]));
             Vindu.Vis(() => { var ny = new FileViewer(); ny.SetStandardZoom(100); return ny; }, viser =>
             {
@@ -87,6 +87,10 @@ namespace Melrefen.Tests.CustomFormsTests
                 Assert.Equal(ViewerAdapterType.Pdf, viser.GetAdapterType());
                 Vindu.Finn<ZoomTrackBarControl>(viser).Value = 150;
                 Assert.Equal(150, viser.Adapter.ZoomGet());
+                DateTime start = DateTime.Now.AddSeconds(-1);
+                viser.Adapter.Print();
+                string utskrift = Directory.GetFiles(Path.Combine(Path.GetTempPath(), "PrintToFile"), "dok_*.pdf").Single(f => File.GetLastWriteTime(f) >= start);
+                Assert.Contains("Tegning", PrintSystemTests.Pdf.Sider(utskrift).Single());
 
                 viser.RemoveFile();
                 Assert.Equal(150, viser.Adapter.ZoomGet());
