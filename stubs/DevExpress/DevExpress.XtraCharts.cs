@@ -30,8 +30,16 @@ namespace DevExpress.XtraCharts
 
     public class Legend
     {
+        private DefaultBoolean visibility = DefaultBoolean.Default;
+        internal Action Changed;
+
         public LegendMarkerMode MarkerMode { get; set; }
-        public DefaultBoolean Visibility { get; set; } = DefaultBoolean.Default;
+
+        public DefaultBoolean Visibility
+        {
+            get { return visibility; }
+            set { visibility = value; Changed?.Invoke(); }
+        }
     }
 
     public class SeriesPoint
@@ -67,6 +75,8 @@ namespace DevExpress.XtraCharts
 
     public class Series : ISeries
     {
+        private bool visible = true;
+
         public Series(string name, ViewType view)
         {
             Name = name;
@@ -79,7 +89,13 @@ namespace DevExpress.XtraCharts
         public string CrosshairLabelPattern { get; set; }
         public SeriesLabel Label { get; } = new SeriesLabel();
         public DefaultBoolean LabelsVisibility { get; set; } = DefaultBoolean.Default;
-        public bool Visible { get; set; } = true;
+        internal Action Changed;
+
+        public bool Visible
+        {
+            get { return visible; }
+            set { visible = value; Changed?.Invoke(); }
+        }
 
         System.Collections.IList ISeries.ActualPoints
         {
@@ -87,7 +103,7 @@ namespace DevExpress.XtraCharts
         }
     }
 
-    public class SeriesCollection : Collection<Series>
+    public class SeriesCollection : ObservableCollection<Series>
     {
         public void AddRange(Series[] series)
         {
@@ -101,11 +117,11 @@ namespace DevExpress.XtraCharts
         public string Text { get; set; }
     }
 
-    public class ChartTitleCollection : Collection<ChartTitle>
+    public class ChartTitleCollection : ObservableCollection<ChartTitle>
     {
     }
 
-    /// <summary>Draws the titles, then the visible series (bars, lines or a pie from the first value of each point), then the legend.</summary>
+    /// <summary>Draws the titles, then the visible series (bars, lines or a pie from the first value of each point), then the legend; draws anew when they change.</summary>
     public class ChartControl : Control, IChartContainer
     {
         private Chart chart;
@@ -121,6 +137,14 @@ namespace DevExpress.XtraCharts
         {
             DoubleBuffered = true;
             BackColor = Color.White;
+            Series.CollectionChanged += (s, e) =>
+            {
+                foreach (Series series in Series)
+                    series.Changed = Invalidate;
+                Invalidate();
+            };
+            Titles.CollectionChanged += (s, e) => Invalidate();
+            Legend.Changed = Invalidate;
         }
 
         public Legend Legend { get; } = new Legend();
