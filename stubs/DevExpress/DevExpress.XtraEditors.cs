@@ -318,7 +318,6 @@ namespace DevExpress.XtraEditors
         public ImageList ImageList { get; set; }
         public bool HotTrackItems { get; set; }
         public HotTrackSelectMode HotTrackSelectMode { get; set; }
-        public new bool MultiColumn { get; set; }
         public ContextItemCollection ContextButtons { get; } = new ContextItemCollection();
 
         public int HotItemIndex
