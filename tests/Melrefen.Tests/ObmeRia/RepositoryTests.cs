@@ -254,6 +254,8 @@ namespace Melrefen.Tests.ObmeRiaTests
             var avtale = await repo.SaveAvtaleAsync(new Avtale { MedarbeiderNummer = 6, Start = DateTime.Today.AddHours(9), Slutt = DateTime.Today.AddHours(10), Beskrivelse = "Befaring" });
             Assert.Equal("Befaring", (await repo.GetAvtaler(6, Igår, DateTime.Today.AddDays(1))).Single().Beskrivelse);
             Assert.Empty(await repo.GetAvtaler(5, Igår, DateTime.Today.AddDays(1)));
+            Assert.Single(await repo.GetAvtaler(6, null, null));
+            Assert.Single(await repo.GetAvtaler(6, Igår, null));
             Assert.Equal(avtale.Id, (await repo.GetAvtale(avtale.Id)).Id);
 
             melrefen.Lagre(new AvtaleTypeKonfig(3) { Beskrivelse = "Service" });

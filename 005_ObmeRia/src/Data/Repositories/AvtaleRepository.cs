@@ -25,10 +25,12 @@ namespace ObmeRia.Data.Repositories
             var filter = new AndGroup();
             filter.Add(new OperatorFilter(FeltId.avtaleMedarbeidernr,
                 FilterOperator.Contains, new FilterValue(employeeNumber)));
-            filter.Add(new OperatorFilter(FeltId.avtaleDate,
-                FilterOperator.GreaterThan, new FilterValue(fromDate)));
-            filter.Add(new OperatorFilter(FeltId.avtaleDate,
-                FilterOperator.LessThan, new FilterValue(toDate)));
+            if (fromDate != null)
+                filter.Add(new OperatorFilter(FeltId.avtaleDate,
+                    FilterOperator.GreaterThan, new FilterValue(fromDate)));
+            if (toDate != null)
+                filter.Add(new OperatorFilter(FeltId.avtaleDate,
+                    FilterOperator.LessThan, new FilterValue(toDate)));
             var rcc = new ReadCommandCollection
             {
                 new ReadCommand(TypeId, filter)
