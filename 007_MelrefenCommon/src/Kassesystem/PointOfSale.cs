@@ -24,6 +24,8 @@ namespace Melrefen.Common.Kassesystem
 
             this.Journal = journal;
             this.CashDrawer = cashDrawer;
+            if (cashDrawer != null)
+                cashDrawer.CashDrawerStateChanged += OnCashDrawerStateChanged;
             this.PosPrinter = posPrinter;
 
         }

@@ -34,7 +34,6 @@ namespace Melrefen.Tests.CommonTests
             var journal = new ElectronicJournal(skriver);
             var skuff = new CashDrawer("CashDrawer1");
             var kasse = new PointOfSale(1234, 5, "1", "Butikk", journal, skuff, null);
-            skuff.CashDrawerStateChanged += kasse.OnCashDrawerStateChanged;
             var tilstander = new List<CashDrawerState>();
             var lukket = new ManualResetEventSlim();
             skuff.CashDrawerStateChanged += (s, e) =>
