@@ -145,7 +145,7 @@ namespace Melrefen.Tests.PrintSystemTests
         {
             string mappe = Pdf.NyMappe();
             var header = new AuditFileHeader { Company = new CompanyHeaderStructure { RegistrationNumber = "987654325", Name = "Rørlegger AS" } };
-            var saft = new SAFTFinancialReport(header, new DirectoryInfo(mappe), 1);
+            var saft = new SAFTFinancialReport(header, new DirectoryInfo(mappe), 2);
             Assert.True(saft.CreateMaster());
             saft.AddToMasterFile(new AuditFileMasterFilesAccount { AccountID = "1920", AccountDescription = "Bank" });
             saft.AddToMasterFile(new AuditFileMasterFilesAccount { AccountID = "3000", AccountDescription = "Salg" });
@@ -163,15 +163,17 @@ namespace Melrefen.Tests.PrintSystemTests
                     new AuditFileGeneralLedgerEntriesJournalTransactionLine { AccountID = "3000", CreditAmount = new AmountStructure { Amount = 100m } }
                 }
             });
-            Assert.False(saft.CreateGeneralEntryFile(FileType.Period2, journal, 0m, 0m, 0));
+            Assert.True(saft.CreateGeneralEntryFile(FileType.Period2, journal, 0m, 0m, 0));
+            Assert.False(saft.CreateGeneralEntryFile(FileType.Period3, journal, 0m, 0m, 0));
 
             Assert.True(saft.FinalizeReport());
 
             using (ZipArchive zip = ZipFile.OpenRead(Directory.GetFiles(mappe, "SAF-T Financial_987654325_*_1_1.zip").Single()))
             {
                 XNamespace n = "urn:StandardAuditFile-Taxation-Financial:NO";
-                var filer = zip.Entries.OrderBy(e => e.Name.EndsWith("_1_2.xml") ? 0 : 1).Select(e => XDocument.Load(e.Open())).ToList();
-                Assert.Equal(2, filer.Count);
+                var filer = zip.Entries.OrderBy(e => e.Name.Substring(e.Name.Length - 8)).Select(e => XDocument.Load(e.Open())).ToList();
+                Assert.Equal(new[] { "_1_3.xml", "_2_3.xml", "_3_3.xml" }, zip.Entries.Select(e => e.Name.Substring(e.Name.Length - 8)).OrderBy(e => e));
+                Assert.All(filer, f => Assert.Equal(n + "AuditFile", f.Root.Name));
                 Assert.All(filer, f => Assert.Equal("987654325", f.Root.Element(n + "Header").Element(n + "Company").Element(n + "RegistrationNumber").Value));
                 XElement master = filer[0].Root.Element(n + "MasterFiles");
                 Assert.Equal(new[] { "1920", "3000" }, master.Element(n + "GeneralLedgerAccounts").Elements(n + "Account").Select(a => a.Element(n + "AccountID").Value));

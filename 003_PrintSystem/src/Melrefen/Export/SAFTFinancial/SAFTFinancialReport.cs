@@ -111,7 +111,7 @@ namespace Melrefen.Export.SAFTFinancial
             }
             // The name holds the current time to the second and the file number, so each file in
             // the same run gets a distinct name.
-            string name = $"SAF-T Financial_{m_header.Company.RegistrationNumber}_{DateTime.Now.ToString("yyyyMMddHHmmss")}_{fileNumber}_{2}.xml";
+            string name = $"SAF-T Financial_{m_header.Company.RegistrationNumber}_{DateTime.Now.ToString("yyyyMMddHHmmss")}_{fileNumber}_{m_numberOfPeriods + 1}.xml";
             XMLFile file = new XMLFile(new FileInfo(Path.Combine(m_tempDirectory.GetFolder().FullName, name)));
             // Dictionary.Add throws on a repeated file type; each FileType can hold only one file
             // per report.

@@ -99,7 +99,7 @@ namespace Melrefen.Export.SAFTFinancial
                 m_writer.WriteProcessingInstruction("xml", "version=\"1.0\" encoding=\"UTF-8\"");
 
                 //Root / wrapper node
-                m_writer.WriteStartElement("AuditFile");
+                m_writer.WriteStartElement("n1", "AuditFile", m_namespace);
 
                 //NameSpace
                 m_writer.WriteAttributeString("xmlns", "n1", null, m_namespace);
