@@ -170,6 +170,7 @@ namespace PrintSystem
         if (!firstTextCol && col.FieldType == FieldType.Text)
         {
           summaryCell.Text = "Sum";
+          firstTextCol = true;
         }
         if (col.ShowTotal)
         {

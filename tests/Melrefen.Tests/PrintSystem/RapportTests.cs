@@ -124,10 +124,10 @@ namespace Melrefen.Tests.PrintSystemTests
         [Fact]
         public void Spesifikasjonsrapport_med_underposter_og_totaler()
         {
-            var kolonner = new List<BrowseDataSourceColumn> { Kolonner.Kolonne(1, "Tekst", typeof(string), FieldType.Text), Kolonner.Kolonne(2, "Sum", typeof(decimal), FieldType.Amount, true) };
+            var kolonner = new List<BrowseDataSourceColumn> { Kolonner.Kolonne(1, "Tekst", typeof(string), FieldType.Text), Kolonner.Kolonne(2, "Sum", typeof(decimal), FieldType.Amount, true), Kolonner.Kolonne(3, "Enhet", typeof(string), FieldType.Text) };
             SpesPost Post(string tekst, decimal sum, SpesItemType type = SpesItemType.Normal, params SpesPost[] under)
             {
-                var post = Kolonner.Rad(new SpesPost { ItemType = type, Appearance = new ReportAppearance(font) }, tekst, sum);
+                var post = Kolonner.Rad(new SpesPost { ItemType = type, Appearance = new ReportAppearance(font) }, tekst, sum, "stk");
                 post.Under.AddRange(under);
                 return post;
             }
@@ -144,8 +144,10 @@ namespace Melrefen.Tests.PrintSystemTests
             rapport.Settings.Totals.Add(ReportTotalType.SumInklMva, "Sum inkl. mva").Font = font;
             rapport.Settings.Totals.Add(ReportTotalType.Mva, "Mva").Font = font;
 
-            IRekkefølge(Assert.Single(TilPdf(r)), "Innledning til tilbudet", "Tekst", "Sum", "Bad", 1200m.ToString("N2"), "Fliser", 1000m.ToString("N2"), "Lim",
+            string side = Assert.Single(TilPdf(r));
+            IRekkefølge(side, "Innledning til tilbudet", "Tekst", "Sum", "Bad", 1200m.ToString("N2"), "Fliser", 1000m.ToString("N2"), "Lim",
                         "Rørarbeid", 300m.ToString("N2"), "Rør 15 mm", "Sum", 1500m.ToString("N2"), "Sum eks. mva", "Mva", 375m.ToString("N2"), "Sum inkl. mva", 1875m.ToString("N2"));
+            Assert.Contains("Sum\n" + 1500m.ToString("N2") + "\nSum eks. mva", side);
         }
 
         [Fact]
