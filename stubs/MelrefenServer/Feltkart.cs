@@ -1,5 +1,6 @@
-// Stand-in for the Melrefen server: the fields ObmeRia filters on that no SelviVio object answers
-// in GetValue, read from the stored object's own properties (a document's links from its owner).
+// Stand-in for the Melrefen server: the fields ObmeRia and SelviVio's ReadRegSetup filter on that no
+// SelviVio object answers in GetValue, read from the stored object's own properties (a document's
+// links from its owner).
 using System;
 using System.Collections.Generic;
 using SelviVio;
@@ -53,6 +54,7 @@ namespace MelrefenServer
             { FeltId.EKSTERNREFERANSE_DBTAG, o => (o as EksternReferanse)?.ReferanseDatabaseTag },
             { FeltId.EKSTERNREFERANSE_ELEMENTREFERANSE, o => (o as EksternReferanse)?.ReferanseNummer },
             { FeltId.EKSTERNREFERANSE_TYPE, o => (o as EksternReferanse)?.ReferanseType },
+            { FeltId.RegSetup__ObjektType, o => (long?)(o as RegSetup)?.ObjectType },
             { SjekklisteFelt.Endret, o => (o as Sjekkliste)?.TimeStamp },
             { SjekklisteFelt.SjekklisteJobbelement_Jobbordrenr, o => ((o as Sjekkliste)?.Eier as MelrefenObjectId<OrdreId>)?.Values.OrdreNummer },
             { SjekklisteFelt.SjekklisteJobbelement_Jobbelementnr, o => (o as Sjekkliste)?.EierJobbNummer },

@@ -115,6 +115,19 @@ namespace Melrefen.Tests.SelviVioTests
         }
 
         [Fact]
+        public async Task Registeroppsett_finnes_på_objekttypen()
+        {
+            using (MelrefenTcpClient klient = Koble())
+            {
+                klient.SaveNewObject(new RegSetup(null) { basetyp = (short)TypeId.Kunde, ObjectType = TypeId.Kunde });
+                klient.SaveNewObject(new RegSetup(null) { basetyp = (short)TypeId.Henvendelse, ObjectType = TypeId.Henvendelse });
+
+                Assert.Equal(TypeId.Henvendelse, klient.ReadRegSetup(TypeId.Henvendelse).ObjectType);
+                Assert.Equal(TypeId.Kunde, (await klient.ReadRegSetupAsync(TypeId.Kunde)).ObjectType);
+            }
+        }
+
+        [Fact]
         public void Sletting()
         {
             using (MelrefenTcpClient klient = Koble())
