@@ -279,8 +279,8 @@ namespace SelviVio {
         /// </summary>
         public MelrefenObject GetObject(MelrefenObjectId Id) {
             foreach (MelrefenObject o in this) {
-                // Checks the type as well as the id, unlike the single-command lookup, so objects
-                // of different types with equal ids are not confused.
+                // Checks the type as well as the id, so objects of different types with equal ids
+                // are not confused.
                 if ( o.Type == Id.Type && o.GetId() == Id )
                     return o;
             }

@@ -17,7 +17,7 @@ namespace ObmeRia.Data.Repositories
 
         /// <summary>
         /// Every read of an order goes through this data access object, and it is also the one that
-        /// saves orders and jobs.
+        /// saves orders; jobs are saved through one of their own on the same pool.
         /// </summary>
         public OrdreRepository(IDataAccess<Ordre> dataAccess) : base(dataAccess) { }
 

@@ -11,7 +11,7 @@ namespace ObmeRia.Helpers.ServiceSelector
     {
         /// <summary>
         /// Only these two versions can be sent or recognised; an unknown remote string maps back to
-        /// the enum default.
+        /// NotSelected.
         /// </summary>
         private static Dictionary<PrintingProcessVersion, string> codes = new Dictionary<PrintingProcessVersion, string> { { PrintingProcessVersion.Melrefen1x, "Melrefen1x" }, { PrintingProcessVersion.Melrefen20, "Melrefen20" } };
 
@@ -43,7 +43,7 @@ namespace ObmeRia.Helpers.ServiceSelector
                 {
                     string minRemoteVersion, maxRemoteVersion;
                     // The results of these calls are ignored. If a bound cannot be fetched, it
-                    // maps to the enum default and still takes part in the comparison.
+                    // maps to NotSelected and still takes part in the comparison.
                     GetVersion(RequestType.MinimumVersion, out minRemoteVersion);
                     GetVersion(RequestType.MaximumVersion, out maxRemoteVersion);
 
