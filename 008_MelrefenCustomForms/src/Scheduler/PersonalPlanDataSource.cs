@@ -305,7 +305,7 @@ namespace Melrefen.CustomForms.Scheduler
                 AddButton(group, "Medarbeidere", IMG_MEDARB, VelgMedarbeiderListe);
             }
             AddTimeLineButton(group);
-            PopupMenu sortering = AddDropdownButton(group, "Sortering", IMG_SORTERING).DropDownControl as PopupMenu;
+            PopupMenu sortering = AddDropdownButton(group, "Sortering", IMG_SORTERING, new DropDownMenuItem[0]).DropDownControl as PopupMenu;
             LeggTilValg(sortering, "Sorter på avdeling", sorterPrAvdeling, sorterPaaAvdelingChanged);
             LeggTilValg(sortering, "Sorter på nummer", aktivMedarbeiderSortering == MedarbeiderSortering.Nr, sorterMedarbNrChanged);
             LeggTilValg(sortering, "Vis sluttede", visMedarbeidereSomHarSluttet, visSluttetChanged);
@@ -314,13 +314,17 @@ namespace Melrefen.CustomForms.Scheduler
             (avdelingerSelectEdit.Edit as RepositoryItemCheckedComboBoxEdit).CustomDisplayText += AvdSelect_CustomDisplayText;
             avdelingerSelectEdit.EditValueChanged += AvdSelect_EditValueChanged;
             AddButton(group, "Utskrift", IMG_PRINT, SkrivUtPlan);
-            AddDropdownButton(group, "Outlook", IMG_EKSPORT,
+            AddDropdownButton(group, "Outlook", IMG_EKSPORT, new DropDownMenuItem[]
+            {
                 new DropDownMenuItem("Eksporter til Outlook", EksportTilOutlook),
-                new DropDownMenuItem("Importer fra Outlook", ImportFraOutlook));
-            AddDropdownButton(group, "Oppsett", IMG_KONFIG,
+                new DropDownMenuItem("Importer fra Outlook", ImportFraOutlook)
+            });
+            AddDropdownButton(group, "Oppsett", IMG_KONFIG, new DropDownMenuItem[]
+            {
                 new DropDownMenuItem("Konfigurasjon", AapneKonfigurasjon),
                 new DropDownMenuItem("Egendefinerte felt", AapneEgendefinerteFelt),
-                new DropDownMenuItem("Arbeidsdager", RedigerArbeidsdager));
+                new DropDownMenuItem("Arbeidsdager", RedigerArbeidsdager)
+            });
         }
 
         private void LeggTilValg(PopupMenu meny, string tekst, bool valgt, ItemClickEventHandler endret)

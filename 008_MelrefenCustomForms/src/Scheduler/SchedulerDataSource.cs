@@ -95,7 +95,7 @@ namespace Melrefen.CustomForms.Scheduler {
             return itemButton;
         }
 
-        protected BarButtonItem AddDropdownButton( RibbonPageGroup group, string text, int image, params DropDownMenuItem[] items ) {
+        protected BarButtonItem AddDropdownButton( RibbonPageGroup group, string text, int image, DropDownMenuItem[] items ) {
             BarButtonItem itemButton = new BarButtonItem( group.Ribbon.Manager, text );
             itemButton.ImageOptions.SvgImage = imageList[image];
             itemButton.ButtonStyle = BarButtonStyle.DropDown;
