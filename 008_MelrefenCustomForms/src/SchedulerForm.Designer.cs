@@ -33,6 +33,7 @@ namespace Melrefen.CustomForms
             this.ribbonPage1 = new DevExpress.XtraBars.Ribbon.RibbonPage();
             this.ribbonPageGroup1 = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
             this.resourcesTree = new DevExpress.XtraScheduler.UI.ResourcesTree();
+            this.colCaption = new DevExpress.XtraScheduler.Native.ResourceTreeColumn();
             this.splitter1 = new System.Windows.Forms.Splitter();
             this.schedulerControl = new DevExpress.XtraScheduler.SchedulerControl();
             this.schedulerStorage = new DevExpress.XtraScheduler.SchedulerStorage();
@@ -57,15 +58,26 @@ namespace Melrefen.CustomForms
             // 
             // resourcesTree
             // 
+            this.resourcesTree.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+            this.colCaption});
             this.resourcesTree.Dock = System.Windows.Forms.DockStyle.Left;
             this.resourcesTree.Name = "resourcesTree";
             this.resourcesTree.SchedulerControl = this.schedulerControl;
             this.resourcesTree.Size = new System.Drawing.Size(300, 500);
             this.resourcesTree.TabIndex = 1;
-            this.resourcesTree.ResourceCellValueChanging += new System.EventHandler<DevExpress.XtraScheduler.UI.ResourceCellValueEventArgs>(this.resourcesTree_ResourceCellValueChanging);
-            this.resourcesTree.ResourceCellValueChanged += new System.EventHandler<DevExpress.XtraScheduler.UI.ResourceCellValueEventArgs>(this.resourcesTree_ResourceCellValueChanged);
-            this.resourcesTree.InitCollapse += new System.EventHandler<DevExpress.XtraScheduler.UI.ResourceCollapseEventArgs>(this.resourcesTree_InitCollapse);
-            this.resourcesTree.CollapsedChanged += new System.EventHandler<DevExpress.XtraScheduler.UI.ResourceCollapseEventArgs>(this.resourcesTree_CollapsedChanged);
+            this.resourcesTree.CellValueChanging += new DevExpress.XtraTreeList.CellValueChangedEventHandler(this.resourcesTree_CellValueChanging);
+            this.resourcesTree.CellValueChanged += new DevExpress.XtraTreeList.CellValueChangedEventHandler(this.resourcesTree_CellValueChanged);
+            this.resourcesTree.NodeChanged += new DevExpress.XtraTreeList.NodeChangedEventHandler(this.resourcesTree_NodeChanged);
+            this.resourcesTree.AfterExpand += new DevExpress.XtraTreeList.NodeEventHandler(this.resourcesTree_AfterExpandCollapse);
+            this.resourcesTree.AfterCollapse += new DevExpress.XtraTreeList.NodeEventHandler(this.resourcesTree_AfterExpandCollapse);
+            // 
+            // colCaption
+            // 
+            this.colCaption.FieldName = "Caption";
+            this.colCaption.Name = "colCaption";
+            this.colCaption.OptionsColumn.AllowEdit = false;
+            this.colCaption.Visible = true;
+            this.colCaption.Width = 160;
             // 
             // splitter1
             // 
@@ -116,6 +128,7 @@ namespace Melrefen.CustomForms
         private DevExpress.XtraBars.Ribbon.RibbonPage ribbonPage1;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroup1;
         private DevExpress.XtraScheduler.UI.ResourcesTree resourcesTree;
+        private DevExpress.XtraScheduler.Native.ResourceTreeColumn colCaption;
         private System.Windows.Forms.Splitter splitter1;
         public DevExpress.XtraScheduler.SchedulerControl schedulerControl;
         private DevExpress.XtraScheduler.SchedulerStorage schedulerStorage;

@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraScheduler;
-using DevExpress.XtraScheduler.UI;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Columns;
+using DevExpress.XtraTreeList.Nodes;
 using Melrefen.CustomForms.Scheduler;
 
 namespace Melrefen.CustomForms
@@ -91,15 +94,28 @@ namespace Melrefen.CustomForms
                     LeggTilKolonne("TimerHittil", true);
                     break;
                 case SchedulerVisModus.bemannOrdre:
-                    resourcesTree.Columns.Add(new DataGridViewCheckBoxColumn { Name = "HovedAnsvarlig", HeaderText = "Hovedansvarlig", Width = 90 });
-                    resourcesTree.Columns.Add(new DataGridViewCheckBoxColumn { Name = "Ferdig", HeaderText = "Ferdig", Width = 50 });
+                    RepositoryItemCheckEdit avkrysning = new RepositoryItemCheckEdit();
+                    TreeListColumn hovedAnsvarlig = LeggTilKolonne("HovedAnsvarlig", false);
+                    hovedAnsvarlig.Caption = "Hovedansvarlig";
+                    hovedAnsvarlig.Width = 90;
+                    hovedAnsvarlig.ColumnEdit = avkrysning;
+                    TreeListColumn ferdig = LeggTilKolonne("Ferdig", false);
+                    ferdig.Width = 50;
+                    ferdig.ColumnEdit = avkrysning;
                     break;
             }
         }
 
-        private void LeggTilKolonne(string felt, bool lesebeskyttet)
+        /// <summary>
+        /// En kolonne bundet til ressursenes egendefinerte felt med samme navn.
+        /// </summary>
+        private TreeListColumn LeggTilKolonne(string felt, bool lesebeskyttet)
         {
-            resourcesTree.Columns.Add(new DataGridViewTextBoxColumn { Name = felt, HeaderText = felt, ReadOnly = lesebeskyttet, Width = 70 });
+            TreeListColumn kolonne = resourcesTree.Columns.AddVisible(felt);
+            kolonne.Caption = felt;
+            kolonne.OptionsColumn.AllowEdit = !lesebeskyttet;
+            kolonne.Width = 70;
+            return kolonne;
         }
 
         #region Ressurser
@@ -144,14 +160,20 @@ namespace Melrefen.CustomForms
         /// </summary>
         public string GetSelectedResourceString()
         {
-            Resource resource = resourcesTree.FocusedResource;
+            Resource resource = NodeRessurs(resourcesTree.FocusedNode);
             return resource != null ? resource.Id as string : null;
         }
 
         public void SetFocusedNode(Resource resource)
         {
-            if (resource != null)
-                resourcesTree.FocusedResource = resource;
+            TreeListNode node = resource != null ? resourcesTree.FindNode(n => NodeRessurs(n) == resource) : null;
+            if (node != null)
+                resourcesTree.FocusedNode = node;
+        }
+
+        private Resource NodeRessurs(TreeListNode node)
+        {
+            return node != null ? resourcesTree.GetDataRecordByNode(node) as Resource : null;
         }
         #endregion
 
@@ -494,25 +516,28 @@ namespace Melrefen.CustomForms
             }
         }
 
-        private void resourcesTree_ResourceCellValueChanging(object sender, ResourceCellValueEventArgs e)
+        private void resourcesTree_CellValueChanging(object sender, CellValueChangedEventArgs e)
         {
-            dataSource.CellValueChanging(e.FieldName, e.Value);
+            dataSource.CellValueChanging(e.Column.FieldName, e.Value);
         }
 
-        private void resourcesTree_ResourceCellValueChanged(object sender, ResourceCellValueEventArgs e)
+        private void resourcesTree_CellValueChanged(object sender, CellValueChangedEventArgs e)
         {
-            dataSource.CellValueChanged(e.FieldName, e.Value);
+            dataSource.CellValueChanged(e.Column.FieldName, e.Value);
         }
 
-        private void resourcesTree_InitCollapse(object sender, ResourceCollapseEventArgs e)
+        /// <summary>
+        /// En ressurs som får underressurser, slås sammen eller vises utvidet slik datakilden har lagret det.
+        /// </summary>
+        private void resourcesTree_NodeChanged(object sender, NodeChangedEventArgs e)
         {
-            if (dataSource != null)
-                e.Collapsed = dataSource.GetInitialCollapseSetup(e.Resource);
+            if (dataSource != null && e.ChangeType == NodeChangeTypeEnum.HasChildren && e.Node.HasChildren)
+                e.Node.Expanded = !dataSource.GetInitialCollapseSetup(NodeRessurs(e.Node));
         }
 
-        private void resourcesTree_CollapsedChanged(object sender, ResourceCollapseEventArgs e)
+        private void resourcesTree_AfterExpandCollapse(object sender, NodeEventArgs e)
         {
-            dataSource.SaveCollapsedStatus(e.Resource, e.Collapsed);
+            dataSource.SaveCollapsedStatus(NodeRessurs(e.Node), !e.Node.Expanded);
         }
         #endregion
     }

@@ -30,6 +30,10 @@ namespace DevExpress.XtraEditors.Repository
     {
     }
 
+    public class RepositoryItemCheckEdit : RepositoryItem
+    {
+    }
+
     public class RepositoryItemZoomTrackBar : RepositoryItem
     {
         private int minimum, maximum = 10, smallChange = 1, middle;

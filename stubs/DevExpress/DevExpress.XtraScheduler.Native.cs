@@ -1,5 +1,6 @@
 // Stand-in for the DevExpress.XtraScheduler.Native namespace.
 using System;
+using DevExpress.XtraTreeList.Columns;
 
 namespace DevExpress.XtraScheduler.Native
 {
@@ -12,5 +13,13 @@ namespace DevExpress.XtraScheduler.Native
             long steps = (long)Math.Floor((date - start).Ticks / (double)span.Ticks);
             return start + TimeSpan.FromTicks(steps * span.Ticks);
         }
+    }
+
+    public class ResourceTreeColumn : TreeListColumn
+    {
+    }
+
+    public class ResourceTreeColumnCollection : TreeListColumnCollection
+    {
     }
 }

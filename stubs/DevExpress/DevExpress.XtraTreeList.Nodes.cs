@@ -8,5 +8,16 @@ namespace DevExpress.XtraTreeList.Nodes
         public TreeListNode(string text) : base(text)
         {
         }
+
+        public virtual bool Expanded
+        {
+            get { return IsExpanded; }
+            set { if (value) Expand(); else Collapse(); }
+        }
+
+        public virtual bool HasChildren
+        {
+            get { return Nodes.Count > 0; }
+        }
     }
 }

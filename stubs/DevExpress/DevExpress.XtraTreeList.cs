@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Handler;
 using DevExpress.XtraTreeList.Nodes;
 
@@ -50,6 +51,57 @@ namespace DevExpress.XtraTreeList
             return GetEnumerator();
         }
     }
+
+    public enum NodeChangeTypeEnum
+    {
+        HasChildren
+    }
+
+    public class NodeEventArgs : EventArgs
+    {
+        public NodeEventArgs(TreeListNode node)
+        {
+            Node = node;
+        }
+
+        public TreeListNode Node { get; private set; }
+    }
+
+    public class CellEventArgs : NodeEventArgs
+    {
+        public CellEventArgs(TreeListColumn column, TreeListNode node) : base(node)
+        {
+            Column = column;
+        }
+
+        public TreeListColumn Column { get; private set; }
+    }
+
+    public class CellValueChangedEventArgs : CellEventArgs
+    {
+        public CellValueChangedEventArgs(TreeListColumn column, TreeListNode node, object value) : base(column, node)
+        {
+            Value = value;
+        }
+
+        public object Value { get; private set; }
+    }
+
+    public class NodeChangedEventArgs : NodeEventArgs
+    {
+        public NodeChangedEventArgs(TreeListNode node, NodeChangeTypeEnum changeType) : base(node)
+        {
+            ChangeType = changeType;
+        }
+
+        public NodeChangeTypeEnum ChangeType { get; private set; }
+    }
+
+    public delegate void NodeEventHandler(object sender, NodeEventArgs e);
+
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+
+    public delegate void NodeChangedEventHandler(object sender, NodeChangedEventArgs e);
 
     public class TreeListSelectionRange
     {

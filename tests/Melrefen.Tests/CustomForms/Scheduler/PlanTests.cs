@@ -52,6 +52,19 @@ namespace Melrefen.Tests.CustomFormsTests.SchedulerTests
             avtale.EndUpdate();
         }
 
+        /// <summary>
+        /// Types the text into the resource list's cell (row by a cell's text, column by its header) and leaves it.
+        /// </summary>
+        static void Skriv(SchedulerForm form, string rad, string kolonne, string tekst)
+        {
+            var liste = Vindu.Alle(form).OfType<DataGridView>().Single();
+            var rader = liste.Rows.Cast<DataGridViewRow>();
+            liste.CurrentCell = rader.Single(r => r.Cells.Cast<DataGridViewCell>().Any(c => Equals(c.Value, rad))).Cells[liste.Columns.Cast<DataGridViewColumn>().Single(k => k.HeaderText == kolonne).Index];
+            Assert.True(liste.BeginEdit(true));
+            liste.EditingControl.Text = tekst;
+            Assert.True(liste.EndEdit());
+        }
+
         [Fact]
         public void Personalplan_viser_medarbeiderne_og_lagrer_flytter_og_sletter_avtaler()
         {
@@ -112,6 +125,11 @@ namespace Melrefen.Tests.CustomFormsTests.SchedulerTests
 
                 Flytt(Avtale(form, "Muring"), TimeSpan.FromDays(7), "3");
                 Assert.Equal(start.AddDays(17).ToShortDateString(), form.FindResource("3").CustomFields["Start Dato"]);
+
+                // Typed staffing goes to the plan's own check: a number is saved, text is not.
+                Skriv(form, "Muring", "Bemanning", "4");
+                Skriv(form, "Muring", "Bemanning", "tre");
+                Assert.Equal(4, form.FindResource("3").CustomFields["Bemanning"]);
 
                 form.SetFocusedNode(form.FindResource("1"));
                 var meny = (PopupMenu)((BarButtonItem)Knapp(form, "Ny")).DropDownControl;
