@@ -14,8 +14,8 @@ namespace SelviVio
 
         public static MelrefenObjectId<LagerBevegelseId> Create(Guid id)
         {
-            // The id is tagged TypeId.LagerStatus, while the Type property reports LagerBevegelse.
-            return new MelrefenObjectId<LagerBevegelseId>(TypeId.LagerStatus, new LagerBevegelseId(id));
+            // The id is tagged TypeId.LagerBevegelse, matching the Type property.
+            return new MelrefenObjectId<LagerBevegelseId>(TypeId.LagerBevegelse, new LagerBevegelseId(id));
         }
 
         public static bool TryGetValues(MelrefenObjectId Id, ref LagerBevegelseId IdValues)
