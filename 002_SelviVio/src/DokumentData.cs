@@ -116,7 +116,7 @@ namespace SelviVio
                 catch (ArgumentException) { }
                 try
                 {
-                    mappenavn = Path.GetDirectoryName(relPath);
+                    mappenavn = Path.GetDirectoryName(relPath) ?? string.Empty;
                     // Strips trailing backslashes so MappeNavn can be joined with a single
                     // separator in Filnavn's setter.
                     if (mappenavn.EndsWith(@"\"))
