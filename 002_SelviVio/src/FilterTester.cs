@@ -28,10 +28,13 @@ namespace SelviVio
             if (test == FilterCompareResult.uncomparable)
                 return FilterResult.unknown; // Vet ikke
 
-            // The like operator has no case here, so it always ends in rejected, even when the
-            // prefix comparison reports equal.
+            // The like operator passes when the prefix comparison reports equal.
             switch (filter.Operator)
             {
+                case SelviVio.FilterOperator.like:
+                    if (test == FilterCompareResult.equal)
+                        return FilterResult.passed;
+                    break;
                 case SelviVio.FilterOperator.eq:
                     if (test == FilterCompareResult.equal)
                         return FilterResult.passed;
@@ -105,6 +108,8 @@ namespace SelviVio
             {
                 string objectValue = (String)targetValue;
                 string filterValue2 = filterValue.AsString;
+                if (filterValue2 == null)
+                    return SelviVio.FilterCompareResult.uncomparable;
 
                 int compareResult = 0;
                 // Hvis filterverdien slutter med '*', skal man vise bare første del av

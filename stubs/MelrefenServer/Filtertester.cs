@@ -1,5 +1,5 @@
 // Stand-in for the Melrefen server: the filter test of a read, SelviVio's FilterTester over a Verdikilde,
-// with like as a substring match (FilterTester has no case for it).
+// with like as a substring match (FilterTester's own like matches a prefix ending in '*', or the whole text).
 using System;
 using SelviVio;
 

@@ -44,6 +44,21 @@ namespace Melrefen.Tests.SelviVioTests
             Assert.Equal(forventet, Test(new OperatorFilter(FeltId.Kunde__PostSted, FilterOperator.eq, new FilterValue(verdi))));
         }
 
+        [Theory]
+        [InlineData("Ber*", true)]
+        [InlineData("bergen", true)]
+        [InlineData("Osl*", false)]
+        public void Like_treffer_prefiks_med_stjerne(string verdi, bool forventet)
+        {
+            Assert.Equal(forventet, Test(new OperatorFilter(FeltId.Kunde__PostSted, FilterOperator.like, new FilterValue(verdi))));
+        }
+
+        [Fact]
+        public void Tom_filterverdi_mot_tekstfelt_avvises()
+        {
+            Assert.False(Test(new OperatorFilter(FeltId.Kunde__PostSted, FilterOperator.eq, new FilterValue(null))));
+        }
+
         [Fact]
         public void Datoer_og_grupper()
         {
