@@ -48,7 +48,7 @@ namespace SelviVio.GLN
         {
             bool retVal = false;
 
-            if (m_GLN.Length == NumberOfDigits)
+            if (m_GLN.Length == NumberOfDigits && m_GLN.All(c => c >= '0' && c <= '9'))
             {
                 retVal = (GetControlNumber() == int.Parse(m_GLN.Substring(12,1)));
             }
