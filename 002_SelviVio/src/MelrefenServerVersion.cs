@@ -17,9 +17,15 @@ namespace SelviVio
             this.ServerVersion = ServerVersion;
         }
 
+        protected MelrefenVersionException(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+            this.ClientVersion = (Version)info.GetValue("ClientVersion", typeof(Version));
+            this.ServerVersion = (Version)info.GetValue("ServerVersion", typeof(Version));
+        }
+
         /// <summary>
-        /// Stores both versions for serialization. There is no serialization constructor here, so
-        /// deserializing needs one to read them back.
+        /// Stores both versions for serialization. The serialization constructor reads them back
+        /// when deserializing.
         /// </summary>
         [SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
