@@ -71,8 +71,10 @@ namespace SelviVio
 			if (len > 0)
 			{
 				var bytes = new byte[len];
-				_stream.Read(bytes, 0, len);
-				return Encoding.UTF8.GetString(bytes, 0, len);
+				int got = 0, n;
+				while (got < len && (n = _stream.Read(bytes, got, len - got)) > 0)
+					got += n;
+				return Encoding.UTF8.GetString(bytes, 0, got);
 			}
 			return null;
 		}
@@ -83,8 +85,10 @@ namespace SelviVio
 			if (len > 0)
 			{
 				var bytes = new byte[len];
-				await _stream.ReadAsync(bytes, 0, len).ConfigureAwait(false);
-				return Encoding.UTF8.GetString(bytes, 0, len);
+				int got = 0, n;
+				while (got < len && (n = await _stream.ReadAsync(bytes, got, len - got).ConfigureAwait(false)) > 0)
+					got += n;
+				return Encoding.UTF8.GetString(bytes, 0, got);
 			}
 			return null;
 		}
@@ -294,7 +298,7 @@ namespace SelviVio
 			await SendInt32Async(fileSize).ConfigureAwait(false);
 
 			int numWritten = 0;
-			using (var file = new FileStream(filename, FileMode.Open))
+			using (var file = new FileStream(filename, FileMode.Open, FileAccess.Read))
 			{
 				int numRead = 1;
 				while (numRead > 0)
@@ -348,7 +352,12 @@ namespace SelviVio
 			var bytes = new byte[size];
 			int numRead = 0;
 			while (numRead < size)
-				numRead += _stream.Read(bytes, numRead, size - numRead);
+			{
+				int n = _stream.Read(bytes, numRead, size - numRead);
+				if (n <= 0)
+					throw new EndOfStreamException();
+				numRead += n;
+			}
 			var ms = new MemoryStream(bytes);
 			var brf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 			return brf.Deserialize(ms);
@@ -373,6 +382,8 @@ namespace SelviVio
 			{
 				var x = numRead;
 				var n = await _stream.ReadAsync(bytes, numRead, len -numRead).ConfigureAwait(false);
+				if (n <= 0)
+					throw new EndOfStreamException();
 				numRead = x + n;
 			}
 			var ms = new MemoryStream(bytes);

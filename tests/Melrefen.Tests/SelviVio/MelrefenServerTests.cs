@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading.Tasks;
 using SelviVio;
 using Xunit;
@@ -157,6 +159,45 @@ namespace Melrefen.Tests.SelviVioTests
                 Assert.True(klient.Ping());
                 Assert.Null(klient.DownloadDocument(999999));
                 Assert.Equal(innhold, klient.DownloadDocument(id));
+            }
+        }
+
+        [Fact(Timeout = 60000)]
+        public async Task Lang_tekst_leses_helt_selv_om_den_kommer_i_flere_pakker()
+        {
+            string tekst = new string('x', 4 << 20) + "slutt";
+            var lytter = new TcpListener(IPAddress.Loopback, 0);
+            lytter.Start();
+            using (var sender = new TcpClient())
+            {
+                sender.Connect((IPEndPoint)lytter.LocalEndpoint);
+                using (TcpClient mottaker = lytter.AcceptTcpClient())
+                {
+                    var ut = new MelrefenStream(sender.GetStream());
+                    var inn = new MelrefenStream(mottaker.GetStream());
+                    Task sending = Task.Run(() => { ut.SendString(tekst); ut.SendString(tekst); ut.SendMessage(1000); });
+                    Assert.Equal(tekst, inn.GetString());
+                    Assert.Equal(tekst, await inn.GetStringAsync());
+                    Assert.Equal(1000, inn.GetMessage());
+                    await sending;
+                }
+            }
+            lytter.Stop();
+        }
+
+        [Fact(Timeout = 60000)]
+        public async Task Objekt_som_slutter_for_tidlig_gir_feil_og_ingen_evig_løkke()
+        {
+            var buffer = new MemoryStream();
+            new MelrefenStream(buffer).SendObject(LagKunde("Avbrutt", "Moss"));
+            byte[] halvt = buffer.ToArray().Take((int)buffer.Length / 2).ToArray();
+
+            Func<MelrefenStream, Task<object>>[] lesinger = { s => Task.Run(() => s.GetObject()), s => Task.Run(() => s.GetObjectAsync()) };
+            foreach (var les in lesinger)
+            {
+                Task<object> lesing = les(new MelrefenStream(new MemoryStream(halvt)));
+                Assert.Same(lesing, await Task.WhenAny(lesing, Task.Delay(10000)));
+                await Assert.ThrowsAsync<EndOfStreamException>(() => lesing);
             }
         }
 
