@@ -111,7 +111,7 @@ namespace PrintSystem.PrintProcess
 
         /// <summary>
         /// Draws the images into a new document in grid order and returns it as a stream positioned
-        /// at its end.
+        /// at its start.
         /// </summary>
         private MemoryStream AddImagesToPdf(List<Attachment> imageAttachments)
         {
@@ -150,6 +150,7 @@ namespace PrintSystem.PrintProcess
 
                     var memoryStream = new MemoryStream();
                     pdfDoc.SaveDocument(memoryStream);
+                    memoryStream.Position = 0;
                     return memoryStream;
                 }
             }
