@@ -101,6 +101,11 @@ namespace DevExpress.Pdf
             document = PdfReader.Open(new MemoryStream(File.ReadAllBytes(path)), PdfDocumentOpenMode.Modify);
         }
 
+        public void LoadDocument(string path, bool detachStreamAfterLoadComplete)
+        {
+            LoadDocument(path);
+        }
+
         public void AppendDocument(string path)
         {
             using (var stream = new MemoryStream(File.ReadAllBytes(path)))

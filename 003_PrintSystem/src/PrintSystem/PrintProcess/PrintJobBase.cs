@@ -157,7 +157,7 @@ namespace PrintSystem.PrintProcess
             if (this.Attachments.Count > 0 && this.AttachmentsPdf != null)
             {
                 PdfDocumentProcessor attachmentsPdfProcessor = new PdfDocumentProcessor();
-                attachmentsPdfProcessor.LoadDocument(fileName);
+                attachmentsPdfProcessor.LoadDocument(fileName, true);
 
                 attachmentsPdfProcessor.AppendDocument(this.AttachmentsPdf.FullName);
 
@@ -237,6 +237,7 @@ namespace PrintSystem.PrintProcess
             processor.RenderNewPage(PdfPaperSize.A4, graphics);
 
             processor.SaveDocument(memoryStream);
+            memoryStream.Position = 0;
 
             return memoryStream;
         }
