@@ -8,10 +8,14 @@ namespace PrintSystem {
     public class ChartReport:MelrefenDetailReport {
         public ChartReport(XtraReport parentReport, string name) : base(parentReport, name) {
             DetailBand detailBand = (DetailBand)Bands[BandKind.Detail];
+            XRChart addedChart = null;
             detailBand.BeforePrint += (s, e) => {
-                // A new XRChart is created and added on every BeforePrint of the detail band.
+                // A new XRChart replaces the previous one on every BeforePrint of the detail band.
+                if (addedChart != null)
+                    detailBand.Controls.Remove(addedChart);
                 XRChart reportChart = chart.CreateXRChart();
                 detailBand.Controls.Add(reportChart);
+                addedChart = reportChart;
             };
         }
 
