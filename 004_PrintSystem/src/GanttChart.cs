@@ -41,15 +41,16 @@ namespace PrintSystem {
         internal override XRChart CreateXRChart() {
             XRChart reportChart = new XRChart();
             reportChart.Legend.Visibility = ShowLegend ? DefaultBoolean.True : DefaultBoolean.False;
-            // The Series objects held in the dictionary are added themselves, so every chart built
-            // from this instance shares them.
-            reportChart.Series.AddRange(series.Values.ToArray());
+            // Copies of the Series objects held in the dictionary are added, so each chart built
+            // from this instance owns its own series.
+            reportChart.Series.AddRange(series.Values.Select(s => (Series)s.Clone()).ToArray());
             reportChart.BeforePrint += (s, e) => {
-                if (reportChart.Series.Count != 0) {
-                    // This assumes the first series has at least one point; an empty first series
-                    // throws here.
+                if (reportChart.Series.Count != 0 && reportChart.Series[0].Points.Count != 0) {
+                    // The first point of the first series is tagged only when it exists.
                     reportChart.Series[0].Points[0].MatchingText = "seg 1";
                 }
+                if (reportChart.Series.Count == 0)
+                    return;
 
                 // The divisor is the largest point count across series; if every series is empty
                 // it is zero and the result is infinite or NaN.

@@ -101,6 +101,16 @@ namespace DevExpress.XtraCharts
         {
             get { return Points; }
         }
+
+        /// <summary>A series of the same name, view, labels and points, with a point list of its own.</summary>
+        public virtual object Clone()
+        {
+            Series copy = new Series(Name, View) { CrosshairLabelPattern = CrosshairLabelPattern, LabelsVisibility = LabelsVisibility, Visible = Visible };
+            copy.Label.TextPattern = Label.TextPattern;
+            foreach (SeriesPoint point in Points)
+                copy.Points.Add(point);
+            return copy;
+        }
     }
 
     public class SeriesCollection : ObservableCollection<Series>
