@@ -326,7 +326,8 @@ namespace PrintSystem {
 					}
 					cell.BeforePrint += (s, e) => {
 						var vh = headerValues ?? GetCurrentDataSourceItem();
-						cell.Controls.Clear();
+						if (col.FieldType != FieldType.Boolean)
+							cell.Controls.Clear();
 						if (vh != null) {
 							if(!vh.Visible[colIndex])
 								cell.Text = string.Empty;
