@@ -40,6 +40,9 @@ namespace PrintSystem
       DataSourceDemanded +=
                 (s, e) =>
                 {
+                // Data is demanded again for each document created, so bands and totals start anew.
+                Bands.Clear();
+                m_TotalSummaries.Clear();
                 // Summaries must exist before the detail section, because the item subreport
                 // receives this same list to accumulate into.
                 InitTotalSummaries();
