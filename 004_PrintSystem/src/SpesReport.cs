@@ -334,7 +334,8 @@ namespace PrintSystem {
 					cell.BeforePrint += (s, e) => {
 						var vh = headerValues ?? GetCurrentDataSourceItem();
 						// Labels left from the row before are removed on every print.
-						cell.Controls.Clear();
+						if (col.FieldType != FieldType.Boolean)
+							cell.Controls.Clear();
 						if (vh != null) {
 							if(!vh.Visible[colIndex])
 								cell.Text = string.Empty;

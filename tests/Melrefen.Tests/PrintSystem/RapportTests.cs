@@ -197,5 +197,21 @@ namespace Melrefen.Tests.PrintSystemTests
 
             IRekkefølge(Assert.Single(TilPdf(r)), "Graving", "Rørlegging", "Graving", "Plan", "Utført");
         }
+
+        [Fact]
+        public void Spesifikasjonsrapport_viser_avkrysning_for_ja_nei_kolonne()
+        {
+            var kolonner = new List<BrowseDataSourceColumn> { Kolonner.Kolonne(1, "Tekst", typeof(string), FieldType.Text), Kolonner.Kolonne(2, "Levert", typeof(bool), FieldType.Boolean) };
+            var r = new MelrefenRapport();
+            r.CreateSpesReport(new Spesifikasjon { Kolonner = kolonner, Poster = new List<SpesPost> { Kolonner.Rad(new SpesPost(), "Rør", true), Kolonner.Rad(new SpesPost(), "Kran", false) } }, new Summer())
+             .Settings.TableHeaderAppearance = new ReportAppearance(font);
+            string fil = Path.Combine(Pdf.NyMappe(), "rapport.pdf");
+            PrintActions.ExportToPDF(fil, r);
+
+            // Two boxes and a cross in the first: a stroke for each box and for each of the cross's two lines.
+            List<string> operatorer = Pdf.Operatorer(fil, 0);
+            Assert.Equal(4, operatorer.Count(o => o == "S"));
+            Assert.Equal(2, operatorer.Count(o => o == "l"));
+        }
     }
 }

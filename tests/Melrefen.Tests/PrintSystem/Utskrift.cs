@@ -28,6 +28,20 @@ namespace Melrefen.Tests.PrintSystemTests
                 return dok.Pages[side].Resources.Elements.GetDictionary("/XObject")?.Elements.Count ?? 0;
         }
 
+        /// <summary>The drawing operators of a page, in order.</summary>
+        public static List<string> Operatorer(string fil, int side)
+        {
+            using (var dok = PdfReader.Open(fil, PdfDocumentOpenMode.Import))
+                return Operatorer(ContentReader.ReadContent(dok.Pages[side])).ToList();
+        }
+
+        static IEnumerable<string> Operatorer(CObject o)
+        {
+            if (o is COperator op)
+                return new[] { op.OpCode.Name };
+            return o is CSequence seq ? seq.SelectMany(Operatorer) : Enumerable.Empty<string>();
+        }
+
         static IEnumerable<string> Tekster(CObject o)
         {
             if (o is CString s)
