@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Melrefen.Tests.SelviVioTests;
+using ObmeRia.Data.DataAccess;
 using ObmeRia.Data.Factories;
 using ObmeRia.Data.Interfaces;
+using ObmeRia.Data.Repositories;
 using SelviVio;
 using Xunit;
 
@@ -34,6 +37,22 @@ namespace Melrefen.Tests.ObmeRiaTests
             RepositoryFactory.RegisterPool(null);
             try { Assert.Throws<RepositoryFactoryException>(() => RepositoryFactory.GetKundeRepository()); }
             finally { RepositoryFactory.RegisterPool(melrefen.Pool); }
+        }
+
+        [Fact]
+        public void Klienten_går_tilbake_til_poolen_når_kallet_feiler()
+        {
+            using (var server = new MelrefenServerProsess())
+            using (var pool = new TCPClientPool("127.0.0.1", server.Port))
+            {
+                var klient = pool.GetClient();
+                pool.FreeClient(klient);
+                server.Omstart();
+                // The connection is gone: the first call reads nothing, or throws, and the next throws.
+                IRepository<Kunde> repo = new KundeRepository(new DataAccess<Kunde>(pool));
+                Assert.ThrowsAny<Exception>(() => { repo.GetAll(); repo.GetAll(); });
+                Assert.Same(klient, pool.GetClient());
+            }
         }
 
         static void Lagres<T>(IRepository<T> repo, Func<T> hent, Action<T> sett, Func<T, string> les) where T : MelrefenObject

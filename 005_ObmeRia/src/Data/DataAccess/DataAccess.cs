@@ -7,8 +7,8 @@ using SelviVio;
 
 namespace ObmeRia.Data.DataAccess {
     /// <summary>
-    /// Each method takes a client, makes one server call, then frees the client. Frees happen only
-    /// on the normal path, so if a call throws, that client stays active in the pool.
+    /// Each method takes a client, makes one server call, then frees the client, also when the call
+    /// throws.
     /// </summary>
     public class DataAccess<TMelrefen> : IDataAccess<TMelrefen>, IDataAccess where TMelrefen : MelrefenObject {
         public IClientPool clientPool { get; set; }
@@ -21,6 +21,7 @@ namespace ObmeRia.Data.DataAccess {
 
             var retVal = new List<TMelrefen> ();
             var client = clientPool.GetClient ();
+            try {
             var cmd = new ReadCommand (typeId, null, null, readParams);
             // A Pagination is attached only when a page number or a size is given. Otherwise the
             // full set is read.
@@ -32,7 +33,9 @@ namespace ObmeRia.Data.DataAccess {
                     retVal = result.GetObjects<TMelrefen> ();
                 }
             }
-            clientPool.FreeClient (client);
+            } finally {
+                clientPool.FreeClient (client);
+            }
             return retVal;
         }
 
@@ -40,6 +43,7 @@ namespace ObmeRia.Data.DataAccess {
 
             var objects = new List<TMelrefen> ();
             var client = clientPool.GetClient ();
+            try {
             var cmd = new ReadCommand (typeId, null, null, readParams);
             cmd.Pagination = (pageNumber.HasValue || numItems.HasValue) ? new Pagination (pageNumber, numItems) : null; ;
             var result = await client.ReadAsync (new ReadCommandCollection () { cmd }).ConfigureAwait (false);
@@ -48,26 +52,32 @@ namespace ObmeRia.Data.DataAccess {
                     objects = result.GetObjects<TMelrefen> ();
                 }
             }
-            clientPool.FreeClient (client);
+            } finally {
+                clientPool.FreeClient (client);
+            }
             return objects;
         }
 
         public List<MelrefenObject> FetchObjectsByReadCommands (ReadCommandCollection readCommands) {
             var objects = new List<MelrefenObject>();
             var client = clientPool.GetClient();
+            try {
             var result = client.Read(readCommands);
             if(result != null){
                 // Unlike the async variant, tree results are not unwrapped here. The result is
                 // taken as a flat sequence.
                 objects = result.ToList();
             }
-            clientPool.FreeClient(client);
+            } finally {
+                clientPool.FreeClient(client);
+            }
             return objects;
         }
 
         public async Task<List<MelrefenObject>> FetchObjectsByReadCommandsAsync (ReadCommandCollection readCommands) {
             var objects = new List<MelrefenObject>();
             var client = clientPool.GetClient();
+            try {
             var result = await client.ReadAsync(readCommands).ConfigureAwait(false);
             if(result != null){
                 foreach(var r in result.Results){
@@ -82,22 +92,28 @@ namespace ObmeRia.Data.DataAccess {
                     }
                 }
             }
-            clientPool.FreeClient(client);
+            } finally {
+                clientPool.FreeClient(client);
+            }
             return objects;
         }
 
         public TMelrefen FetchOneObject (MelrefenObjectId id, ExtraReadParams param = null) {
             var client = clientPool.GetClient ();
-            var response = client.ReadOne<TMelrefen> (id, param);
-            clientPool.FreeClient (client);
-            return response;
+            try {
+                return client.ReadOne<TMelrefen> (id, param);
+            } finally {
+                clientPool.FreeClient (client);
+            }
         }
 
         public async Task<TMelrefen> FetchOneObjectAsync (MelrefenObjectId id, ExtraReadParams param = null) {
             var client = clientPool.GetClient ();
-            var response = await client.ReadOneAsync<TMelrefen> (id, param).ConfigureAwait (false);
-            clientPool.FreeClient (client);
-            return response;
+            try {
+                return await client.ReadOneAsync<TMelrefen> (id, param).ConfigureAwait (false);
+            } finally {
+                clientPool.FreeClient (client);
+            }
         }
 
         public bool SaveObjects (IEnumerable<TMelrefen> objects) {
@@ -106,8 +122,12 @@ namespace ObmeRia.Data.DataAccess {
             foreach(var objToSave in objects){
                 transaction.Save (objToSave);
             }
-            var res = client.Commit(transaction);
-            clientPool.FreeClient(client);
+            TransactionResult res;
+            try {
+                res = client.Commit(transaction);
+            } finally {
+                clientPool.FreeClient(client);
+            }
             // A failed commit returns false here instead of throwing, which differs from the
             // methods below.
             return res.Committed;            
@@ -119,8 +139,12 @@ namespace ObmeRia.Data.DataAccess {
             foreach(var objToSave in objects){
                 transaction.Save (objToSave, saveParams);
             }
-            var res = await client.CommitAsync(transaction).ConfigureAwait(false);
-            clientPool.FreeClient(client);
+            TransactionResult res;
+            try {
+                res = await client.CommitAsync(transaction).ConfigureAwait(false);
+            } finally {
+                clientPool.FreeClient(client);
+            }
             return res.Committed;            
         }
 
@@ -138,10 +162,13 @@ namespace ObmeRia.Data.DataAccess {
                 var tag = transaction.Save (objToSave);
                 transactionTags.Add(tag);
             }
-            res = await client.CommitAsync(transaction).ConfigureAwait(false);
-            // The client is freed before the read-back, because FetchObjectsByReadCommandsAsync
-            // takes its own client from the pool.
-            clientPool.FreeClient(client);
+            try {
+                res = await client.CommitAsync(transaction).ConfigureAwait(false);
+            } finally {
+                // The client is freed before the read-back, because FetchObjectsByReadCommandsAsync
+                // takes its own client from the pool.
+                clientPool.FreeClient(client);
+            }
             if(res.Committed){
                 var rcc = new ReadCommandCollection();
                 foreach(var tag in transactionTags){
@@ -160,8 +187,12 @@ namespace ObmeRia.Data.DataAccess {
             var client = clientPool.GetClient();
             var transaction = new Transaction();
             var tag = transaction.Save(obj, saveParams);
-            var res = client.Commit(transaction);
-            clientPool.FreeClient(client);
+            TransactionResult res;
+            try {
+                res = client.Commit(transaction);
+            } finally {
+                clientPool.FreeClient(client);
+            }
             if(res.Committed){
                 // A committed save with no SavedId returns null instead of reading the object
                 // back.
@@ -183,8 +214,12 @@ namespace ObmeRia.Data.DataAccess {
             var client = clientPool.GetClient();
             var transaction = new Transaction();
             var tag = transaction.Save(obj, saveParams);
-            var res = await client.CommitAsync(transaction).ConfigureAwait(false);
-            clientPool.FreeClient(client);
+            TransactionResult res;
+            try {
+                res = await client.CommitAsync(transaction).ConfigureAwait(false);
+            } finally {
+                clientPool.FreeClient(client);
+            }
             if(res.Committed){
                 if(res.GetResult(tag).SavedId!=null){
                     return await FetchOneObjectAsync(res.GetResult(tag).SavedId, readParams).ConfigureAwait(false);
@@ -204,8 +239,11 @@ namespace ObmeRia.Data.DataAccess {
             transaction.Delete(id);
             // The commit result is not checked, so a delete that fails on the server does not
             // raise an error here.
-            client.Commit(transaction);
-            clientPool.FreeClient(client);
+            try {
+                client.Commit(transaction);
+            } finally {
+                clientPool.FreeClient(client);
+            }
         }
     }
 
