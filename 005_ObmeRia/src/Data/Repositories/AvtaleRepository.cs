@@ -17,7 +17,7 @@ namespace ObmeRia.Data.Repositories
 
         protected override MelrefenObjectId CreateObjectId(object id)
         {
-            return TimekatId.Create((string)id);
+            return AvtaleId.Create((int)id);
         }
 
         public async Task<IEnumerable<Avtale>> GetAvtaler(int employeeNumber, DateTime? fromDate, DateTime? toDate)
