@@ -64,7 +64,7 @@ namespace ObmeRia.Data.Repositories
                             new OperatorFilter(FeltId.bestillingDateUpdated, FilterOperator.Contains, new FilterValue(lastUpdated)),
                             new OperatorFilter(FeltId.bestillingTimeUpdated, FilterOperator.GreaterThan, new FilterValue(lastUpdated)),
                         },
-                        new OperatorFilter(FeltId.bestillingDateUpdated, FilterOperator.GreaterThanOrEqual, new FilterValue(lastUpdated)),
+                        new OperatorFilter(FeltId.bestillingDateUpdated, FilterOperator.GreaterThan, new FilterValue(lastUpdated)),
                     }
                 })
                 {
