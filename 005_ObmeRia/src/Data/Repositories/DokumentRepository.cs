@@ -174,11 +174,16 @@ namespace ObmeRia.Data.Repositories
 
         public async Task<byte[]> GetBinaryDokumentData(int dokumentId)
         {
-            // The pooled client is freed only when the download finishes without throwing.
+            // The pooled client is returned to the pool whether or not the download throws.
             var client = _dataAccess.clientPool.GetClient();
-            var result = await client.DownloadDocumentAsync(DokumentId.Create(dokumentId, typeof(DokumentData)));
-            _dataAccess.clientPool.FreeClient(client);
-            return result;
+            try
+            {
+                return await client.DownloadDocumentAsync(DokumentId.Create(dokumentId, typeof(DokumentData)));
+            }
+            finally
+            {
+                _dataAccess.clientPool.FreeClient(client);
+            }
         }
 
         public async Task<List<Dokument>> GetDokumentByHenvendelseIdAsync(int henvendelseId)
@@ -213,12 +218,17 @@ namespace ObmeRia.Data.Repositories
 
         public async Task<bool> SaveBinaryDokumentData(int documentId, byte[] binaryData)
         {
-            // As with downloads, the client goes back to the pool only if the upload does not
-            // throw.
+            // As with downloads, the client goes back to the pool whether or not the upload
+            // throws.
             var client = _dataAccess.clientPool.GetClient();
-            var result = await client.UploadDocumentAsync(DokumentId.Create(documentId, typeof(DokumentData)), binaryData);
-            _dataAccess.clientPool.FreeClient(client);
-            return result;
+            try
+            {
+                return await client.UploadDocumentAsync(DokumentId.Create(documentId, typeof(DokumentData)), binaryData);
+            }
+            finally
+            {
+                _dataAccess.clientPool.FreeClient(client);
+            }
         }
 
         public async Task<Dokument> SaveHenvendelseDokumentAsync(Dokument dokument, int henvendelseNummer)
@@ -286,8 +296,19 @@ namespace ObmeRia.Data.Repositories
             // The tag links this save to its entry in the transaction result, which gives the new
             // folder's server id.
             int tag = transaction.Save(retValue, null, TreeConnectParams.Last(parent));
-            TransactionResult result = await client.CommitAsync(transaction);
-            _dataAccess.clientPool.FreeClient(client);
+            TransactionResult result;
+            try
+            {
+                result = await client.CommitAsync(transaction);
+            }
+            finally
+            {
+                _dataAccess.clientPool.FreeClient(client);
+            }
+            if (!result.Committed) {
+                throw new DataAccessException(
+                    $"Error while creating the folder: {result.GetResult(tag).Message}");
+            }
             // The folder is fetched again after the commit so the caller gets the server's copy
             // with its assigned id.
             retValue = await _dataAccess.FetchOneObjectAsync(result.GetResult(tag).SavedId) as DokumentMappe;
@@ -370,9 +391,15 @@ namespace ObmeRia.Data.Repositories
 
             var tag = transaction.Save(dokument, null, TreeConnectParams.Last(parent));
 
-            var transResult = await client.CommitAsync(transaction);
-
-            _dataAccess.clientPool.FreeClient(client);
+            TransactionResult transResult;
+            try
+            {
+                transResult = await client.CommitAsync(transaction);
+            }
+            finally
+            {
+                _dataAccess.clientPool.FreeClient(client);
+            }
 
             // The client has already been freed at this point, so throwing here leaks nothing from
             // the pool.
