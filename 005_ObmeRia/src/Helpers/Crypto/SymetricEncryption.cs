@@ -97,7 +97,11 @@ namespace ObmeRia.Helpers.Crypto
 							using (var cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read))
 							{
 								plainTextBytes = new byte[cipherTextBytes.Length];
-								decryptedByteCount = cryptoStream.Read(plainTextBytes, 0, plainTextBytes.Length);
+								int bytesRead;
+								while ((bytesRead = cryptoStream.Read(plainTextBytes, decryptedByteCount, plainTextBytes.Length - decryptedByteCount)) > 0)
+								{
+									decryptedByteCount += bytesRead;
+								}
 							}
 						}
 					}
