@@ -85,11 +85,11 @@ namespace ObmeRia.Helpers.Ftp
             // are taken as the actual characters rather than as special characters:
             // All other characters are taken as literal characters.
             // "*" -> ".*"
-            // "?" -> ".?"
+            // "?" -> "."
 
             StringBuilder regex = new StringBuilder();
-            // Example: "inv?.xml" becomes "inv.?\.xml". There are no ^ or $ anchors, so the mask
-            // also matches inside longer names.
+            // Example: "inv?.xml" becomes "^inv.\.xml$". The ^ and $ anchors make the mask match
+            // whole names only.
             char[] chars = filemask.ToCharArray();
 
             for (int i = 0; i < chars.Length; i++)
@@ -100,7 +100,7 @@ namespace ObmeRia.Helpers.Ftp
                 }
                 else if (chars[i] == '?')
                 {
-                    regex.Append(".?");
+                    regex.Append(".");
                 }
                 else if ("+()^$.{}[]|\\".IndexOf(chars[i]) != -1)
                 {
@@ -113,7 +113,7 @@ namespace ObmeRia.Helpers.Ftp
             }
             // The pattern is lower-cased and callers lower-case the names they test, so matching
             // is case-insensitive.
-            return new System.Text.RegularExpressions.Regex(regex.ToString().ToLower());
+            return new System.Text.RegularExpressions.Regex("^" + regex.ToString().ToLower() + "$");
         }
 
         private bool ContainsWildCards(string filename)
@@ -196,14 +196,14 @@ namespace ObmeRia.Helpers.Ftp
             {
                 string url = Parameters.GetFileUrlString(remoteFilename);
                 FtpWebRequest request = MakeRequest(url, WebRequestMethods.Ftp.DownloadFile);
-                WebResponse response = request.GetResponse();
-                Stream rstream = response.GetResponseStream();
-                // FileMode.Create overwrites an existing local file. The streams are not closed if
+                using (WebResponse response = request.GetResponse())
+                using (Stream rstream = response.GetResponseStream())
+                // FileMode.Create overwrites an existing local file. The streams are closed even if
                 // the copy throws.
-                FileStream fs = new FileStream(localFilename, FileMode.Create);
-                CopyStream(rstream, fs);
-                fs.Close();
-                response.Close();
+                using (FileStream fs = new FileStream(localFilename, FileMode.Create))
+                {
+                    CopyStream(rstream, fs);
+                }
             }
             catch (Exception)
             {
@@ -392,12 +392,19 @@ namespace ObmeRia.Helpers.Ftp
         {
             // Throws if GetLocalFilename returns null (no LocalFile set); the caller turns that
             // into false.
-            FileStream fileStream = new FileStream(Parameters.GetLocalFilename(), FileMode.Open);
-            CopyStream(fileStream, requestStream);
-            fileStream.Dispose();
-            // The request stream must be closed before GetResponse, or the upload does not
-            // complete.
-            requestStream.Dispose();
+            try
+            {
+                using (FileStream fileStream = new FileStream(Parameters.GetLocalFilename(), FileMode.Open))
+                {
+                    CopyStream(fileStream, requestStream);
+                }
+            }
+            finally
+            {
+                // The request stream must be closed before GetResponse, or the upload does not
+                // complete.
+                requestStream.Dispose();
+            }
         }
 
         private void CallbackdUploadRequestStream(IAsyncResult result)
