@@ -42,12 +42,14 @@ namespace Melrefen.Common.DataSource
 
             base.Add(groupOption);
 
-            // Later edits to FeltId are raised as ListChanged of the collection. The forwarded
-            // args index into FeltId, not into the collection. Options added any other way do not
+            // Later edits to FeltId are raised as ListChanged of the collection. They are raised
+            // as ItemChanged at the option's index in the collection. Options added any other way do not
             // forward.
             groupOption.FeltId.ListChanged += (s, e) =>
             {
-                OnListChanged(e);
+                int index = IndexOf(groupOption);
+                if (index >= 0)
+                    OnListChanged(new ListChangedEventArgs(ListChangedType.ItemChanged, index));
             };
 
             return groupOption;
