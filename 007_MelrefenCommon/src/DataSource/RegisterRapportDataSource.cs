@@ -28,17 +28,23 @@ namespace Melrefen.Common.DataSource
             {
                 if (m_Navigator.ReadLock())
                 {
-                    if (m_Navigator.First())
+                    try
                     {
-                        do
+                        if (m_Navigator.First())
                         {
-                            // The navigator's current item is yielded as it is, without copying.
-                            yield return m_Navigator.Current;
-                        } while (m_Navigator.Next());
+                            do
+                            {
+                                // The navigator's current item is yielded as it is, without copying.
+                                yield return m_Navigator.Current;
+                            } while (m_Navigator.Next());
+                        }
                     }
-                    // Reached only after the last row has been yielded, so callers must enumerate
-                    // to the end to release the lock.
-                    m_Navigator.FreeLocks();
+                    finally
+                    {
+                        // Runs when enumeration ends, is disposed early or throws, so the lock is
+                        // always released.
+                        m_Navigator.FreeLocks();
+                    }
                 }
             }
         }

@@ -24,6 +24,25 @@ namespace Melrefen.Tests.CommonTests
             public BindingList<int> SortFields { get; } = new BindingList<int> { 3 };
         }
 
+        class Navigator : Kolonner, IRegisterNavigator
+        {
+            public bool Laast;
+            public bool ReadLock() { return Laast = true; }
+            public bool First() { return true; }
+            public bool Next() { return true; }
+            public IBrowseDataSourceItem Current { get; } = new BrowseDataSourceItem();
+            public void FreeLocks() { Laast = false; }
+        }
+
+        [Fact]
+        public void Rader_lest_bare_delvis_frigir_leselaasen()
+        {
+            var navigator = new Navigator();
+
+            Assert.Same(navigator.Current, new RegisterRapportDataSource(navigator).Rows.First());
+            Assert.False(navigator.Laast);
+        }
+
         [Fact]
         public void Registerrapport_gir_tabell_og_egen_summering()
         {
