@@ -29,8 +29,13 @@ namespace Melrefen.Common.Email
         {
             try
             {
-                MailMessage smtpMessage = PrepareMessage(message);
-                SendMessage(smtpMessage);
+                // The attachments are disposed by their own collection too, as Mono's
+                // MailMessage.Dispose leaves their file streams open.
+                using (MailMessage smtpMessage = PrepareMessage(message))
+                using (smtpMessage.Attachments)
+                {
+                    SendMessage(smtpMessage);
+                }
 
                 if (MessageSent != null)
                     MessageSent(this, null);
