@@ -1890,7 +1890,7 @@ namespace Melrefen.Common.Formats.EHF
 			AllowanceChargeType[] allowanceCharges = null;
 
 			// Calculate any difference in amount from rounding PriceAmount
-			Decimal allowanceAmount = lineAmount - (price * quantity);
+			Decimal allowanceAmount = lineAmount - (Decimal.Round(price, 2, MidpointRounding.AwayFromZero) * quantity);
 
 			// Any gap between the line amount and price × quantity becomes one line-level
 			// allowance or charge, so the line total is still carried exactly. For example,
@@ -2025,7 +2025,7 @@ namespace Melrefen.Common.Formats.EHF
 			AllowanceChargeType[] allowanceCharges = null;
 
 			// Calculate any difference in amount from rounding PriceAmount
-			Decimal allowanceAmount = lineAmount - (price * quantity);
+			Decimal allowanceAmount = lineAmount - (Decimal.Round(price, 2, MidpointRounding.AwayFromZero) * quantity);
 
 			// Same rule as for invoice lines: lineAmount − price × quantity becomes one allowance
 			// (negative) or charge (positive), and nothing is added when they match exactly. For
@@ -2233,8 +2233,8 @@ namespace Melrefen.Common.Formats.EHF
 		public static PriceAmountType CreatePriceAmountType(decimal amount, ISO4217 currencyID)
 		{
 			PriceAmountType pat		= new PriceAmountType();
-			// The price is rounded half away from zero to two decimals. The line builders still
-			// compute the allowance gap from the unrounded price passed in.
+			// The price is rounded half away from zero to two decimals. The line builders
+			// compute the allowance gap from the price rounded the same way.
 			pat.Value               = Decimal.Round(amount, 2, MidpointRounding.AwayFromZero);
 			pat.currencyID          = currencyID.GetCurrency();
 			return pat;

@@ -94,6 +94,21 @@ namespace Melrefen.Tests.CommonTests.EHF
         }
 
         [Fact]
+        public void Linjebelop_er_avrundet_pris_ganger_antall_med_tillegg_eller_rabatt()
+        {
+            // 3 x 33.33 = 99.99 against 100.00 gives a charge of 0.01; 3 x 16.67 = 50.01 against 50.00 an allowance of 0.01.
+            InvoiceLineType faktura = Ehf.CreateInvoiceLine(1, Vare("Rør", 25), null, 100m, 3m, "EA", 33.333m);
+            CreditNoteLineType kreditnota = Ehf.CreateCreditNoteLine(1, Vare("Mat", 15), null, 50m, 3m, "EA", 16.6666m);
+
+            Assert.Equal(33.33m, faktura.Price.PriceAmount.Value);
+            Assert.True(faktura.AllowanceCharge.Single().ChargeIndicator.Value);
+            Assert.Equal(0.01m, faktura.AllowanceCharge.Single().Amount.Value);
+            Assert.Equal(16.67m, kreditnota.Price.PriceAmount.Value);
+            Assert.False(kreditnota.AllowanceCharge.Single().ChargeIndicator.Value);
+            Assert.Equal(0.01m, kreditnota.AllowanceCharge.Single().Amount.Value);
+        }
+
+        [Fact]
         public void Ordre_skrives_som_UBL()
         {
             var linje = Ehf.CreateOrderLine("Levers bak", Ehf.CreateLineItem(1, 4m, "EA", Vare("Rør", 25)));
