@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Melrefen.Common.Formats.OutlookMsg;
 using Melrefen.Tests.ObmeRiaTests;
 using Xunit;
@@ -31,6 +32,23 @@ namespace Melrefen.Tests.CommonTests
             var vedlegg = viewer.GetAttachments().Single();
             Assert.Equal("tilbud.txt (11 B)", vedlegg.Item1);
             Assert.Equal("Tilbud 4711", File.ReadAllText(vedlegg.Item2));
+        }
+
+        /// <summary>
+        /// MeldingRtf.msg is Melding.msg with an RTF body in place of the HTML and text bodies, and two
+        /// attachments at the same rendering position: the inline image bilde.png and the file pris.txt.
+        /// </summary>
+        [Fact]
+        public void Rtf_melding_med_innebygd_bilde_og_vedlegg_paa_samme_plass()
+        {
+            var viewer = new MsgViewer();
+
+            viewer.Load(Tjener.Rot("tests/Melrefen.Tests/Common/MeldingRtf.msg"));
+
+            string bilde = Regex.Match(viewer.GetBody(), "bildet <img alt=\"\" src=\"([^\"]*)\">").Groups[1].Value;
+            Assert.Equal("Tilbud 4711", File.ReadAllText(bilde));
+            Assert.Contains("<td>pris.txt</td>", viewer.GetBody());
+            Assert.Equal("pris.txt (11 B)", viewer.GetAttachments().Single().Item1);
         }
     }
 }

@@ -135,11 +135,14 @@ namespace Melrefen.Common.Formats.OutlookMsg {
                         files.Add(file.FullName);
                     }
 
-                    // Positions are SortedDictionary keys, so two attachments with the same
-                    // rendering position make Add throw ArgumentException.
+                    // Positions are SortedDictionary keys, so an attachment whose rendering
+                    // position is already taken is moved to the next free position.
                     if (supportHTML && renderingPosition != -1) {
+                        while (inlineAttachments.ContainsKey(renderingPosition)) {
+                            renderingPosition++;
+                        }
                         if (isInline) {
-                            inlineAttachments.Add(renderingPosition, filenameAttachment);
+                            inlineAttachments.Add(renderingPosition, file.FullName);
                         } else {
                             using (System.Drawing.Image fileIcon = Internals.Message.RtfFileIcon.GetFileIcon(file.FullName)) {
                                 string path = m_TempFiles.GetTempfilePath(Guid.NewGuid() + ".png");
