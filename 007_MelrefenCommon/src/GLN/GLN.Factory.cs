@@ -73,10 +73,9 @@ namespace Melrefen.Common.GLN
         public bool Validate()
         {
             bool isValid = false;
-            // The length check runs on the raw text but the checksum uses the digits only. Text
-            // with 13 characters that are not all digits makes GetControlNumber throw, and
-            // int.Parse on a non-digit last character also throws.
-            if (m_GLN.Length == NumberOfDigits)
+            // The length check runs on the raw text and the checksum uses the digits only, so
+            // text that is not made of exactly 13 ASCII digits is treated as not valid.
+            if (m_GLN.Length == NumberOfDigits && m_GLN.All(c => c >= '0' && c <= '9'))
             {
                 int checksum = GetControlNumber();
                 isValid = checksum == int.Parse(m_GLN.Substring(12, 1));

@@ -36,6 +36,7 @@ namespace Melrefen.Tests.CommonTests
         [InlineData("7080000123452", true)]
         [InlineData("7080000123453", false)]
         [InlineData("708000012345", false)]
+        [InlineData("708000012345A", false)]
         public void GLN_valideres(string tekst, bool gyldig)
         {
             Assert.Equal(gyldig, GlnFactory.Create(tekst).Validate());
