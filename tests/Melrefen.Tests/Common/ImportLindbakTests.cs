@@ -47,5 +47,22 @@ namespace Melrefen.Tests.CommonTests
             Assert.Equal(1, kreditnota.KreditType);
             Assert.Equal(0, kreditnota.DebetType);
         }
+
+        [Fact]
+        public void Linje_med_bare_mellomrom_hoppes_over()
+        {
+            string fil = Path.GetTempFileName();
+            File.WriteAllLines(fil, new[]
+            {
+                "@Actor (=CustNo, Nm, Ad1, Ad2, PNo, PArea, Ctry, Phone, Fax, Cur)",
+                " \t ",
+                "10001 \"Ola Nordmann\" \"Storgata 1\" \"\" 0150 Oslo NO 22222222 \"\" NOK",
+            });
+
+            var import = new ImportLindbak(fil);
+            File.Delete(fil);
+
+            Assert.Equal(10001, import.LesteKunder.Single().KundeNr);
+        }
     }
 }

@@ -48,7 +48,7 @@ namespace Melrefen.Common.Import.Bilagsregistrering
                 currentMode = ParseMode.Kunde;
             else if (line.Trim().Equals("@WaVo (VoTp, R1, VoNo, R2, ValDt, VoDt, Txt, DbAcNo, DbTxCd, CrAcNo, CrTxCd, Am, InvoNo, DueDt, CID, Cust)"))
                 currentMode = ParseMode.Bilag;
-            else if (line.Length > 0 && line.Trim()[0] == '@')
+            else if (line.Trim().Length > 0 && line.Trim()[0] == '@')
                 currentMode = ParseMode.Ingen;
             else
                 return false;
