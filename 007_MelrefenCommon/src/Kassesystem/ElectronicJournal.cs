@@ -23,20 +23,20 @@ namespace Melrefen.Common.Kassesystem
 
         // Crude example of how the journal can be used to log events across the lifetime of the cash register, not fully error proof since
         // it's assumed that each employee signs out on his own, but allows for forgetting some employees.
-        public async void SetCurrentUser(int userId, string name)
+        public void SetCurrentUser(int userId, string name)
         {
             // A user id of 0 counts as nobody logged in, so no log-out is written for it.
             if (m_UserId != default(int))
             {
                 // The log-out is written before the user fields change, so it carries the outgoing
                 // user's id.
-                await LogEventAsync(CashRegisterEventType.EmployeeLogOut, m_UserName).ConfigureAwait(false);
+                LogEvent(CashRegisterEventType.EmployeeLogOut, m_UserName);
             }
 
             m_UserId = userId;
             m_UserName = name;
 
-            await LogEventAsync(CashRegisterEventType.EmployeeLogIn, name).ConfigureAwait(false);
+            LogEvent(CashRegisterEventType.EmployeeLogIn, name);
         }
 
         public async Task<int> LogEventAsync(CashRegisterEventType type)

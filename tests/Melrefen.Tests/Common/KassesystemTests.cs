@@ -13,6 +13,7 @@ namespace Melrefen.Tests.CommonTests
         class Journal : ICashRegisterEventWriter
         {
             public readonly List<CashRegisterEvent> Hendelser = new List<CashRegisterEvent>();
+            public bool Treg;
 
             public int Write(CashRegisterEvent e)
             {
@@ -23,7 +24,7 @@ namespace Melrefen.Tests.CommonTests
                 }
             }
 
-            public Task<int> WriteAsync(CashRegisterEvent e) { return Task.FromResult(Write(e)); }
+            public Task<int> WriteAsync(CashRegisterEvent e) { return Treg ? Task.Delay(100).ContinueWith(t => Write(e)) : Task.FromResult(Write(e)); }
             public void WriteTransaction(int transactionId, string kassepunktId) { }
         }
 
@@ -60,6 +61,21 @@ namespace Melrefen.Tests.CommonTests
             Assert.All(skriver.Hendelser, h => Assert.Equal(7, h.EmplyeeId));
             Assert.Equal(TransactionStage.Closed, journal.TransactionStage);
             Assert.Equal("1234-1-5", kasse.ID);
+        }
+
+        [Fact]
+        public void Brukerbytte_er_skrevet_foer_neste_hendelse()
+        {
+            var skriver = new Journal { Treg = true };
+            var journal = new ElectronicJournal(skriver);
+
+            journal.SetCurrentUser(7, "Kari");
+            journal.SetCurrentUser(8, "Ola");
+            journal.LogEvent(CashRegisterEventType.OpenCashDrawer);
+
+            Assert.Equal(new[] { CashRegisterEventType.EmployeeLogIn, CashRegisterEventType.EmployeeLogOut, CashRegisterEventType.EmployeeLogIn, CashRegisterEventType.OpenCashDrawer },
+                skriver.Hendelser.Select(h => h.Type).ToArray());
+            Assert.Equal(new int?[] { 7, 7, 8, 8 }, skriver.Hendelser.Select(h => h.EmplyeeId).ToArray());
         }
 
         [Fact]
