@@ -329,14 +329,15 @@ namespace Melrefen.Common.OrgNr {
 
         /// <summary>
         /// An empty digit string counts as valid. Ten digits must end with the Luhn check digit
-        /// over the first nine.
+        /// over the first nine. A number known to be Swedish may also have twelve digits, the VAT
+        /// number's two-digit suffix after the ten.
         /// </summary>
         private bool ValidateAsSwedish() {
             bool isValid = false;
             string numeric = GetAsNumerical();
             if (numeric.Length == 0) {
                 isValid = true;
-            } else if (numeric.Length == NumberOfDigitsInSwedish) {
+            } else if ((numeric.Length == NumberOfDigitsInSwedish) || (numeric.Length == NumberOfDigitsInSwedish + 2 && m_Nationality == Nationality.Swedish)) {
                 int checksum = GetControlNumberInSwedish();
                 if (int.Parse(numeric.Substring(9, 1)) == checksum) {
                     isValid = true;

@@ -29,6 +29,7 @@ namespace Melrefen.Tests.CommonTests
         {
             Assert.Equal(Nationality.Danish, OrgNrFactory.Create("123456789", "DK:CVR").GetNationality());
             Assert.Equal("SE5566778899", OrgNrFactory.Create("5566778899", Nationality.Swedish).GetCompactFormatted());
+            Assert.True(OrgNrFactory.Create("556677889901", "SE:VAT").Validate());
             Assert.Null(OrgNrFactory.Create(""));
         }
 
