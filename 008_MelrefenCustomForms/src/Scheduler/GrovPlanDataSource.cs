@@ -287,12 +287,12 @@ namespace Melrefen.CustomForms.Scheduler
                 _aktivitetPerAvtaleId[aktivitet.avtale.avtaleId] = aktivitet;
                 aktivitet.avtale.resourceString = aktivitet.referanse;
                 form.LeggTilAvtale(aktivitet.avtale, false);
+            }
 
-                //Under aktiviteter:
-                if (aktivitet.underAktiviteter != null && aktivitet.underAktiviteter.Count > 0)
-                {
-                    LeggTilAktiviteter(aktivitet.underAktiviteter);
-                }
+            //Under aktiviteter:
+            if (aktivitet.underAktiviteter != null && aktivitet.underAktiviteter.Count > 0)
+            {
+                LeggTilAktiviteter(aktivitet.underAktiviteter);
             }
         }
 
@@ -360,13 +360,14 @@ namespace Melrefen.CustomForms.Scheduler
                 bool cellChanged = false;
                 if (FieldName == "Bemanning")
                 {
-                    // TryParse writes straight into the field and sets it to 0 on failure, though
-                    // nothing is saved then.
-                    if (int.TryParse(Value.ToString(), out aktivitet.StdBemanning)) cellChanged = true;
+                    // TryParse writes into a local, so the field keeps its value on failure.
+                    int bemanning;
+                    if (int.TryParse(Value.ToString(), out bemanning)) { aktivitet.StdBemanning = bemanning; cellChanged = true; }
                 }
                 else if (FieldName == "AntTimer")
                 {
-                    if (decimal.TryParse(Value.ToString(), out aktivitet.antTimer)) cellChanged = true;
+                    decimal antTimer;
+                    if (decimal.TryParse(Value.ToString(), out antTimer)) { aktivitet.antTimer = antTimer; cellChanged = true; }
                 }
 
                 if (cellChanged)

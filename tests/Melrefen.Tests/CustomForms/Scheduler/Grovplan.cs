@@ -7,7 +7,7 @@ using Melrefen.CustomForms.Scheduler;
 namespace Melrefen.Tests.CustomFormsTests.SchedulerTests
 {
     /// <summary>
-    /// A rough plan whose activities (number, owner's number, text, start, days) are kept in a list.
+    /// A rough plan whose activities (number, owner's number, text, start, days) are kept in a list; one without text has no appointment.
     /// </summary>
     class Grovplan : GrovPlanDataSource
     {
@@ -23,7 +23,7 @@ namespace Melrefen.Tests.CustomFormsTests.SchedulerTests
             {
                 var a = Aktiviteter[i];
                 var aktivitet = new GrovPlanAktivitet(a.Item1) { aktivitetDba = (ulong)i + 1, varighet = a.Item5 };
-                aktivitet.avtale = new Avtale { avtaleId = i + 1, avtaleType = a.Item2 == null ? 1200 : 1203, Beskrivelse = a.Item3, start = a.Item4, slutt = a.Item4.AddDays(a.Item5) };
+                if (a.Item3 != null) aktivitet.avtale = new Avtale { avtaleId = i + 1, avtaleType = a.Item2 == null ? 1200 : 1203, Beskrivelse = a.Item3, start = a.Item4, slutt = a.Item4.AddDays(a.Item5) };
                 if (a.Item2 == null) rot.Add(aktivitet); else alle[a.Item2].LeggTilUnderAktivitet(aktivitet);
                 alle[a.Item1] = aktivitet;
             }

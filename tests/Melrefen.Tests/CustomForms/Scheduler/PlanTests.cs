@@ -130,6 +130,8 @@ namespace Melrefen.Tests.CustomFormsTests.SchedulerTests
                 Skriv(form, "Muring", "Bemanning", "4");
                 Skriv(form, "Muring", "Bemanning", "tre");
                 Assert.Equal(4, form.FindResource("3").CustomFields["Bemanning"]);
+                Skriv(form, "Muring", "AntTimer", "8");
+                Assert.Equal(4, form.FindResource("3").CustomFields["Bemanning"]);
 
                 form.SetFocusedNode(form.FindResource("1"));
                 var meny = (PopupMenu)((BarButtonItem)Knapp(form, "Ny")).DropDownControl;
@@ -137,6 +139,20 @@ namespace Melrefen.Tests.CustomFormsTests.SchedulerTests
                 meny.ItemLinks.Single(l => l.Item.Caption == "Ny underaktivitet").Item.PerformClick();
                 Assert.Equal("1", form.FindResource("1:4").ParentId);
                 Assert.Equal("1:4", Avtale(form, "Ny").ResourceId);
+            });
+        }
+
+        [Fact]
+        public void Grovplan_viser_underaktivitetene_til_en_eier_uten_avtale()
+        {
+            var form = new SchedulerForm();
+            var plan = new Grovplan(form);
+            plan.Aktiviteter.Add(Tuple.Create("1", (string)null, (string)null, new DateTime(2026, 3, 2), 0));
+            plan.Aktiviteter.Add(Tuple.Create("2", "1", "Graving", new DateTime(2026, 3, 2), 4));
+            Vis(form, plan, () =>
+            {
+                Assert.Equal("1", form.FindResource("1:2").ParentId);
+                Assert.Equal("1:2", Avtale(form, "Graving").ResourceId);
             });
         }
 
