@@ -171,7 +171,7 @@ namespace Melrefen.CustomForms.Scheduler {
                     newItem.ItemClick += ( s, e ) => { item.onClick(); };
                     newItem.Enabled = item.enabled;
                     repos.Items.Add( newItem );
-                    if( item.beginGroup )
+                    if( item.beginGroup && newItem.Links.Count > 0 )
                         newItem.Links[0].BeginGroup = true;
                 }
         }
