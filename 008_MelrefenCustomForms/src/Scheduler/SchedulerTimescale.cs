@@ -128,7 +128,7 @@ namespace Melrefen.CustomForms.Scheduler {
 			// A time before the start of the working day moves to the end of the day before. For
 			// example, 06:00 with a 07:00 start becomes yesterday at EndTime.
 			if (HideBeforeStartTime && loose < StartTime) {
-				date = RoundToHour(date.AddDays(-1),EndTime);
+				date = EndOfDay(date.AddDays(-1));
 			} else if (loose > EndTime) {
 				date = RoundToHour(date, EndTime);
 			}
@@ -138,7 +138,7 @@ namespace Melrefen.CustomForms.Scheduler {
 			// lands at the end of the working day.
 			DateTime newdate = SkipSomeDays(date,-1);
 			if (newdate!=date) {
-				date = RoundToHour(newdate, EndTime);
+				date = EndOfDay(newdate);
 			}
 			#endregion Kvitte seg med helg og helligdager
 
@@ -189,6 +189,13 @@ namespace Melrefen.CustomForms.Scheduler {
 		/// </summary>
 		protected DateTime RoundToHour(DateTime date, TimeSpan timeOfDay) {
 			return date.Date + timeOfDay;
+		}
+
+		/// <summary>
+		/// End of the working day on the given date; with no end limit, the last tick of that day.
+		/// </summary>
+		private DateTime EndOfDay(DateTime day) {
+			return EndTime >= TimeSpan.FromDays(1) ? day.Date.AddDays(1).AddTicks(-1) : RoundToHour(day, EndTime);
 		}
 
 		/// <summary>

@@ -156,6 +156,19 @@ namespace Melrefen.Tests.CustomFormsTests.SchedulerTests
             });
         }
 
+        /// <summary>
+        /// Scales as a user's setup gives them: the day from 07:00 with no end, Saturdays and Sundays hidden.
+        /// </summary>
+        [Fact]
+        public void Tidsskalaen_runder_skjulte_timer_og_helgen_ned_til_dagen_foer()
+        {
+            var dager = new SchedulerTimescaleDay(new SchedulerTimescaleSetup(TimescaleDetailLevel.Dag) { hideWeekends = true, hideHolidays = true });
+            Assert.Equal(new DateTime(2026, 3, 6), dager.Floor(new DateTime(2026, 3, 8, 12, 0, 0)));
+            var timer = new SchedulerTimescaleHour(new SchedulerTimescaleSetup(TimescaleDetailLevel.Time) { CompressedBefore = new DateTime(1, 1, 1, 7, 0, 0), hideWeekends = true, hideHolidays = true });
+            Assert.Equal(new DateTime(2026, 3, 2, 23, 0, 0), timer.Floor(new DateTime(2026, 3, 3, 6, 30, 0)));
+            Assert.Equal(new DateTime(2026, 3, 6, 23, 0, 0), timer.Floor(new DateTime(2026, 3, 7, 10, 0, 0)));
+        }
+
         [Fact]
         public void Fremdriftsplan_viser_ordrens_jobber_med_avhengigheter()
         {
