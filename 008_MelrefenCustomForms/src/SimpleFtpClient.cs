@@ -37,9 +37,9 @@ namespace Melrefen.CustomForms
 						break;
 
 					case '?':
-						// Each '?' matches zero or one character, so "a?.txt" also matches
+						// Each '?' matches exactly one character, so "a?.txt" does not match
 						// "a.txt".
-						sb.Append(".?");
+						sb.Append(".");
 						break;
 
 					case '+':
@@ -439,10 +439,11 @@ namespace Melrefen.CustomForms
 
 				AddMessage(String.Format("Laster opp filen: {0}", localFilename));
 
-				FileStream inputFileStream = new FileStream(localFilename, FileMode.Open);
-				CopyStream(inputFileStream, uploadStream);
-				inputFileStream.Dispose();
-				uploadStream.Dispose();
+				using (uploadStream)
+				using (FileStream inputFileStream = new FileStream(localFilename, FileMode.Open))
+				{
+					CopyStream(inputFileStream, uploadStream);
+				}
 
 				//Gi filen nytt navn hvis vi har fått instrukser fra menyen om dette
 				if (!String.IsNullOrEmpty(ftpForm.RenameTo))

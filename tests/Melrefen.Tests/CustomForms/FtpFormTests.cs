@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Melrefen.CustomForms;
 using Melrefen.Tests.ObmeRiaTests;
@@ -62,6 +63,16 @@ namespace Melrefen.Tests.CustomFormsTests
             using (var ftpd = new Tjener("/usr/bin/python3", port => $"-m pyftpdlib -i 127.0.0.1 -p {port} -u bruker -P hemmelig -w -d {rot}"))
             {
                 LastOppOgNed(() => new FtpForm { Host = "127.0.0.1:" + ftpd.Port, UserName = "bruker", Password = "hemmelig", PassiveMode = true }, rot, "ordre.xml");
+
+                // Each '?' in a mask stands for one character: "f?.xml" fetches and deletes f1.xml, not f.xml.
+                string lokal = Tjener.NyMappe();
+                File.WriteAllText(Path.Combine(rot, "f1.xml"), "1");
+                File.WriteAllText(Path.Combine(rot, "f.xml"), "0");
+                var ned = new FtpForm { Host = "127.0.0.1:" + ftpd.Port, UserName = "bruker", Password = "hemmelig", PassiveMode = true,
+                    IsDownloading = true, LocalPath = lokal, RemoteFile = "f?.xml", DeleteFileAfterDownload = true };
+                Assert.Equal(DialogResult.OK, Overfør(ned));
+                Assert.Equal(new[] { "f1.xml" }, Directory.GetFiles(lokal).Select(Path.GetFileName));
+                Assert.True(File.Exists(Path.Combine(rot, "f.xml")));
             }
         }
 
