@@ -59,7 +59,7 @@ namespace Melrefen.CustomForms.UserControls
         private void GridView1_MouseDown(object sender, MouseEventArgs e)
         {
             GridHitInfo gridHitInfo = (sender as DevExpress.XtraGrid.Views.Grid.GridView).CalcHitInfo(e.Location);
-            if (gridHitInfo.InColumn || gridHitInfo.InRow)
+            if ((gridHitInfo.InColumn || gridHitInfo.InRow) && gridHitInfo.Column != null)
             {
                 // The index is zero-based, but the event reports a one-based StartPos: clicking
                 // the first column sends StartPos 1.
@@ -67,7 +67,7 @@ namespace Melrefen.CustomForms.UserControls
                 // Refreshing makes RowCellStyle run again, so the highlight moves to the newly
                 // selected column.
                 gridControl1.RefreshDataSource();
-                RangeChanged.Invoke(this, new TextRangeControl.RangeChangedEventArgs() { StartPos = SelectedColumnIndex + 1 });
+                RangeChanged?.Invoke(this, new TextRangeControl.RangeChangedEventArgs() { StartPos = SelectedColumnIndex + 1 });
             }
         }
 
