@@ -158,6 +158,18 @@ namespace Melrefen.Tests.CustomFormsTests
         }
 
         [Fact]
+        public void Tekstomraade_med_innhold_foer_visning_zoomes_som_med_innhold_etter()
+        {
+            var linjer = new List<string> { new string('0', 400) };
+            Vindu.Vis(() => { var ny = new TextRangeSelectControl(); ny.Content = linjer; return ny; }, velger =>
+            {
+                double zoom = Vindu.Finn<RangeControl>(velger).VisibleRangeScaleFactor;
+                velger.Content = linjer;
+                Assert.Equal(Vindu.Finn<RangeControl>(velger).VisibleRangeScaleFactor, zoom);
+            });
+        }
+
+        [Fact]
         public void Vedleggslisten_viser_filene_og_fjerner_dem()
         {
             string mappe = Tjener.NyMappe();

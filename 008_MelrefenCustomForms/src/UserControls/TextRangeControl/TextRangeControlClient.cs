@@ -20,6 +20,8 @@ namespace Melrefen.CustomForms.UserControls.TextRangeControl
                 // throw.
                 Minimum = 1;
                 Maximum = _Content.Select((line) => line.Length).Max();
+                if (RangeControl == null)
+                    return;
                 Size textSize = TextRenderer.MeasureText("E", m_RenderFont);
                 int visibleChars = RangeControl.ClientSize.Width / textSize.Width;
 

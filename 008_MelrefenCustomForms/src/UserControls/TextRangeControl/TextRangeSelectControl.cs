@@ -17,13 +17,15 @@ namespace Melrefen.CustomForms.UserControls.TextRangeControl
         private void TextRangeSelectControl_Load(object sender, EventArgs e)
         {
             // The client gets its RangeControl here, on Load rather than in the constructor, so
-            // setting Content before the control loads reads a null RangeControl.
+            // Content set before the control loads is laid out again here.
             rangeControl1.Client = m_Client;
             rangeControl1.VisibleRangeScaleFactor = 2;
             rangeControl1.AnimateOnDataChange = true;
             rangeControl1.RangeChanged += RangeControl1_RangeChanged;
 
             (m_Client as RangeControlClientBase).RangeControl = rangeControl1;
+            if (m_Content != null)
+                m_Client.Content = m_Content;
         }
 
         private void RangeControl1_RangeChanged(object sender, DevExpress.XtraEditors.RangeControlRangeEventArgs e)
@@ -45,9 +47,11 @@ namespace Melrefen.CustomForms.UserControls.TextRangeControl
         {
             set
             {
+                m_Content = value;
                 m_Client.Content = value;
             }
         }
+        List<string> m_Content;
 
         public void SetRange(int fraPos, int tilPos)
         {
