@@ -66,6 +66,8 @@ namespace PrintSystem
             // InitTableHeaderFromDataSource uses it.
             DataSourceDemanded += (s, e) =>
                 {
+                    // Data is demanded again for each document created; the report is built once.
+                    if (m_ColumnHeaders != null) { return; }
 
                     XRTableRow detailRow = InitColumnsFromDataSource();
                     detailRow.BeforePrint += (ds,de) =>

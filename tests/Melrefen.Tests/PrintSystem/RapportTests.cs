@@ -199,6 +199,34 @@ namespace Melrefen.Tests.PrintSystemTests
         }
 
         [Fact]
+        public void Rapport_laget_på_nytt_gir_de_samme_sidene_også_med_tomme_diagram()
+        {
+            var kolonner = new Kolonner();
+            kolonner.Liste.Add(Kolonner.Kolonne(1, "Vare", typeof(string), FieldType.Text));
+            kolonner.Liste.Add(Kolonner.Kolonne(2, "Beløp", typeof(decimal), FieldType.Amount, true));
+            var kilde = new RegisterRapportStandaloneDataSource(kolonner);
+            kilde.AddRow(Kolonner.Rad(new BrowseDataSourceItem(), "Kran", 20m));
+            var r = new MelrefenRapport();
+            var register = r.CreateRegisterRapport("Varer", kilde);
+            register.HeaderAppearance = register.ListAppearance = register.TotalsAppearance = new ReportAppearance(font);
+            r.EndDetailReport();
+            var bad = Kolonner.Rad(new SpesPost { ItemType = SpesItemType.Comment, Under = { Kolonner.Rad(new SpesPost(), "Fliser", 1000m) } }, "Bad", 0m);
+            r.CreateSpesReport(new Spesifikasjon { Kolonner = kolonner.Liste, Poster = new List<SpesPost> { bad } }, new Summer()).Settings.TableHeaderAppearance = new ReportAppearance(font);
+            var gantt = new GanttChart();
+            gantt.SetLabelTextPattern("Plan", "{A}");
+            gantt.AddPoint("Utført", new SeriesPoint("Graving", new DateTime(2024, 1, 2), new DateTime(2024, 1, 12)));
+            r.CreateChartReport().Chart = gantt;
+            r.CreateChartReport().Chart = new GanttChart();
+
+            r.CreateDocument();
+            List<string> første = TilPdf(r);
+            r.CreateDocument();
+
+            Assert.Equal(første, TilPdf(r));
+            IRekkefølge(Assert.Single(første), "Kran", "20.00", "20.00", "Bad", "Fliser", "Sum", 1000m.ToString("N2"), "Graving", "Utført");
+        }
+
+        [Fact]
         public void Spesifikasjonsrapport_viser_avkrysning_for_ja_nei_kolonne()
         {
             var kolonner = new List<BrowseDataSourceColumn> { Kolonner.Kolonne(1, "Tekst", typeof(string), FieldType.Text), Kolonner.Kolonne(2, "Levert", typeof(bool), FieldType.Boolean) };
