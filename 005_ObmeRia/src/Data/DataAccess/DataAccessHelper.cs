@@ -12,8 +12,12 @@ namespace ObmeRia.Data.DataAccess {
             var client = dataAccess.clientPool.GetClient ();
             var transaction = new Transaction ();
             transaction.Delete (id);
-            var res = await client.CommitAsync (transaction).ConfigureAwait (false);
-            dataAccess.clientPool.FreeClient (client);
+            TransactionResult res;
+            try {
+                res = await client.CommitAsync (transaction).ConfigureAwait (false);
+            } finally {
+                dataAccess.clientPool.FreeClient (client);
+            }
             return res.Committed;
         }
 
