@@ -82,9 +82,10 @@ namespace ObmeRia.Helpers.Ftp
             {
                 System.IO.Directory.CreateDirectory(filepath);
             }
-            Stream fileStream = File.Create(localFile);
-            Client.DownloadFile(remoteFile, fileStream);
-            fileStream.Dispose();
+            using (Stream fileStream = File.Create(localFile))
+            {
+                Client.DownloadFile(remoteFile, fileStream);
+            }
 
             // Slet fil på ftp server
             if (Parameters.DeleteFileAfterDownload)
@@ -203,9 +204,10 @@ namespace ObmeRia.Helpers.Ftp
             // A missing local file is silently skipped, and Upload still returns true.
             if (File.Exists(localFile))
             {
-                Stream fileStream = File.OpenRead(localFile);
-                Client.UploadFile(fileStream, remoteFile);
-                fileStream.Dispose();
+                using (Stream fileStream = File.OpenRead(localFile))
+                {
+                    Client.UploadFile(fileStream, remoteFile);
+                }
             }
         }
 
