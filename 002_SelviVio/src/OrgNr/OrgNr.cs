@@ -401,7 +401,8 @@ namespace SelviVio.OrgNr
 
         /// <summary>
         /// Accepts an empty number, or ten digits whose last digit matches the Luhn check digit
-        /// over the first nine.
+        /// over the first nine. A number known to be Swedish may also have twelve digits, the VAT
+        /// number's two-digit suffix after the ten.
         /// </summary>
         private bool ValidateAsSwedish()
         {
@@ -411,7 +412,7 @@ namespace SelviVio.OrgNr
             {
                 retVal = true;
             }
-            else if (numericalOrgNr.Length == NumberOfDigitsInSwedish)
+            else if ((numericalOrgNr.Length == NumberOfDigitsInSwedish) || (numericalOrgNr.Length == NumberOfDigitsInSwedish + 2 && m_Nationality == Nationality.Swedish))
 
             {
                 int controlNumber = GetControlNumberInSwedish();
