@@ -85,9 +85,10 @@ namespace Melrefen.CustomForms
                 AddMessage("Oppretter den manglende mappen " + directory);
 
             }
-            Stream output = File.Create(localFile);
-            Client.DownloadFile(remoteFile, output);
-            output.Dispose();
+            using (Stream output = File.Create(localFile))
+            {
+                Client.DownloadFile(remoteFile, output);
+            }
 
             // The remote file is deleted only after the local copy is written and closed.
             if (DeleteFileAfterDownload)
@@ -197,9 +198,10 @@ namespace Melrefen.CustomForms
             if (File.Exists(localFile))
             {
                 AddMessage("Begynner opplasting av " + localFile + " til " + remoteFile);
-                Stream input = File.OpenRead(localFile);
-                Client.UploadFile(input, remoteFile);
-                input.Dispose();
+                using (Stream input = File.OpenRead(localFile))
+                {
+                    Client.UploadFile(input, remoteFile);
+                }
                 AddMessage("Fullført opplasting av " + localFile + " til " + remoteFile);
             }
             else
