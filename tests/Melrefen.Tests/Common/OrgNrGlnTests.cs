@@ -29,6 +29,7 @@ namespace Melrefen.Tests.CommonTests
         {
             Assert.Equal(Nationality.Danish, OrgNrFactory.Create("123456789", "DK:CVR").GetNationality());
             Assert.Equal("SE5566778899", OrgNrFactory.Create("5566778899", Nationality.Swedish).GetCompactFormatted());
+            Assert.True(OrgNrFactory.Create("556677889901", "SE:VAT").Validate());
             Assert.Null(OrgNrFactory.Create(""));
         }
 
@@ -36,6 +37,7 @@ namespace Melrefen.Tests.CommonTests
         [InlineData("7080000123452", true)]
         [InlineData("7080000123453", false)]
         [InlineData("708000012345", false)]
+        [InlineData("708000012345A", false)]
         public void GLN_valideres(string tekst, bool gyldig)
         {
             Assert.Equal(gyldig, GlnFactory.Create(tekst).Validate());

@@ -130,6 +130,8 @@ namespace Melrefen.Tests.CustomFormsTests.SchedulerTests
                 Skriv(form, "Muring", "Bemanning", "4");
                 Skriv(form, "Muring", "Bemanning", "tre");
                 Assert.Equal(4, form.FindResource("3").CustomFields["Bemanning"]);
+                Skriv(form, "Muring", "AntTimer", "8");
+                Assert.Equal(4, form.FindResource("3").CustomFields["Bemanning"]);
 
                 form.SetFocusedNode(form.FindResource("1"));
                 var meny = (PopupMenu)((BarButtonItem)Knapp(form, "Ny")).DropDownControl;
@@ -138,6 +140,33 @@ namespace Melrefen.Tests.CustomFormsTests.SchedulerTests
                 Assert.Equal("1", form.FindResource("1:4").ParentId);
                 Assert.Equal("1:4", Avtale(form, "Ny").ResourceId);
             });
+        }
+
+        [Fact]
+        public void Grovplan_viser_underaktivitetene_til_en_eier_uten_avtale()
+        {
+            var form = new SchedulerForm();
+            var plan = new Grovplan(form);
+            plan.Aktiviteter.Add(Tuple.Create("1", (string)null, (string)null, new DateTime(2026, 3, 2), 0));
+            plan.Aktiviteter.Add(Tuple.Create("2", "1", "Graving", new DateTime(2026, 3, 2), 4));
+            Vis(form, plan, () =>
+            {
+                Assert.Equal("1", form.FindResource("1:2").ParentId);
+                Assert.Equal("1:2", Avtale(form, "Graving").ResourceId);
+            });
+        }
+
+        /// <summary>
+        /// Scales as a user's setup gives them: the day from 07:00 with no end, Saturdays and Sundays hidden.
+        /// </summary>
+        [Fact]
+        public void Tidsskalaen_runder_skjulte_timer_og_helgen_ned_til_dagen_foer()
+        {
+            var dager = new SchedulerTimescaleDay(new SchedulerTimescaleSetup(TimescaleDetailLevel.Dag) { hideWeekends = true, hideHolidays = true });
+            Assert.Equal(new DateTime(2026, 3, 6), dager.Floor(new DateTime(2026, 3, 8, 12, 0, 0)));
+            var timer = new SchedulerTimescaleHour(new SchedulerTimescaleSetup(TimescaleDetailLevel.Time) { CompressedBefore = new DateTime(1, 1, 1, 7, 0, 0), hideWeekends = true, hideHolidays = true });
+            Assert.Equal(new DateTime(2026, 3, 2, 23, 0, 0), timer.Floor(new DateTime(2026, 3, 3, 6, 30, 0)));
+            Assert.Equal(new DateTime(2026, 3, 6, 23, 0, 0), timer.Floor(new DateTime(2026, 3, 7, 10, 0, 0)));
         }
 
         [Fact]
