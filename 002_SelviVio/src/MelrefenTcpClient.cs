@@ -49,8 +49,8 @@ namespace SelviVio
         public bool IsDatabaseBackedUpToMelrefen()
         {
 			bool backup = false;
-			stream.SendMessage(4056);
-			if (stream.GetMessage() == 1100)
+			stream.SendMessage(StreamMessage.IS_BACKED_UP_TO_MELREFEN);
+			if (stream.GetMessage() == StreamMessage.YES)
 			{
 				backup = true;
 			}
@@ -60,7 +60,7 @@ namespace SelviVio
 
         private Version GetServerVersion()
         {
-            stream.SendMessage(5010);
+            stream.SendMessage(StreamMessage.GET_SERVERVERSION);
             return MelrefenServerVersion.GetVersionFromString(stream.GetString());
         }
 
@@ -69,7 +69,7 @@ namespace SelviVio
         {
             if (client != null)
             {
-                stream.SendMessage(5005);
+                stream.SendMessage(StreamMessage.DISCONNECT);
                 client.Close();
                 client = null;
                 stream = null;
@@ -96,8 +96,8 @@ namespace SelviVio
 
         public bool Ping()
         {
-            stream.SendMessage(5006);
-            if (stream.GetMessage() == 1000)
+            stream.SendMessage(StreamMessage.PING);
+            if (stream.GetMessage() == StreamMessage.OK)
                 return true;
             return false;
         }
@@ -107,14 +107,14 @@ namespace SelviVio
         {
             ReadResult result = null;
 
-            stream.SendMessage(5003);
+            stream.SendMessage(StreamMessage.READ);
 
-            if (stream.GetMessage() == 1000)
+            if (stream.GetMessage() == StreamMessage.OK)
             {
                 stream.SendObject(readCommands);
-                if (stream.GetMessage() == 1000)
+                if (stream.GetMessage() == StreamMessage.OK)
                 {
-                    if (stream.GetMessage() == 1000)
+                    if (stream.GetMessage() == StreamMessage.OK)
                         result = stream.GetObject() as ReadResult;
                 }
             }
@@ -126,14 +126,14 @@ namespace SelviVio
 		{
 			ReadResult result = null;
 
-			await stream.SendMessageAsync(5003).ConfigureAwait(false);
+			await stream.SendMessageAsync(StreamMessage.READ).ConfigureAwait(false);
 
-			if (await stream.GetMessageAsync().ConfigureAwait(false) == 1000)
+			if (await stream.GetMessageAsync().ConfigureAwait(false) == StreamMessage.OK)
 			{
 				await stream.SendObjectAsync(readCommands).ConfigureAwait(false);
-				if (await stream.GetMessageAsync().ConfigureAwait(false) == 1000)
+				if (await stream.GetMessageAsync().ConfigureAwait(false) == StreamMessage.OK)
 				{
-					if (await stream.GetMessageAsync().ConfigureAwait(false) == 1000)
+					if (await stream.GetMessageAsync().ConfigureAwait(false) == StreamMessage.OK)
 						result = await stream.GetObjectAsync().ConfigureAwait(false) as ReadResult;
 				}
 			}
@@ -145,14 +145,14 @@ namespace SelviVio
 		{
 			TransactionResult result = null;
 
-			stream.SendMessage(5004);
+			stream.SendMessage(StreamMessage.COMMIT);
 
-			if (stream.GetMessage() == 1000)
+			if (stream.GetMessage() == StreamMessage.OK)
 			{
 				stream.SendObject(transaction);
-				if (stream.GetMessage() == 1000)
+				if (stream.GetMessage() == StreamMessage.OK)
 				{
-					if (stream.GetMessage() == 1000)
+					if (stream.GetMessage() == StreamMessage.OK)
 						result = stream.GetObject() as TransactionResult;
 				}
 			}
@@ -164,14 +164,14 @@ namespace SelviVio
 		{
 			TransactionResult result = null;
 
-			await stream.SendMessageAsync(5004).ConfigureAwait(false);
+			await stream.SendMessageAsync(StreamMessage.COMMIT).ConfigureAwait(false);
 
-			if (await stream.GetMessageAsync().ConfigureAwait(false) == 1000)
+			if (await stream.GetMessageAsync().ConfigureAwait(false) == StreamMessage.OK)
 			{
 				await stream.SendObjectAsync(transaction).ConfigureAwait(false);
-				if (await stream.GetMessageAsync().ConfigureAwait(false) == 1000)
+				if (await stream.GetMessageAsync().ConfigureAwait(false) == StreamMessage.OK)
 				{
-					if (await stream.GetMessageAsync().ConfigureAwait(false) == 1000)
+					if (await stream.GetMessageAsync().ConfigureAwait(false) == StreamMessage.OK)
 						result = await stream.GetObjectAsync().ConfigureAwait(false) as TransactionResult;
 				}
 			}
@@ -181,11 +181,11 @@ namespace SelviVio
 
 		public bool DownloadDocument(Int32 documentId, string localFilename)
 		{
-			stream.SendMessage(5008);
-			if (stream.GetMessage() != 1000)
+			stream.SendMessage(StreamMessage.DOWNLOAD_DOCUMENT);
+			if (stream.GetMessage() != StreamMessage.OK)
 				return false;
 			stream.SendInt32(documentId);
-			if (stream.GetMessage() != 1000)
+			if (stream.GetMessage() != StreamMessage.OK)
 				return false;
 			return stream.GetFile(localFilename);
 		}
@@ -193,11 +193,11 @@ namespace SelviVio
 
 		public async Task<bool> DownloadDocumentAsync(Int32 documentId, string localFilename)
 		{
-			await stream.SendMessageAsync(5008).ConfigureAwait(false); 
-			if (await stream.GetMessageAsync().ConfigureAwait(false) != 1000)
+			await stream.SendMessageAsync(StreamMessage.DOWNLOAD_DOCUMENT).ConfigureAwait(false); 
+			if (await stream.GetMessageAsync().ConfigureAwait(false) != StreamMessage.OK)
 				return false;
 			await stream.SendInt32Async(documentId).ConfigureAwait(false);
-			if (await stream.GetMessageAsync().ConfigureAwait(false) != 1000)
+			if (await stream.GetMessageAsync().ConfigureAwait(false) != StreamMessage.OK)
 				return false;
 			return await stream.GetFileAsync(localFilename).ConfigureAwait(false);
 		}
@@ -205,11 +205,11 @@ namespace SelviVio
 
 		public byte[] DownloadDocument(Int32 documentId)
 		{
-			stream.SendMessage(5008);
-			if (stream.GetMessage() != 1000)
+			stream.SendMessage(StreamMessage.DOWNLOAD_DOCUMENT);
+			if (stream.GetMessage() != StreamMessage.OK)
 				return null;
 			stream.SendInt32(documentId);
-			if (stream.GetMessage() != 1000)
+			if (stream.GetMessage() != StreamMessage.OK)
 				return null;
 			return stream.GetFile();
 		}
@@ -217,11 +217,11 @@ namespace SelviVio
 
 		public async Task<byte[]> DownloadDocumentAsync(Int32 documentId)
 		{
-			await stream.SendMessageAsync(5008).ConfigureAwait(false);
-			if (await stream.GetMessageAsync().ConfigureAwait(false) != 1000)
+			await stream.SendMessageAsync(StreamMessage.DOWNLOAD_DOCUMENT).ConfigureAwait(false);
+			if (await stream.GetMessageAsync().ConfigureAwait(false) != StreamMessage.OK)
 				return null;
 			await stream.SendInt32Async(documentId).ConfigureAwait(false);
-			if (await stream.GetMessageAsync().ConfigureAwait(false) != 1000)
+			if (await stream.GetMessageAsync().ConfigureAwait(false) != StreamMessage.OK)
 				return null;
 			return await stream.GetFileAsync().ConfigureAwait(false);
 		}
@@ -251,11 +251,11 @@ namespace SelviVio
 		{
 			if (!File.Exists(localFilename))
 				return false;
-			stream.SendMessage(5009);
-			if (stream.GetMessage() != 1000)
+			stream.SendMessage(StreamMessage.UPLOAD_DOCUMENT);
+			if (stream.GetMessage() != StreamMessage.OK)
 				return false;
 			stream.SendInt32(documentId);
-			if (stream.GetMessage() != 1000)
+			if (stream.GetMessage() != StreamMessage.OK)
 				return false;
 			return stream.SendFile(localFilename, true);
 		}
@@ -266,11 +266,11 @@ namespace SelviVio
 			if (!File.Exists(localFilename))
 				return false;
 
-			await stream.SendMessageAsync(5009).ConfigureAwait(false);
-			if (await stream.GetMessageAsync().ConfigureAwait(false) != 1000)
+			await stream.SendMessageAsync(StreamMessage.UPLOAD_DOCUMENT).ConfigureAwait(false);
+			if (await stream.GetMessageAsync().ConfigureAwait(false) != StreamMessage.OK)
 				return false;
 			await stream.SendInt32Async(documentId).ConfigureAwait(false);
-			if (await stream.GetMessageAsync().ConfigureAwait(false) != 1000)
+			if (await stream.GetMessageAsync().ConfigureAwait(false) != StreamMessage.OK)
 				return false;
 			return await stream.SendFileAsync(localFilename, true).ConfigureAwait(false);
 		}
@@ -278,11 +278,11 @@ namespace SelviVio
 
 		public bool UploadDocument(Int32 documentId, Byte[] fileData)
 		{
-			stream.SendMessage(5009);
-			if (stream.GetMessage() != 1000)
+			stream.SendMessage(StreamMessage.UPLOAD_DOCUMENT);
+			if (stream.GetMessage() != StreamMessage.OK)
 				return false;
 			stream.SendInt32(documentId);
-			if (stream.GetMessage() != 1000)
+			if (stream.GetMessage() != StreamMessage.OK)
 				return false;
 			return stream.SendFile(fileData);
 		}
@@ -290,11 +290,11 @@ namespace SelviVio
 
 		public async Task<bool> UploadDocumentAsync(Int32 documentId, Byte[] fileData)
 		{
-			await stream.SendMessageAsync(5009).ConfigureAwait(false);
-			if (await stream.GetMessageAsync().ConfigureAwait(false) != 1000)
+			await stream.SendMessageAsync(StreamMessage.UPLOAD_DOCUMENT).ConfigureAwait(false);
+			if (await stream.GetMessageAsync().ConfigureAwait(false) != StreamMessage.OK)
 				return false;
 			await stream.SendInt32Async(documentId).ConfigureAwait(false);
-			if (await stream.GetMessageAsync().ConfigureAwait(false)  != 1000)
+			if (await stream.GetMessageAsync().ConfigureAwait(false)  != StreamMessage.OK)
 				return false;
 			return await stream.SendFileAsync(fileData).ConfigureAwait(false);
 		}
@@ -328,13 +328,13 @@ namespace SelviVio
 				throw new InvalidOperationException("command kan ikke være null");
 
 			ServerCommandResponse result = null;
-			stream.SendMessage(5011);
-			if (stream.GetMessage() == 1000)
+			stream.SendMessage(StreamMessage.EXECUTE_SERVERCOMMAND);
+			if (stream.GetMessage() == StreamMessage.OK)
 			{
 				stream.SendObject(command);
-				if (stream.GetMessage() == 1000)
+				if (stream.GetMessage() == StreamMessage.OK)
 				{
-					if (stream.GetMessage() == 1000)
+					if (stream.GetMessage() == StreamMessage.OK)
 						result = stream.GetObject() as ServerCommandResponse;
 				}
 			}
