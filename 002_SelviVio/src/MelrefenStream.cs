@@ -146,13 +146,13 @@ namespace SelviVio
 					}
 					if (numRead >= size)
 					{
-						SendMessage(1000);
+						SendMessage(StreamMessage.OK);
 						success = true;
 					}
 				}
 			}
 			if (!success)
-				SendMessage(999);
+				SendMessage(StreamMessage.ERROR_READFILE);
 			return success;
 		}
 
@@ -177,13 +177,13 @@ namespace SelviVio
 					}
 					if (numRead >= size)
 					{
-						await SendMessageAsync(1000).ConfigureAwait(false);
+						await SendMessageAsync(StreamMessage.OK).ConfigureAwait(false);
 						success = true;
 					}
 				}
 			}
 			if (!success)
-				SendMessage(999);
+				SendMessage(StreamMessage.ERROR_READFILE);
 			return success;
 		}
 
@@ -206,14 +206,14 @@ namespace SelviVio
 				}
 				if (antallLest >= size)
 				{
-					SendMessage(BigReadResult_ChunkSize);
+					SendMessage(StreamMessage.OK);
 					success = true;
 				}
 			}
 
 			if (!success)
 			{
-				SendMessage(999);
+				SendMessage(StreamMessage.ERROR_READFILE);
 				return null;
 			}
 			return bytes;
@@ -238,14 +238,14 @@ namespace SelviVio
 				}
 				if (antallLest >= size)
 				{
-					await SendMessageAsync(BigReadResult_ChunkSize).ConfigureAwait(false);
+					await SendMessageAsync(StreamMessage.OK).ConfigureAwait(false);
 					success = true;
 				}
 			}
 
 			if (!success)
 			{
-				await SendMessageAsync(999).ConfigureAwait(false);
+				await SendMessageAsync(StreamMessage.ERROR_READFILE).ConfigureAwait(false);
 				return null;
 			}
 			return bytes;
@@ -276,7 +276,7 @@ namespace SelviVio
 			}
 			if (waitForConfirmation)
 			{
-				if (GetMessage() == BigReadResult_ChunkSize)//mottakeren sender 1000 når vedkommende er klar.
+				if (GetMessage() == StreamMessage.OK)//mottakeren sender 1000 når vedkommende er klar.
 					return true;
 				else
 					return false;
@@ -311,7 +311,7 @@ namespace SelviVio
 			}
 			if (waitForConfirmation)
 			{
-				if (await GetMessageAsync().ConfigureAwait(false) == BigReadResult_ChunkSize)//mottakeren sender 1000 når vedkommende er klar.
+				if (await GetMessageAsync().ConfigureAwait(false) == StreamMessage.OK)//mottakeren sender 1000 når vedkommende er klar.
 					return true;
 				else
 					return false;
@@ -328,7 +328,7 @@ namespace SelviVio
 			SendInt32(fileData == null ? 0 : fileData.Length);
 			if (fileData != null)
 				_stream.Write(fileData, 0, fileData.Length);
-			if (GetMessage() == BigReadResult_ChunkSize)
+			if (GetMessage() == StreamMessage.OK)
 				return true;
 			else
 				return false;
@@ -339,7 +339,7 @@ namespace SelviVio
 			await SendInt32Async(fileData == null ? 0 : fileData.Length).ConfigureAwait(false);
 			if (fileData != null)
 				await _stream.WriteAsync(fileData, 0, fileData.Length).ConfigureAwait(false);
-			if (await GetMessageAsync().ConfigureAwait(false) == BigReadResult_ChunkSize)
+			if (await GetMessageAsync().ConfigureAwait(false) == StreamMessage.OK)
 				return true;
 			else
 				return false;
@@ -366,7 +366,7 @@ namespace SelviVio
 
 		public object GetObject()
 		{
-			if (GetMessage() == 4051)
+			if (GetMessage() == StreamMessage.BIG_READRESULT)
 				return GetBigReadResult();
 			else
 				return GetNormalObject();
@@ -394,7 +394,7 @@ namespace SelviVio
 
 		public async Task<object> GetObjectAsync()
 		{
-			if (await GetMessageAsync() == 4051)
+			if (await GetMessageAsync() == StreamMessage.BIG_READRESULT)
 				return GetBigReadResult();
 			else
 				return await GetNormalObjectAsync();
@@ -462,7 +462,7 @@ namespace SelviVio
 		{
 			if (IsBigReadResult(obj))
 			{
-				SendMessage(4051, outputStream);
+				SendMessage(StreamMessage.BIG_READRESULT, outputStream);
 				if (outputStream != _stream)
 				{
 					Send(outputStream);
@@ -471,7 +471,7 @@ namespace SelviVio
 			}
 			else
 			{
-				SendMessage(4050, outputStream);
+				SendMessage(StreamMessage.NORMAL_OBJECT, outputStream);
 				SendNormalObject(obj, outputStream);
 			}
 		}
@@ -479,7 +479,7 @@ namespace SelviVio
 
 		public async Task SendObjectAsync(Object obj)
 		{
-			SendMessage(4050);
+			SendMessage(StreamMessage.NORMAL_OBJECT);
 			var brf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 			var ms = new MemoryStream();
 			brf.Serialize(ms,obj);
@@ -536,7 +536,7 @@ namespace SelviVio
 		{
 			foreach (var rr in readResult.Results)
 			{
-				SendMessage(4052);
+				SendMessage(StreamMessage.BEGIN_READCOMMANDRESULT);
 				var rc = new ReadCommandResult(rr);
 				SendNormalObject(rc);
 
@@ -546,31 +546,31 @@ namespace SelviVio
 					objs.Add(obj);
 					if (objs.Count >= BigReadResult_ChunkSize)
 					{
-						SendMessage(4054);
+						SendMessage(StreamMessage.NEXT_RESULTCHUNK);
 						SendNormalObject(objs);
 						objs.Clear();
 					}
 				}
 				if (objs.Count > 0)
 				{
-					SendMessage(4054);
+					SendMessage(StreamMessage.NEXT_RESULTCHUNK);
 					SendNormalObject(objs);
 				}
-				SendMessage(4053);
+				SendMessage(StreamMessage.END_READCOMMANDRESULT);
 
 			}
-			SendMessage(4055);
+			SendMessage(StreamMessage.END_BIG_READRESULT);
 		}
 
 
 		private object GetBigReadResult()
 		{
 			ReadResult result = new ReadResult();
-			while (GetMessage() == 4052)
+			while (GetMessage() == StreamMessage.BEGIN_READCOMMANDRESULT)
 			{
 				var rr = GetNormalObject() as ReadCommandResult;
 
-				while (GetMessage() == 4054)
+				while (GetMessage() == StreamMessage.NEXT_RESULTCHUNK)
 				{
 					var obs = GetNormalObject() as List<MelrefenObject>;
 					rr.Add(obs);
@@ -584,12 +584,12 @@ namespace SelviVio
 		private async Task<object> GetBigReadResultAsync()
 		{
 			ReadResult result = new ReadResult();
-			while (await GetMessageAsync() == 4052)
+			while (await GetMessageAsync() == StreamMessage.BEGIN_READCOMMANDRESULT)
 			{
 				var obj = await GetNormalObjectAsync();
 				var rr = obj as ReadCommandResult;
 
-				while (await GetMessageAsync() == 4054)
+				while (await GetMessageAsync() == StreamMessage.NEXT_RESULTCHUNK)
 				{
 					var objs = await GetNormalObjectAsync() as List<MelrefenObject>;
 					rr.Add(objs);
