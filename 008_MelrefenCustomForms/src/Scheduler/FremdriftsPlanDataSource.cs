@@ -32,7 +32,7 @@ namespace Melrefen.CustomForms.Scheduler
             if (fasteAvtaleTyper == null)
             {
                 fasteAvtaleTyper = new List<AvtaleType>();
-                fasteAvtaleTyper.Add(new AvtaleType(1100, Color.Cyan, "Ordre"));
+                fasteAvtaleTyper.Add(new AvtaleType(AvtaleType.Ordre_Fremdrift, Color.Cyan, "Ordre"));
             }
         }
 

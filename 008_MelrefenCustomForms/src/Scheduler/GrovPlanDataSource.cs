@@ -62,10 +62,10 @@ namespace Melrefen.CustomForms.Scheduler
             if (fasteAvtaleTyper == null)
             {
                 fasteAvtaleTyper = new List<AvtaleType>();
-                fasteAvtaleTyper.Add(new AvtaleType(1200, Color.Cyan, "Aktivitet"));
-                fasteAvtaleTyper.Add(new AvtaleType(1203, Color.LightGreen, "Eier-aktivitet"));
-                fasteAvtaleTyper.Add(new AvtaleType(1201, Color.Green, "Avdeling"));
-                fasteAvtaleTyper.Add(new AvtaleType(1202, Color.White, "Milepæl"));
+                fasteAvtaleTyper.Add(new AvtaleType(AvtaleType.Grovplan_Aktivitet, Color.Cyan, "Aktivitet"));
+                fasteAvtaleTyper.Add(new AvtaleType(AvtaleType.Grovplan_EierAktivitet, Color.LightGreen, "Eier-aktivitet"));
+                fasteAvtaleTyper.Add(new AvtaleType(AvtaleType.Grovplan_Avdeling, Color.Green, "Avdeling"));
+                fasteAvtaleTyper.Add(new AvtaleType(AvtaleType.Grovplan_Milepæl, Color.White, "Milepæl"));
             }
         }
 
@@ -220,8 +220,8 @@ namespace Melrefen.CustomForms.Scheduler
                 res.CustomFields["Beskrivelse"] = aktivitet.avtale.Beskrivelse;
                 // Duration, hours, staffing and dates are shown only for the types 1200 and 1203;
                 // other rows show just the description.
-                if (aktivitet.avtale.avtaleType == 1200
-                    || aktivitet.avtale.avtaleType == 1203)
+                if (aktivitet.avtale.avtaleType == AvtaleType.Grovplan_Aktivitet
+                    || aktivitet.avtale.avtaleType == AvtaleType.Grovplan_EierAktivitet)
                 {
                     res.CustomFields["Varighet"] = aktivitet.varighet;
                     res.CustomFields["AntTimer"] = aktivitet.antTimer;

@@ -364,9 +364,9 @@ namespace Melrefen.CustomForms.Scheduler
                 // 1001 is given to new bookings in bemannOrdre, and 1002 marks staffing
                 // appointments throughout this class.
                 fasteAvtaleTyper.Add(new AvtaleType(0, Color.LightGray, "Ikke valgt"));
-                fasteAvtaleTyper.Add(new AvtaleType(1000, Color.AliceBlue, "Ordre"));
-                fasteAvtaleTyper.Add(new AvtaleType(1001, Color.Cyan, "Ordre-aktivitet"));
-                fasteAvtaleTyper.Add(new AvtaleType(1002, Color.Green, "Denne ordren"));
+                fasteAvtaleTyper.Add(new AvtaleType(AvtaleType.Ordre_StartSluttDato, Color.AliceBlue, "Ordre"));
+                fasteAvtaleTyper.Add(new AvtaleType(AvtaleType.Ordre_Bemanning, Color.Cyan, "Ordre-aktivitet"));
+                fasteAvtaleTyper.Add(new AvtaleType(AvtaleType.Ordre_Bemanning_Denne, Color.Green, "Denne ordren"));
             }
         }
 
@@ -877,7 +877,7 @@ namespace Melrefen.CustomForms.Scheduler
                 case SchedulerVisModus.bemannOrdre:
                     if (aktivOrdre != null)
                     {
-                        _avtale.avtaleType = 1001;
+                        _avtale.avtaleType = AvtaleType.Ordre_Bemanning;
                         _avtale.OrdreNummer = aktivOrdre.OrdreNummer;
                     }
                     _avtale.MedarbeiderNummer = LesMedarbeiderNummer(appointment);
@@ -911,7 +911,7 @@ namespace Melrefen.CustomForms.Scheduler
         {
             // Type 1000 appointments stand for the order itself, so dragging one moves the order's
             // dates rather than saving an appointment.
-            if (LesAvtaleType(appointment) == 1000) // Ordre
+            if (LesAvtaleType(appointment) == AvtaleType.Ordre_StartSluttDato) // Ordre
             {
                 int ordreNo = LesOrdreNummer(appointment);
                 if (ordreNo != 0)
@@ -1143,7 +1143,7 @@ namespace Melrefen.CustomForms.Scheduler
             }
             // Only employees who already have a staffing (1002) appointment can be made main
             // responsible.
-            List<Avtale> _bemanningsAvtaler = form.HentAvtaler(a => a.avtaleType == 1002 && a.MedarbeiderNummer == _medarbeider.MedarbeiderNummer);
+            List<Avtale> _bemanningsAvtaler = form.HentAvtaler(a => a.avtaleType == AvtaleType.Ordre_Bemanning_Denne && a.MedarbeiderNummer == _medarbeider.MedarbeiderNummer);
             if (_bemanningsAvtaler.Count == 0)
             {
                 return;
@@ -1246,7 +1246,7 @@ namespace Melrefen.CustomForms.Scheduler
             {
                 return;
             }
-            List<Avtale> _bemanningsAvtaler = form.HentAvtaler(a => a.avtaleType == 1002 && a.MedarbeiderNummer == _medarbeider.MedarbeiderNummer);
+            List<Avtale> _bemanningsAvtaler = form.HentAvtaler(a => a.avtaleType == AvtaleType.Ordre_Bemanning_Denne && a.MedarbeiderNummer == _medarbeider.MedarbeiderNummer);
             // Any existing staffing appointment is deleted for every command other than
             // LeggTilAvtale. DeltakerToggle therefore turns it off, and LeggTilDeltaker replaces
             // it with an entry that has no time.
@@ -1322,7 +1322,7 @@ namespace Melrefen.CustomForms.Scheduler
                                     JobbNummer = aktivOrdre.aktivJobb,
                                     KundeNavn = aktivOrdre.KundeNavn,
                                     MedarbeiderNummer = _medarbeider.MedarbeiderNummer,
-                                    avtaleType = 1002 // Bemanning
+                                    avtaleType = AvtaleType.Ordre_Bemanning_Denne // Bemanning
                                 };
                                 if (LagreAvtale(_avtale))
                                 {
@@ -1342,7 +1342,7 @@ namespace Melrefen.CustomForms.Scheduler
                                 OrdreNummer = aktivOrdre.OrdreNummer,
                                 JobbNummer = aktivOrdre.aktivJobb,
                                 KundeNavn = aktivOrdre.KundeNavn,
-                                avtaleType = 1002 // Bemanning
+                                avtaleType = AvtaleType.Ordre_Bemanning_Denne // Bemanning
                             };
                             if (LagreAvtale(_avtale))
                             {
@@ -1408,7 +1408,7 @@ namespace Melrefen.CustomForms.Scheduler
         {
             // Returns the first staffing appointment whose employee still has a resource in the
             // calendar.
-            List<Avtale> _bemanningsAvtaler = form.HentAvtaler(a => a.avtaleType == 1002);
+            List<Avtale> _bemanningsAvtaler = form.HentAvtaler(a => a.avtaleType == AvtaleType.Ordre_Bemanning_Denne);
             if (_bemanningsAvtaler.Count > 0)
             {
                 foreach (Avtale _avtale in _bemanningsAvtaler)
