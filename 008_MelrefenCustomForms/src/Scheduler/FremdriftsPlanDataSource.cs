@@ -38,8 +38,8 @@ namespace Melrefen.CustomForms.Scheduler
 
         public override void ButtonSetup(RibbonPageGroup group)
         {
-            AddButton(group, "Utskrift", 4, Utskrift);
-            AddButton(group, "Arbeidsdager", 153, RedigerArbeidsdager);
+            AddButton(group, "Utskrift", IMG_PRINT, Utskrift);
+            AddButton(group, "Arbeidsdager", IMG_KALENDERDAG, RedigerArbeidsdager);
             AddTimeLineButton(group);
         }
 

@@ -51,7 +51,7 @@ namespace Melrefen.CustomForms.Scheduler
         /// </summary>
         protected void AddTimeLineButton(RibbonPageGroup group)
         {
-            AddDropdownButton(group, "Vis", 12, new DropDownMenuItem[] {
+            AddDropdownButton(group, "Vis", IMG_VIS, new DropDownMenuItem[] {
                 new DropDownMenuItem("År", () => form.SettGantTidsSkala(TimescaleDetailLevel.Aar)),
                 new DropDownMenuItem("Måneder", () => form.SettGantTidsSkala(TimescaleDetailLevel.Mnd)),
                 new DropDownMenuItem("Uker", () => form.SettGantTidsSkala(TimescaleDetailLevel.Uke))

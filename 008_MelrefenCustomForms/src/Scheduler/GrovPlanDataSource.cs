@@ -71,14 +71,14 @@ namespace Melrefen.CustomForms.Scheduler
 
         public override void ButtonSetup(RibbonPageGroup group)
         {
-            AddDropdownButton(group, "Ny", 1, NyMenu_BeforePopup);
-            AddButton(group, "Slett", 2, SlettAktivitet);
-            AddButton(group, "Utskrift", 4, Utskrift);
-            AddButton(group, "Arbeidsdager", 153, RedigerArbeidsdager);
-            AddButton(group, "Jobber", 55, VisStandardAktiviteter);
-            AddButton(group, "Avdelinger", 52, VisAvdelinger);
-            AddButton(group, "Ressursplan", 56, VisRessursPlan);
-            AddButton(group, "Sett utstrekning", 57, SettUtstrekning_BtnFunc);
+            AddDropdownButton(group, "Ny", IMG_NY, NyMenu_BeforePopup);
+            AddButton(group, "Slett", IMG_SLETT, SlettAktivitet);
+            AddButton(group, "Utskrift", IMG_PRINT, Utskrift);
+            AddButton(group, "Arbeidsdager", IMG_KALENDERDAG, RedigerArbeidsdager);
+            AddButton(group, "Jobber", IMG_GROVPLAN, VisStandardAktiviteter);
+            AddButton(group, "Avdelinger", IMG_AVDELING, VisAvdelinger);
+            AddButton(group, "Ressursplan", IMG_BARCHART, VisRessursPlan);
+            AddButton(group, "Sett utstrekning", IMG_UTSTREKNING, SettUtstrekning_BtnFunc);
             AddTimeLineButton(group);
         }
 

@@ -107,7 +107,7 @@ namespace Melrefen.CustomForms.Scheduler
 
             // The saved setups go into the button first, then the predefined scales are appended.
             // The caption is set last, so it can mark the last used scale.
-            valgtTidsLinjeBtn = AddDropdownButton(group, "Valgt Tidslinje", 12, items);
+            valgtTidsLinjeBtn = AddDropdownButton(group, "Valgt Tidslinje", IMG_VIS, items);
             AddDropdownBtnItems(valgtTidsLinjeBtn, items2);
             SetSelectedTimescaleBtnCaption();
         }
