@@ -198,11 +198,11 @@ namespace SelviVio.OrgNr
             if (m_Nationality == Nationality.Unknown)
             {
                 string numOrgNr = GetAsNumerical();
-                if (numOrgNr.Length == 8)
+                if (numOrgNr.Length == NumberOfDigitsInDanish)
                 {
                     m_Nationality = Nationality.Danish;
                 }
-                else if (numOrgNr.Length == 9)
+                else if (numOrgNr.Length == NumberOfDigitsInNorwegian)
                 {
                     m_Nationality = Nationality.Norwegian;
                 }
