@@ -363,7 +363,7 @@ namespace Melrefen.Common.OrgNr {
             int controlNumber = 0;
             // Weights 3,2,7,6,5,4,3,2 apply to the first eight digits. A remainder of 0 gives
             // check digit 0, and a remainder of 1 gives 10, which cannot match.
-            if (orgNr.Length != 9) {
+            if (orgNr.Length != NumberOfDigitsInNorwegian) {
                 throw new System.InvalidOperationException("Invalid number of digits");
             }
             int sum = 0;
@@ -398,7 +398,7 @@ namespace Melrefen.Common.OrgNr {
         private int GetControlNumberInSwedish() {
             string orgNr = GetAsNumerical();
             int sumPartial = 0;
-            for (int i = 1; i < 10; i++) {
+            for (int i = 1; i < NumberOfDigitsInSwedish; i++) {
                 sumPartial += GetControlNumberInSwedish_Partial(int.Parse(orgNr.Substring(i - 1, 1)), i);
             }
             // The outer % 10 turns a sum that is a multiple of 10 into check digit 0 instead of
