@@ -32,14 +32,14 @@ namespace Melrefen.CustomForms.Scheduler
             if (fasteAvtaleTyper == null)
             {
                 fasteAvtaleTyper = new List<AvtaleType>();
-                fasteAvtaleTyper.Add(new AvtaleType(1100, Color.Cyan, "Ordre"));
+                fasteAvtaleTyper.Add(new AvtaleType(AvtaleType.Ordre_Fremdrift, Color.Cyan, "Ordre"));
             }
         }
 
         public override void ButtonSetup(RibbonPageGroup group)
         {
-            AddButton(group, "Utskrift", 4, Utskrift);
-            AddButton(group, "Arbeidsdager", 153, RedigerArbeidsdager);
+            AddButton(group, "Utskrift", IMG_PRINT, Utskrift);
+            AddButton(group, "Arbeidsdager", IMG_KALENDERDAG, RedigerArbeidsdager);
             AddTimeLineButton(group);
         }
 

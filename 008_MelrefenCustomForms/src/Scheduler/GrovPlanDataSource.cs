@@ -62,23 +62,23 @@ namespace Melrefen.CustomForms.Scheduler
             if (fasteAvtaleTyper == null)
             {
                 fasteAvtaleTyper = new List<AvtaleType>();
-                fasteAvtaleTyper.Add(new AvtaleType(1200, Color.Cyan, "Aktivitet"));
-                fasteAvtaleTyper.Add(new AvtaleType(1203, Color.LightGreen, "Eier-aktivitet"));
-                fasteAvtaleTyper.Add(new AvtaleType(1201, Color.Green, "Avdeling"));
-                fasteAvtaleTyper.Add(new AvtaleType(1202, Color.White, "Milepæl"));
+                fasteAvtaleTyper.Add(new AvtaleType(AvtaleType.Grovplan_Aktivitet, Color.Cyan, "Aktivitet"));
+                fasteAvtaleTyper.Add(new AvtaleType(AvtaleType.Grovplan_EierAktivitet, Color.LightGreen, "Eier-aktivitet"));
+                fasteAvtaleTyper.Add(new AvtaleType(AvtaleType.Grovplan_Avdeling, Color.Green, "Avdeling"));
+                fasteAvtaleTyper.Add(new AvtaleType(AvtaleType.Grovplan_Milepæl, Color.White, "Milepæl"));
             }
         }
 
         public override void ButtonSetup(RibbonPageGroup group)
         {
-            AddDropdownButton(group, "Ny", 1, NyMenu_BeforePopup);
-            AddButton(group, "Slett", 2, SlettAktivitet);
-            AddButton(group, "Utskrift", 4, Utskrift);
-            AddButton(group, "Arbeidsdager", 153, RedigerArbeidsdager);
-            AddButton(group, "Jobber", 55, VisStandardAktiviteter);
-            AddButton(group, "Avdelinger", 52, VisAvdelinger);
-            AddButton(group, "Ressursplan", 56, VisRessursPlan);
-            AddButton(group, "Sett utstrekning", 57, SettUtstrekning_BtnFunc);
+            AddDropdownButton(group, "Ny", IMG_NY, NyMenu_BeforePopup);
+            AddButton(group, "Slett", IMG_SLETT, SlettAktivitet);
+            AddButton(group, "Utskrift", IMG_PRINT, Utskrift);
+            AddButton(group, "Arbeidsdager", IMG_KALENDERDAG, RedigerArbeidsdager);
+            AddButton(group, "Jobber", IMG_GROVPLAN, VisStandardAktiviteter);
+            AddButton(group, "Avdelinger", IMG_AVDELING, VisAvdelinger);
+            AddButton(group, "Ressursplan", IMG_BARCHART, VisRessursPlan);
+            AddButton(group, "Sett utstrekning", IMG_UTSTREKNING, SettUtstrekning_BtnFunc);
             AddTimeLineButton(group);
         }
 
@@ -220,8 +220,8 @@ namespace Melrefen.CustomForms.Scheduler
                 res.CustomFields["Beskrivelse"] = aktivitet.avtale.Beskrivelse;
                 // Duration, hours, staffing and dates are shown only for the types 1200 and 1203;
                 // other rows show just the description.
-                if (aktivitet.avtale.avtaleType == 1200
-                    || aktivitet.avtale.avtaleType == 1203)
+                if (aktivitet.avtale.avtaleType == AvtaleType.Grovplan_Aktivitet
+                    || aktivitet.avtale.avtaleType == AvtaleType.Grovplan_EierAktivitet)
                 {
                     res.CustomFields["Varighet"] = aktivitet.varighet;
                     res.CustomFields["AntTimer"] = aktivitet.antTimer;
