@@ -27,12 +27,12 @@ namespace Melrefen.Common.DataSource
         /// Passes on through the three-colour constructor with white as its third argument and no
         /// borders.
         /// </summary>
-        public ReportAppearance(Font font, Color backgroundColor)
-            : this(font, backgroundColor, Color.White)
+        public ReportAppearance(Font font, Color foregroundColor)
+            : this(font, foregroundColor, Color.White)
         { }
 
-        public ReportAppearance(Font font, Color backgroundColor, Color foregroundColor)
-            :this(font, backgroundColor, foregroundColor, ReportBorder.None)
+        public ReportAppearance(Font font, Color foregroundColor, Color backgroundColor)
+            :this(font, foregroundColor, backgroundColor, ReportBorder.None)
         { }
 
         /// <summary>
