@@ -25,10 +25,10 @@ namespace PrintSystem
 
                 if (lockDown)
                 {
-                    foreach (PrintingSystemCommand foo in Enum.GetValues(typeof(PrintingSystemCommand)))
+                    foreach (PrintingSystemCommand command in Enum.GetValues(typeof(PrintingSystemCommand)))
                         //Vis utskriftdialog som normalt..
-                        if (foo != PrintingSystemCommand.Print)
-                            ps.SetCommandVisibility(foo, CommandVisibility.None);                    
+                        if (command != PrintingSystemCommand.Print)
+                            ps.SetCommandVisibility(command, CommandVisibility.None);                    
                 }
 
                 if (!String.IsNullOrWhiteSpace(watermarkText))
