@@ -13,7 +13,7 @@ namespace ObmeRia.Data.Factories {
     public class TCPClientPool : IClientPool, IDisposable {
         private string host;
         private int port;
-        private Timer t1; //Timer for checking pool connedctions
+        private Timer cleanupTimer; //Timer for checking pool connedctions
         private bool disposedValue;
 
         private TimeSpan ttl = new TimeSpan (0, 10, 0); //consider a client dead after 10 minutes
@@ -31,13 +31,13 @@ namespace ObmeRia.Data.Factories {
 
             this.host = host;
             this.port = port;
-            t1 = new Timer (TimerCallback1, null, cleanupPeriode, cleanupPeriode);
+            cleanupTimer = new Timer (CleanupConnections, null, cleanupPeriode, cleanupPeriode);
         }
 
         /// <summary>
         /// Cleanup and free clients every 10 seconds. 
         /// </summary>
-        private void TimerCallback1 (object state) {
+        private void CleanupConnections (object state) {
             // The connections list is the lock for every pool operation, so cleanup never runs at
             // the same time as GetClient or FreeClient.
             lock (connections) {
@@ -146,8 +146,8 @@ namespace ObmeRia.Data.Factories {
         protected virtual void Dispose (bool disposing) {
             if (!disposedValue) {
                 if (disposing) {
-                    if (t1 != null)
-                        t1.Dispose ();
+                    if (cleanupTimer != null)
+                        cleanupTimer.Dispose ();
                 }
 
                 disposedValue = true;
