@@ -49,7 +49,7 @@ namespace Melrefen.CustomForms.UserControls.FileListBox
         /// <summary>
         /// Hindrer at hendelsene kobles til mer enn én gang.
         /// </summary>
-        private bool StuffAlreadyAdded;
+        private bool m_HandlersAttached;
 
         private IViewerController m_ViewerController;
 
@@ -126,7 +126,7 @@ namespace Melrefen.CustomForms.UserControls.FileListBox
             this.imageListBox.ContextButtons.Clear();
 
             // Guards against handlers being attached twice if Initialize runs again.
-            if (this.StuffAlreadyAdded == false)
+            if (this.m_HandlersAttached == false)
             {
                 /*
                  * De 2 hendelene som virker på den nye dislogkontrollen FileListBox, litt forskjell
@@ -141,7 +141,7 @@ namespace Melrefen.CustomForms.UserControls.FileListBox
                 this.imageListBox.KeyDown += this.ImageListBox_KeyDown;
                 this.Items.ListChanged += this.M_Items_ListChanged;
 
-                this.StuffAlreadyAdded = true;
+                this.m_HandlersAttached = true;
             }
 
             /*
