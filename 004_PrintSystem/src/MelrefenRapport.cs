@@ -521,7 +521,7 @@ namespace PrintSystem
             this.Margins.Left = (int)(margin * 10);
         }
 
-        private int GetRightpMargin_()
+        private int GetRightMargin_()
         {
             return Margins.Right;
         }
@@ -532,7 +532,7 @@ namespace PrintSystem
         /// <returns>Right margin in mm</returns>
         public double GetRightMargin()
         {
-            return GetRightpMargin_()/10.0;
+            return GetRightMargin_()/10.0;
         }
         public void SetRightMargin(double margin)
         {
