@@ -114,23 +114,23 @@ namespace SelviVio
         /// </summary>
         public EgendefinertFelt LagEgendefinertFelt(FeltId feltId)
         {
-            var egdeSetup = GetEgdefFeltSetup(feltId);
-            if (egdeSetup == null)
+            var egdefSetup = GetEgdefFeltSetup(feltId);
+            if (egdefSetup == null)
                 return null;
-            switch (egdeSetup.FeltType)
+            switch (egdefSetup.FeltType)
             {
                 case EgendefinertFeltType.AlfaNumerisk:
-                    return new AlfaNumeriskFelt(egdeSetup);
+                    return new AlfaNumeriskFelt(egdefSetup);
                 case EgendefinertFeltType.Numerisk:
-                    return new NumeriskFelt(egdeSetup);
+                    return new NumeriskFelt(egdefSetup);
                 case EgendefinertFeltType.Dato:
-                    return new DatoFelt(egdeSetup);
+                    return new DatoFelt(egdefSetup);
                 case EgendefinertFeltType.UkeNummer:
-                    return new UkeNummerFelt(egdeSetup);
+                    return new UkeNummerFelt(egdefSetup);
                 case EgendefinertFeltType.Meny:
-                    return new MenyFelt(egdeSetup);
+                    return new MenyFelt(egdefSetup);
                 case EgendefinertFeltType.FlervalgMeny:
-                    return new FlervalgMenyFelt(egdeSetup);
+                    return new FlervalgMenyFelt(egdefSetup);
             }
             return null;
         }
