@@ -395,15 +395,12 @@ namespace PrintSystem
 
         public SpesReport CreateSpesReport(ISpesDataSource dataSource, ISpesTotals totals)
         {
-            var ptr = new SpesReport(this, dataSource, totals);
-            return ptr;
+            return new SpesReport(this, dataSource, totals);
         }
 
         public ChartReport CreateChartReport()
         {
-            var ptr = new ChartReport(this, "");
-
-            return ptr;
+            return new ChartReport(this, "");
         }
 
 

@@ -24,8 +24,7 @@ namespace PrintSystem
     {
       // Ten units left and right with no vertical padding, at 254 dpi, which is tenths of a
       // millimetre, so 1 mm on each side.
-      PaddingInfo info = new PaddingInfo(10, 10, 0, 0, 254);
-      return info;
+      return new PaddingInfo(10, 10, 0, 0, 254);
     }
   }
 }
