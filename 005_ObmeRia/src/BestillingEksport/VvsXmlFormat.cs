@@ -158,8 +158,7 @@ namespace BestillingEksport
 	        var systemInfo = model.GetCachedObject<SystemInfo>(SystemInfoId.Create());
 	        if (systemInfo != null)
 	        {
-		        var siOrgNr = systemInfo as SystemInfo;
-		        orderHeadNode.SetAttribute("CustomerOrganisationNumber", siOrgNr.organisasjonsnr);
+		        orderHeadNode.SetAttribute("CustomerOrganisationNumber", systemInfo.organisasjonsnr);
 	        }
 			// Stikkord (garanti/utstyrsbestilling/tilbud...)
 			orderHeadNode.SetAttribute("GoodsLabel", bestilling.Stikkord);
