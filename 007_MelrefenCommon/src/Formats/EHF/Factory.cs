@@ -877,15 +877,13 @@ namespace Melrefen.Common.Formats.EHF
 
 		public static AttachmentType CreateAttachment(ExternalReferenceType externalReference)
 		{
-			AttachmentType attachmentType = CreateAttachment(null, externalReference);
-			return attachmentType;
+			return CreateAttachment(null, externalReference);
 		}
 
 		public static AttachmentType CreateAttachment(string externalReference)
 		{
 			ExternalReferenceType externalReference2 = CreateExternalReference(externalReference);
-			AttachmentType attachmentType = CreateAttachment(null, externalReference2);
-			return attachmentType;
+			return CreateAttachment(null, externalReference2);
 		}
 
 		#endregion
@@ -1903,7 +1901,6 @@ namespace Melrefen.Common.Formats.EHF
 				allowanceCharges = CreateAllowanceCharges(allowanceCharge);
 			}
 
-			ItemType    item2   = item;
 			PriceType   price2  = CreatePrice(price, unitCode);
 
 			return CreateInvoiceLine(
@@ -1916,7 +1913,7 @@ namespace Melrefen.Common.Formats.EHF
 				orderLineReference2,
 				documentRef,
 				allowanceCharges,
-				item2,
+				item,
 				price2);
 		}
 
@@ -2036,7 +2033,6 @@ namespace Melrefen.Common.Formats.EHF
 				allowanceCharges = CreateAllowanceCharges(allowanceCharge);
 			}
 
-			ItemType    item2   = item;
 			PriceType   price2  = CreatePrice(price, unitCode);
 
 			return CreateCreditNoteLine(
@@ -2049,7 +2045,7 @@ namespace Melrefen.Common.Formats.EHF
 				orderLineReference2,
 				documentRef,
 				allowanceCharges,
-				item2,
+				item,
 				price2);
 		}
 
