@@ -104,8 +104,7 @@ namespace Melrefen.Common.OrgNr {
         #region public methods
 
         public string GetAsNumerical() {
-            string result = new string(m_OrgNr.Where(char.IsDigit).ToArray());
-            return result;
+            return new string(m_OrgNr.Where(char.IsDigit).ToArray());
         }
 
         public string GetAsAlphaNumerical() {
@@ -149,15 +148,12 @@ namespace Melrefen.Common.OrgNr {
         public string GetCompactFormatted() {
             string result = string.Empty;
             if (m_Nationality == Nationality.Norwegian) {
-                string tmp = GetFormatted();
-                result = tmp.Replace(" ", "");
+                result = GetFormatted().Replace(" ", "");
             } else if (m_Nationality == Nationality.Swedish) {
-                string tmp = GetFormatted();
-                result = tmp.Replace(" ", "");
+                result = GetFormatted().Replace(" ", "");
                 result = result.Replace("-", "");
             } else if (m_Nationality == Nationality.Danish) {
-                string tmp = GetFormatted();
-                result = tmp.Replace(" ", "");
+                result = GetFormatted().Replace(" ", "");
             }
 
             return result;
@@ -353,8 +349,7 @@ namespace Melrefen.Common.OrgNr {
         private string GetPrefix() {
             char[] delimiterChars = { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9' };
             string[] prefixparts = m_OrgNr.Split(delimiterChars);
-            string prefix = prefixparts[0].Trim();
-            return prefix;
+            return prefixparts[0].Trim();
         }
 
         //https://www.brreg.no/nyheter/slik-beregner-du-kontrollsifferet/
@@ -403,8 +398,7 @@ namespace Melrefen.Common.OrgNr {
             }
             // The outer % 10 turns a sum that is a multiple of 10 into check digit 0 instead of
             // 10.
-            int result = (NumberOfDigitsInSwedish - (sumPartial % NumberOfDigitsInSwedish)) % NumberOfDigitsInSwedish;
-            return result;
+            return (NumberOfDigitsInSwedish - (sumPartial % NumberOfDigitsInSwedish)) % NumberOfDigitsInSwedish;
         }
 
         #endregion
