@@ -62,8 +62,7 @@ namespace Melrefen.Common.GLN
             {
                 sumPartial += int.Parse(gln.Substring(i, 1)) * (i % 2 == 0 ? 1 : 3);
             }
-            int result = (10 - (sumPartial % 10)) % 10;
-            return result;
+            return (10 - (sumPartial % 10)) % 10;
         }
 
         #endregion
@@ -87,14 +86,12 @@ namespace Melrefen.Common.GLN
 
         public string GetCompact()
         {
-            string result = new string(m_GLN.Where(char.IsDigit).ToArray());
-            return result;
+            return new string(m_GLN.Where(char.IsDigit).ToArray());
         }
 
         public string Get()
         {
-            string result = m_GLN;
-            return result;
+            return m_GLN;
         }
 
 
