@@ -43,8 +43,7 @@ namespace Melrefen.Common.Kassesystem
         {
             // EmplyeeId is 0, not null, until a user has been set.
             var e = new CashRegisterEvent { Type = type, EmplyeeId = m_UserId };
-            var id = await m_EventWriter.WriteAsync(e).ConfigureAwait(false);
-            return id;
+            return await m_EventWriter.WriteAsync(e).ConfigureAwait(false);
         }
 
         public int LogEvent(CashRegisterEventType type)
@@ -56,8 +55,7 @@ namespace Melrefen.Common.Kassesystem
         public async Task<int> LogEventAsync(CashRegisterEventType type, string text)
         {
             var e = new CashRegisterEvent { Type = type, Text = text, EmplyeeId = m_UserId };
-            var id = await m_EventWriter.WriteAsync(e).ConfigureAwait(false);
-            return id;
+            return await m_EventWriter.WriteAsync(e).ConfigureAwait(false);
         }
 
         public int LogEvent(CashRegisterEventType type, string text)
@@ -69,8 +67,7 @@ namespace Melrefen.Common.Kassesystem
         public async Task<int> LogEventAsync(CashRegisterEventType type, string text, int transactionId)
         {
             var e = new CashRegisterEvent { Type = type, Text = text, EmplyeeId = m_UserId, TransactionId = transactionId };
-            var id = await m_EventWriter.WriteAsync(e).ConfigureAwait(false);
-            return id;
+            return await m_EventWriter.WriteAsync(e).ConfigureAwait(false);
         }
 
         public int LogEvent(CashRegisterEventType type, string text, int transactionId)
@@ -82,8 +79,7 @@ namespace Melrefen.Common.Kassesystem
         public async Task<int> LogEventAsync(CashRegisterEventType type, string text, int transactionId, double number, double amount)
         {
             var e = new CashRegisterEvent { Type = type, Text = text, EmplyeeId = m_UserId, TransactionId = transactionId, Number = number, Amount = amount };
-            var id = await m_EventWriter.WriteAsync(e).ConfigureAwait(false);
-            return id;
+            return await m_EventWriter.WriteAsync(e).ConfigureAwait(false);
         }
 
         public int LogEvent(CashRegisterEventType type, string text, int transactionId, double number, double amount)
@@ -98,8 +94,7 @@ namespace Melrefen.Common.Kassesystem
         /// </summary>
         public async Task<int> LogEventAsync(CashRegisterEvent e)
         {
-            var id = await m_EventWriter.WriteAsync(e).ConfigureAwait(false);
-            return id;
+            return await m_EventWriter.WriteAsync(e).ConfigureAwait(false);
         }
 
         public int LogEvent(CashRegisterEvent e)
@@ -112,8 +107,7 @@ namespace Melrefen.Common.Kassesystem
             // The report entries stamp the current user themselves, because the overload they call
             // passes the event through untouched.
             var e = new CashRegisterEvent { EmplyeeId = m_UserId, ReportId = reportId, Type = CashRegisterEventType.ZReport, Text = text };
-            var id = await LogEventAsync(e).ConfigureAwait(false);
-            return id;
+            return await LogEventAsync(e).ConfigureAwait(false);
         }
 
         public int LogZReport(int reportId, string text)
@@ -125,8 +119,7 @@ namespace Melrefen.Common.Kassesystem
         public async Task<int> LogXReportAsync(int reportId, string text)
         {
             var e = new CashRegisterEvent { EmplyeeId = m_UserId, ReportId = reportId, Type = CashRegisterEventType.XReport, Text = text };
-            var id = await LogEventAsync(e).ConfigureAwait(false);
-            return id;
+            return await LogEventAsync(e).ConfigureAwait(false);
         }
 
         public int LogXReport(int reportId, string text)
