@@ -79,12 +79,12 @@ namespace SelviVio
             return _options.GetEnumerator();
         }
         /// <summary>
-        /// The cast never yields null because List&lt;T&gt;.Enumerator implements
-        /// IEnumerator&lt;T&gt;. The struct enumerator is boxed in the process.
+        /// List&lt;T&gt;.Enumerator implements IEnumerator&lt;T&gt;, so this never returns null.
+        /// The struct enumerator is boxed in the process.
         /// </summary>
         public IEnumerator<SortOption> GetEnumerator()
         {
-            return _options.GetEnumerator() as IEnumerator<SortOption>;
+            return _options.GetEnumerator();
         }
         #endregion
 
