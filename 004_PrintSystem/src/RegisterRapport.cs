@@ -376,7 +376,7 @@ namespace PrintSystem
                     m_BarCodeWidth = barCodeWdt;
                     // Adds 2 units to the requested extra width. The caller passes 0, so this cell
                     // is only added when a positive width is given.
-                    emptyCell.WidthF = (float)m_BarCodeWidth + 2;
+                    emptyCell.WidthF = m_BarCodeWidth + 2;
                     width += emptyCell.Width;
                 }
 

@@ -24,7 +24,7 @@ namespace PrintSystem
             this.rtfText = rtfText;
             richEditHelper.RtfText = rtfText;
             doc = richEditHelper.Document;
-            paragraphList = ((SubDocument)doc).Paragraphs;
+            paragraphList = doc.Paragraphs;
             // Minus one means no paragraph has been read yet, so GetNextParagraph starts at index
             // 0.
             currentParagraph = -1;
@@ -61,7 +61,7 @@ namespace PrintSystem
             if(p != null) {
                 // Cached so GetRtfTextCurrentParagraph returns it without reading the document
                 // again; it stays stale if GetParagraph alone moves the index.
-                rtfTextCurrentParagraph = ((SubDocument)doc).GetRtfText(p.Range);
+                rtfTextCurrentParagraph = doc.GetRtfText(p.Range);
                 return rtfTextCurrentParagraph;
             }
             return null; 
@@ -86,7 +86,7 @@ namespace PrintSystem
             if(p != null) {
                 // Cached like the RTF text; a later GetParagraph call moves the index but leaves
                 // this value unchanged.
-                plainTextCurrentParagraph = ((SubDocument)doc).GetText(paragraphList[pgIdx].Range);
+                plainTextCurrentParagraph = doc.GetText(paragraphList[pgIdx].Range);
                 return plainTextCurrentParagraph;
             }
             return null; 
