@@ -230,7 +230,7 @@ namespace BestillingEksport
             XmlElement orderHeadNode = this.SkrivOrderHead(orderNode);
             // Reset here so numbering restarts for this order even if the instance is reused.
             LinjeNummer = 0;
-            this.SkrivUnderPoster(orderNode,((Spesifikasjon)this.bestilling.Spesifikasjon).StartPost);
+            this.SkrivUnderPoster(orderNode,this.bestilling.Spesifikasjon.StartPost);
             // Must run after the walk, since the count is only known once all lines are written.
             this.SkrivOrderLineCount(orderHeadNode, LinjeNummer);
         }

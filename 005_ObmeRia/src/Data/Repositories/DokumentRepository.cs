@@ -333,7 +333,7 @@ namespace ObmeRia.Data.Repositories
             if (currentLevel != null)
             {
                 // A folder that has no id yet falls back to the owner as its server parent.
-                foundDokumentMappe = await CreateDokumentMappeOnServerAsync(((MelrefenObject)currentLevel).GetId() ?? dokumentOwner, dokumentMappeName);
+                foundDokumentMappe = await CreateDokumentMappeOnServerAsync(currentLevel.GetId() ?? dokumentOwner, dokumentMappeName);
                 // Adding the new folder locally lets the next path segment find it as a child
                 // without another read.
                 currentLevel.AddChild(foundDokumentMappe);

@@ -145,7 +145,7 @@ namespace ObmeRia.Data.Repositories
         {
             var q = new ReadCommandCollection();
             // The setup row is keyed by the inquiry type id with a second part of 0.
-            q.Add(new ReadCommand(TypeId.RegSetup, new ObjectIdFilter(RegSetupId.Create((short)TypeId.Henvendelse, (short)0))));
+            q.Add(new ReadCommand(TypeId.RegSetup, new ObjectIdFilter(RegSetupId.Create((short)TypeId.Henvendelse, 0))));
             return (await _dataAccess.FetchObjectsByReadCommandsAsync(q).ConfigureAwait(false)).FirstOrDefault() as SelviVio.RegSetup;
         }
 

@@ -192,10 +192,10 @@ namespace ObmeRia.Helpers.Ftp
         {
             // Async download files
             // http://msdn.microsoft.com/en-us/library/system.threading.parameterizedthreadstart.aspx
-            Thread myThread = new Thread((ThreadStart)(() =>
+            Thread myThread = new Thread(() =>
             {
                 this.Download();
-            }));
+            });
             myThread.Start();
         }
 
@@ -233,10 +233,10 @@ namespace ObmeRia.Helpers.Ftp
 
         public void UploadAsync()
         {
-            Thread myThread = new Thread((ThreadStart)(() =>
+            Thread myThread = new Thread(() =>
             {
                 this.Upload();
-            }));
+            });
             myThread.Start();
         }
     }
