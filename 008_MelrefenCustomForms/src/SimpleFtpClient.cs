@@ -434,7 +434,7 @@ namespace Melrefen.CustomForms
 
 			try
 			{
-				Stream uploadStream = (Stream)((FtpWebRequest)result.AsyncState).EndGetRequestStream(result);
+				Stream uploadStream = ((FtpWebRequest)result.AsyncState).EndGetRequestStream(result);
 				string localFilename = ftpForm.GetLocalFilename();
 
 				AddMessage(String.Format("Laster opp filen: {0}", localFilename));

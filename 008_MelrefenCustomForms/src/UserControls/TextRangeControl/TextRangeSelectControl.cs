@@ -23,7 +23,7 @@ namespace Melrefen.CustomForms.UserControls.TextRangeControl
             rangeControl1.AnimateOnDataChange = true;
             rangeControl1.RangeChanged += RangeControl1_RangeChanged;
 
-            (m_Client as RangeControlClientBase).RangeControl = rangeControl1;
+            m_Client.RangeControl = rangeControl1;
             if (m_Content != null)
                 m_Client.Content = m_Content;
         }
