@@ -395,15 +395,12 @@ namespace PrintSystem
 
         public SpesReport CreateSpesReport(ISpesDataSource dataSource, ISpesTotals totals)
         {
-            var ptr = new SpesReport(this, dataSource, totals);
-            return ptr;
+            return new SpesReport(this, dataSource, totals);
         }
 
         public ChartReport CreateChartReport()
         {
-            var ptr = new ChartReport(this, "");
-
-            return ptr;
+            return new ChartReport(this, "");
         }
 
 
@@ -521,7 +518,7 @@ namespace PrintSystem
             this.Margins.Left = (int)(margin * 10);
         }
 
-        private int GetRightpMargin_()
+        private int GetRightMargin_()
         {
             return Margins.Right;
         }
@@ -532,7 +529,7 @@ namespace PrintSystem
         /// <returns>Right margin in mm</returns>
         public double GetRightMargin()
         {
-            return GetRightpMargin_()/10.0;
+            return GetRightMargin_()/10.0;
         }
         public void SetRightMargin(double margin)
         {
