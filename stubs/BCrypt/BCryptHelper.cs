@@ -1,4 +1,4 @@
-// Stand-in for DevOne.Security.Cryptography.BCrypt (not served): the members 005's BCryptHelper calls,
+// Stand-in for DevOne.Security.Cryptography.BCrypt (not served): the members ObmeRia's BCryptHelper calls,
 // handed on to BCrypt.Net-Next.
 namespace DevOne.Security.Cryptography.BCrypt
 {

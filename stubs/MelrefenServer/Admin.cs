@@ -1,4 +1,4 @@
-// Stand-in for the Melrefen server: the admin commands of 008's MelrefenServerClient. A copy database
+// Stand-in for the Melrefen server: the admin commands of Melrefen.CustomForms' MelrefenServerClient. A copy database
 // is a copy of the data folder's objects and documents, kept in the data folder under kopidb/NAME;
 // fetched and installed as a zip file. A user's session is the copy database the user logs in with.
 using System;
