@@ -15,7 +15,7 @@ namespace PrintSystem.PrintProcess
         /// <summary>
         /// Unit factors and layout tweaks; the 0.96 factors shrink each cell to leave a margin.
         /// </summary>
-        private const double _mmTo10thInches = 0.254;
+        private const double _mmTo100thInches = 0.254;
         private const double _mmTo10thmm = 10;
         private const double _spaceForHeading = 30;
         private const double _verticalLocationHeadingAdjustment = 7;
@@ -187,8 +187,8 @@ namespace PrintSystem.PrintProcess
             {
                 // Report size in tenths of mm becomes mm, is split per cell, then divided by
                 // 0.254, giving roughly 1/100 inch per mm unit.
-                var cellVerticalSize = (Report.PageHeight / _mmTo10thmm / NumberOfImagesVertical()/_mmTo10thInches) * ( _verticalFactorAdjustment);
-                var cellHorizontalSize = ((Report.PageWidth / _mmTo10thmm / NumberOfImagesHorizontal()/_mmTo10thInches) * ( _horizontalFactorAdjustment));
+                var cellVerticalSize = (Report.PageHeight / _mmTo10thmm / NumberOfImagesVertical()/_mmTo100thInches) * ( _verticalFactorAdjustment);
+                var cellHorizontalSize = ((Report.PageWidth / _mmTo10thmm / NumberOfImagesHorizontal()/_mmTo100thInches) * ( _horizontalFactorAdjustment));
 
                 // Cells fill left to right, then downward.
                 var column = counter % NumberOfImagesHorizontal();
@@ -206,8 +206,8 @@ namespace PrintSystem.PrintProcess
 
                 var horizontalLocation = (float)(cellHorizontalSize * column);
                 var verticalLocation = (float)(cellVerticalSize * row + _spaceForHeading);
-                var width = (float)(imageInformation.ImageWidth / _mmTo10thInches);
-                var height = (float)(imageInformation.ImageHeight / _mmTo10thInches);
+                var width = (float)(imageInformation.ImageWidth / _mmTo100thInches);
+                var height = (float)(imageInformation.ImageHeight / _mmTo100thInches);
                 RectangleF imageRectangle = new RectangleF(horizontalLocation, verticalLocation, width, height);
 
                 pdfGraphics.DrawImage(imageInformation.ImageData, imageRectangle);
@@ -313,7 +313,7 @@ namespace PrintSystem.PrintProcess
         {
             // Cell height in mm, minus the heading space converted to mm; width in mm, after the
             // 0.96 margin.
-            var cellVerticalSize = (Report.PageHeight / _mmTo10thmm / NumberOfImagesVertical() * (_verticalFactorAdjustment) - _spaceForHeading * _mmTo10thInches);
+            var cellVerticalSize = (Report.PageHeight / _mmTo10thmm / NumberOfImagesVertical() * (_verticalFactorAdjustment) - _spaceForHeading * _mmTo100thInches);
             var cellHorisontalSize = (Report.PageWidth / _mmTo10thmm) * _horizontalFactorAdjustment / NumberOfImagesHorizontal();
 
             var pageFormatHeightWidthRatio = bitmap.Height / (double)bitmap.Width;
