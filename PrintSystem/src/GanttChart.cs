@@ -45,12 +45,12 @@ namespace PrintSystem {
             // from this instance owns its own series.
             reportChart.Series.AddRange(series.Values.Select(s => (Series)s.Clone()).ToArray());
             reportChart.BeforePrint += (s, e) => {
-                if (reportChart.Series.Count != 0 && reportChart.Series[0].Points.Count != 0) {
+                if (reportChart.Series.Count == 0)
+                    return;
+                if (reportChart.Series[0].Points.Count != 0) {
                     // The first point of the first series is tagged only when it exists.
                     reportChart.Series[0].Points[0].MatchingText = "seg 1";
                 }
-                if (reportChart.Series.Count == 0)
-                    return;
 
                 // The divisor is the largest point count across series; if every series is empty
                 // it is zero and the result is infinite or NaN.
