@@ -359,7 +359,7 @@ namespace SelviVio
 				numRead += n;
 			}
 			var ms = new MemoryStream(bytes);
-			var brf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+			var brf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new MelrefenTypeBinder() };
 			return brf.Deserialize(ms);
 		}
 
@@ -387,7 +387,7 @@ namespace SelviVio
 				numRead = x + n;
 			}
 			var ms = new MemoryStream(bytes);
-			var brf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+			var brf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new MelrefenTypeBinder() };
 			return brf.Deserialize(ms);
 		}
 

@@ -202,6 +202,16 @@ namespace Melrefen.Tests.SelviVioTests
         }
 
         [Fact]
+        public void Objekt_av_type_utenfor_protokollen_avvises()
+        {
+            var buffer = new MemoryStream();
+            new MelrefenStream(buffer).SendObject(new System.Collections.ArrayList { "x" });
+            buffer.Position = 0;
+
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => new MelrefenStream(buffer).GetObject());
+        }
+
+        [Fact]
         public void Serverkommandoer()
         {
             using (MelrefenTcpClient klient = Koble())
