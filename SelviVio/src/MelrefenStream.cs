@@ -132,7 +132,7 @@ namespace SelviVio
 			int size = GetInt32();
 			if (size > 0)
 			{
-				using (var file = new FileStream(filename, FileMode.CreateNew))
+				using (var file = new FileStream(filename, FileMode.Create))
 				{
 					int numRead = 0;
 					while (numRead < size)
@@ -163,7 +163,7 @@ namespace SelviVio
 			int size = await GetInt32Async().ConfigureAwait(false); 
 			if (size > 0)
 			{
-				using (var file = new FileStream(filename, FileMode.CreateNew))
+				using (var file = new FileStream(filename, FileMode.Create))
 				{
 					int numRead = 0;
 					while (numRead < size)

@@ -159,6 +159,13 @@ namespace Melrefen.Tests.SelviVioTests
                 Assert.True(klient.Ping());
                 Assert.Null(klient.DownloadDocument(999999));
                 Assert.Equal(innhold, klient.DownloadDocument(id));
+
+                // A file that is there already is overwritten, and the connection stays in step.
+                string fil = Path.GetTempFileName();
+                Assert.True(klient.DownloadDocument(((MelrefenObjectId<DokumentId>)id).Values.Id, fil));
+                Assert.True(await klient.DownloadDocumentAsync(((MelrefenObjectId<DokumentId>)id).Values.Id, fil));
+                Assert.Equal(innhold, File.ReadAllBytes(fil));
+                Assert.True(klient.Ping());
             }
         }
 
