@@ -344,6 +344,8 @@ namespace Melrefen.Tests.ObmeRiaTests
             Assert.Equal(new byte[] { 9 }, repo.GetById("ordre-1").Buffer);
             repo.Delete("ordre-1");
             Assert.Null(repo.GetById("ordre-1"));
+            // The server refuses to delete what is gone already, and the caller hears of it.
+            Assert.Throws<DataAccessException>(() => repo.Delete("ordre-1"));
         }
     }
 }

@@ -237,12 +237,14 @@ namespace ObmeRia.Data.DataAccess {
             var client = clientPool.GetClient();
             var transaction = new Transaction();
             transaction.Delete(id);
-            // The commit result is not checked, so a delete that fails on the server does not
-            // raise an error here.
+            TransactionResult res;
             try {
-                client.Commit(transaction);
+                res = client.Commit(transaction);
             } finally {
                 clientPool.FreeClient(client);
+            }
+            if(!res.Committed){
+                throw new DataAccessException(res.ErrorMessage);
             }
         }
     }
