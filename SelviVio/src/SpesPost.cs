@@ -153,6 +153,8 @@ namespace SelviVio
                     return new SpesStartpost();
                 case SpesPostType.vare:
                     return new SpesVare();
+                case SpesPostType.time:
+                    return new SpesTime();
                 case SpesPostType.avsnitt:
                     return new SpesAvsnitt();
             }

@@ -9,7 +9,7 @@ namespace SelviVio
     public abstract class SpesPostInfo
     {
         /// <summary>
-        /// Angi og bestem type post - Startpost, Vare eller Avsnitt
+        /// Angi og bestem type post - Startpost, Vare, Time eller Avsnitt
         /// </summary>
         public abstract SpesPostType PostType { get; }
 
@@ -57,6 +57,15 @@ namespace SelviVio
         public override SpesPostType PostType
         {
             get { return SpesPostType.avsnitt; }
+        }
+    }
+
+    [Serializable]
+    public class SpesTime : SpesPostInfo
+    {
+        public override SpesPostType PostType
+        {
+            get { return SpesPostType.time; }
         }
     }
 

@@ -30,6 +30,7 @@ namespace Melrefen.Tests.SelviVioTests
             Assert.Equal(75m, rør.Kalk.RabattSelvkost);
             Assert.Equal(20m, rør.Kalk.PrisPerPakke);
             Assert.Equal(100m, kran.Kalk.Beløp);
+            Assert.Equal(SpesPostType.time, spes.AddSpesPost(avsnitt, SpesPostType.time).PostType);
 
             spes.StartPost.Resummer();
             Assert.Equal(160m, avsnitt.Kalk.Beløp);
