@@ -192,8 +192,9 @@ namespace Melrefen.CustomForms
         /// <param name="message"></param>
         public void MessageFromForm(IEmailMessage message)
         {
-            // Recipients are merged into the message, not replaced: existing ones stay and
-            // duplicates by address are skipped.
+            // The To field holds every recipient the message had, so it replaces them: one taken
+            // out there is not sent to, and duplicates by address are skipped.
+            message.ToRecipients.Clear();
             foreach (EmailRecipient toRecipient in melrefenEmail1.Recipients)
             {
                 if (!message.ToRecipients.Contains(toRecipient.Email))

@@ -47,6 +47,21 @@ namespace Melrefen.Tests.CustomFormsTests
                 Assert.Contains("Subject: Tilbud", mottatt);
                 Assert.Contains("Se vedlegg", mottatt);
                 Assert.Contains("filename=tilbud.txt", mottatt);
+
+                // A recipient taken out of the To field is taken out of the message too.
+                Vindu.Kjør(() =>
+                {
+                    var skjema = new MelrefenEmailForm();
+                    skjema.ExecutingService = new EmailServiceSmtp(new SmtpSettings { Host = "127.0.0.1", Port = smtp.Port, Username = "post", Password = "hemmelig", From = "post@eksempel.no" });
+                    Vindu.Når(() => skjema.Visible, () =>
+                    {
+                        skjema.melrefenEmail1.Recipients = skjema.melrefenEmail1.Recipients.Where(r => r.Email != "kari@eksempel.no").ToList();
+                        Vindu.Finn<ToolStrip>(skjema).Items.Cast<ToolStripItem>().Single(k => k.Text == "Send").PerformClick();
+                    });
+                    sendt = skjema.Send(melding);
+                });
+                Assert.True(sendt);
+                Assert.Equal(new[] { "ola@eksempel.no" }, melding.ToRecipients);
             }
         }
 
