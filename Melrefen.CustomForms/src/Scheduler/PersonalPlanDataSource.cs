@@ -895,7 +895,8 @@ namespace Melrefen.CustomForms.Scheduler
 
         protected override void EtterLagring(Avtale avtale, bool nyAvtale)
         {
-            LagreAvtale(avtale);
+            if (!LagreAvtale(avtale))
+                return;
             if (nyAvtale)
             {
                 SetResourceId(avtale);

@@ -14,6 +14,7 @@ namespace Melrefen.Tests.CustomFormsTests.SchedulerTests
     {
         public List<Medarbeider> Medarbeidere = new List<Medarbeider>();
         public List<Avtale> Lagret = new List<Avtale>();
+        public bool LagringFeiler;
         int nesteId = 100;
 
         public Personalplan(SchedulerForm form, SchedulerVisModus visning) : base(form, Images.GetModernImageList(), visning) { }
@@ -30,6 +31,7 @@ namespace Melrefen.Tests.CustomFormsTests.SchedulerTests
 
         protected override bool LagreAvtale(Avtale avtale)
         {
+            if (LagringFeiler) return false;
             if (avtale.avtaleId == 0) avtale.avtaleId = ++nesteId;
             Lagret.RemoveAll(a => a.avtaleId == avtale.avtaleId);
             Lagret.Add(Kopi(avtale));

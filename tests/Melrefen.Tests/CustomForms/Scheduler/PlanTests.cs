@@ -85,6 +85,11 @@ namespace Melrefen.Tests.CustomFormsTests.SchedulerTests
                 form.schedulerControl.ShowEditAppointmentForm(new Appointment { Start = idag.AddHours(12), End = idag.AddHours(13), ResourceId = "M01" });
                 Assert.Contains(plan.Lagret, a => a.Beskrivelse == "Befaring" && a.MedarbeiderNummer == 1 && a.start == idag.AddHours(12));
                 Assert.Equal("M01", Avtale(form, "Befaring").ResourceId);
+                // An appointment that could not be saved does not show in the plan.
+                plan.LagringFeiler = true;
+                form.schedulerControl.ShowEditAppointmentForm(new Appointment { Start = idag.AddHours(14), End = idag.AddHours(15), ResourceId = "M01" });
+                Assert.Single(form.schedulerControl.Storage.Appointments.Items, a => a.Subject == "Befaring");
+                plan.LagringFeiler = false;
 
                 Flytt(Avtale(form, "Service"), TimeSpan.FromDays(1), "M01");
                 Assert.Equal(idag.AddDays(1).AddHours(8), plan.Lagret.Single(a => a.avtaleId == 1).start);
