@@ -34,6 +34,10 @@ namespace Melrefen.Tests.ObmeRiaTests
                 Assert.Equal("<Orders/>", File.ReadAllText(Path.Combine(rot, "ordre", "inn.xml")));
 
                 File.WriteAllText(Path.Combine(rot, "ordre", "inn.xml"), "<Ny/>");
+                // With no local folder to put it in, nothing is fetched, and that is no success.
+                p.LocalPath = Path.Combine(lokal, "mangler");
+                Assert.False(Factory.CreateClient(p).Download());
+                p.LocalPath = lokal;
                 p.DeleteFileAfterDownload = true;
                 Assert.True(Factory.CreateClient(p).Download());
                 Assert.Equal("<Ny/>", File.ReadAllText(Path.Combine(lokal, "inn.xml")));

@@ -247,7 +247,7 @@ namespace ObmeRia.Helpers.Ftp
         }
 
         /// <summary>
-        /// Returns true even when nothing matched or every download failed.
+        /// Returns true when nothing matched, and false when every download that was tried failed.
         /// </summary>
         private bool DownloadFiles(List<string> remoteFiles)
         {
@@ -267,7 +267,7 @@ namespace ObmeRia.Helpers.Ftp
                 localpath += "\\";
             }
             System.Text.RegularExpressions.Regex regex = MakeRegex(Parameters.RemoteFile);
-            int downloaded = 0;
+            int downloaded = 0, failed = 0;
             foreach (string remoteFile in remoteFiles)
             {
                 if (regex.IsMatch(remoteFile.ToLower()) && IsWithinFolder(localpath, localpath + remoteFile))
@@ -296,9 +296,13 @@ namespace ObmeRia.Helpers.Ftp
                     {
                         downloaded++;
                     }
+                    else
+                    {
+                        failed++;
+                    }
                 }
             }
-            return true;
+            return downloaded > 0 || failed == 0;
         }
 
         private bool Download(List<string> remoteFiles)
@@ -343,7 +347,7 @@ namespace ObmeRia.Helpers.Ftp
         }
 
         /// <summary>
-        /// Reports only whether the listing succeeded; the result of the download step is ignored.
+        /// Reports whether both the listing and the download step succeeded.
         /// </summary>
         public bool Download()
         {
@@ -359,7 +363,7 @@ namespace ObmeRia.Helpers.Ftp
                 response.Close();
 
                 // Download file(s)
-                Download(remoteFiles);
+                result = Download(remoteFiles);
             }
             catch (Exception)
             {
