@@ -165,6 +165,8 @@ namespace Melrefen.Tests.PrintSystemTests
             });
             Assert.True(saft.CreateGeneralEntryFile(FileType.Period2, journal, 0m, 0m, 0));
             Assert.False(saft.CreateGeneralEntryFile(FileType.Period3, journal, 0m, 0m, 0));
+            // A journal file closed on its own is left closed when the report is finished.
+            Assert.True(saft.CloseGeneralEntryFile(FileType.Period1));
 
             Assert.True(saft.FinalizeReport());
 

@@ -174,6 +174,9 @@ namespace Melrefen.Export.SAFTFinancial
         public bool CloseMaster()
         {
             var file = files[FileType.Master];
+            // A file closed already is left as it is, so FinalizeReport can follow an earlier close.
+            if (file.IsClosed)
+                return true;
             // This closes only the MasterFiles element. A section that is still open is not closed
             // here.
             file.EndElement(); //MasterFiles
@@ -208,6 +211,8 @@ namespace Melrefen.Export.SAFTFinancial
         public bool CloseGeneralEntryFile(FileType fileType)
         {
             var file = files[fileType];
+            if (file.IsClosed)
+                return true;
 
             file.EndElement(); //Journal
             file.EndElement(); //GeneralLedgerEntries

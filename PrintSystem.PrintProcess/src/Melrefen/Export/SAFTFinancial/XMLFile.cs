@@ -111,6 +111,11 @@ namespace Melrefen.Export.SAFTFinancial
         }
 
         /// <summary>
+        /// Satt når CloseFile har avsluttet filen.
+        /// </summary>
+        public bool IsClosed { get; private set; }
+
+        /// <summary>
         /// Kontrollerer at XMLen er riktig markert og frigjør filstrømmen til fil på disk.
         /// </summary>
         public void CloseFile()
@@ -120,6 +125,7 @@ namespace Melrefen.Export.SAFTFinancial
             this.Writer.Close();
 
             GetFileStream().Close();
+            IsClosed = true;
         }
 
         /// <summary>
