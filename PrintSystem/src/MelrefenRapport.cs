@@ -419,10 +419,9 @@ namespace PrintSystem
         {
             if (detailReport != null)
                 detailReport.EndPrint();
-            // This runs while m_ActiveDetailReport is still set, so the call is forwarded to the
-            // detail report and does not reset m_activeSection here.
-            this.SetActiveSection(this.Bands[DevExpress.XtraReports.UI.BandKind.Detail]);
+            // Cleared first, so the section is set here and not forwarded to the detail report.
             m_ActiveDetailReport = null;
+            this.SetActiveSection(this.Bands[DevExpress.XtraReports.UI.BandKind.Detail]);
         }
 
         /// <summary>
@@ -952,8 +951,8 @@ namespace PrintSystem
 
         /// <summary>
         /// The title and default levels get fixed padding of 0 at 100 dpi. The table is placed
-        /// below the query-info and first-page header sections plus 10 units, and this is worked
-        /// out just before printing, once those sections have their final heights.
+        /// below the forced headers, query-info and first-page header sections plus 10 units, and
+        /// this is worked out just before printing, once those sections have their final heights.
         /// </summary>
         public XRTableOfContents PrintTableOfContents(Font headerFont, Font detailFont)
         {
@@ -968,7 +967,7 @@ namespace PrintSystem
                 TableOfContents.LevelDefault.Font = detailFont;
                 TableOfContents.LevelDefault.Padding = new DevExpress.XtraPrinting.PaddingInfo(0, 0, 0, 0, 100f);
                 TableOfContents.BeforePrint += (s,e)=> {
-                    this.TableOfContents.LocationF = new System.Drawing.PointF(0F, this.QueryInfoSection.HeightF + this.HeaderFirstPageSection.HeightF + 10F);
+                    this.TableOfContents.LocationF = new System.Drawing.PointF(0F, this.ForcedHeadersSection.HeightF + this.QueryInfoSection.HeightF + this.HeaderFirstPageSection.HeightF + 10F);
                 }; 
                 TableOfContents.Name = "Innholdsfortegnelse";
                 return TableOfContents;
@@ -1187,9 +1186,9 @@ namespace PrintSystem
             foreach (XRControl xrc in parent.Controls)
             {
                 
-                // The cast will throw if a label's Tag is null or not an int. The search goes
-                // depth first and returns the first match.
-                if (xrc is XRLabel && (int)xrc.Tag == FeltId)
+                // Labels without an int Tag, such as those PrintString makes, are passed over. The
+                // search goes depth first and returns the first match.
+                if (xrc is XRLabel && xrc.Tag is int && (int)xrc.Tag == FeltId)
                 {
                     return (xrc as XRLabel);
                 }

@@ -71,6 +71,27 @@ namespace Melrefen.Tests.PrintSystemTests
         }
 
         [Fact]
+        public void Seksjon_etter_detaljrapport_merket_felt_og_innholdsfortegnelse_under_topptekstene()
+        {
+            var r = new MelrefenRapport();
+            r.AddForcedHeader("Tvungen topptekst", new ReportAppearance(font));
+            r.PrintTableOfContents(font, font);
+            r.SetActiveSection(r.Bands[BandKind.PageHeader]);
+            r.CreateDetailReport("Detalj");
+            r.PrintString(0, 0, "Detaljlinje");
+            r.EndDetailReport();
+            Assert.Same(r.Bands[BandKind.Detail], r.ActiveSection);
+
+            XRLabel merket = r.PrintString(1, 0, "Merket");
+            merket.Tag = 7;
+            r.PrintString(0, 0, "Umerket");
+            Assert.Same(merket, r.GetLabel(BandKind.Detail, 7));
+
+            r.CreateDocument();
+            Assert.True(r.TableOfContents.TopF >= r.ForcedHeadersSection.BottomF + 10);
+        }
+
+        [Fact]
         public void Registerrapport_fra_frittstående_datakilde_med_grupper_og_summer()
         {
             var kolonner = new Kolonner();
