@@ -675,12 +675,15 @@ namespace PrintSystem
                 summaryRow.SetAppearance(groupOption.FooterAppearance ?? this._DefaultGroupFooterAppearance);
 
                 XRTableCell descriptionCell = GetDescriptionCell(summaryRow);
-                descriptionCell.TextAlignment = TextAlignment.TopLeft;
-                descriptionCell.BeforePrint += (s, e) =>
-                    {
-                        var result = CreateGroupHeaderDescription(columns);
-                        descriptionCell.Text = result;
-                    };
+                if (descriptionCell != null)
+                {
+                    descriptionCell.TextAlignment = TextAlignment.TopLeft;
+                    descriptionCell.BeforePrint += (s, e) =>
+                        {
+                            var result = CreateGroupHeaderDescription(columns);
+                            descriptionCell.Text = result;
+                        };
+                }
 
 
             }
@@ -782,14 +785,17 @@ namespace PrintSystem
                 row.SetAppearance(groupOption.HeaderAppearance ?? this._DefaultGroupHeaderAppearance);
 
                 var descriptionCell = GetDescriptionCell(row);
-                descriptionCell.TextAlignment = TextAlignment.TopLeft;
                 topLevelControl = row.Table;
-                descriptionCell.BeforePrint += (s, e) =>
-                    {
-                        var result = CreateGroupHeaderDescription(columns);
-                        descriptionCell.Text = result;
-                        descriptionCell.Bookmark = result;
-                    };
+                if (descriptionCell != null)
+                {
+                    descriptionCell.TextAlignment = TextAlignment.TopLeft;
+                    descriptionCell.BeforePrint += (s, e) =>
+                        {
+                            var result = CreateGroupHeaderDescription(columns);
+                            descriptionCell.Text = result;
+                            descriptionCell.Bookmark = result;
+                        };
+                }
 
 
 
@@ -820,11 +826,14 @@ namespace PrintSystem
         {
             // Picks the first column whose ShowTotal is false, and that column's position in the
             // column list is used directly as the index into the summary row's cells. If every
-            // column shows a total, FirstOrDefault yields null and reading index throws.
+            // column shows a total, there is no description cell and null is returned.
             int descriptionIndex = RegisterDataSource.Columns.Select((c, index) => new { c, index })
                                              .Where(col => col.c.ShowTotal == false)
-                                             .FirstOrDefault()
-                                             .index;
+                                             .Select(col => col.index)
+                                             .DefaultIfEmpty(-1)
+                                             .First();
+            if (descriptionIndex < 0)
+                return null;
 
             // Summary cells are merged across runs of non-total columns, so the cell index can
             // differ from the column index. The two agree when the first non-total column comes

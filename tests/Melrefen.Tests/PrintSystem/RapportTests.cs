@@ -121,6 +121,24 @@ namespace Melrefen.Tests.PrintSystemTests
         }
 
         [Fact]
+        public void Registerrapport_med_grupper_der_alle_kolonnene_summeres()
+        {
+            var kolonner = new Kolonner();
+            kolonner.Liste.Add(Kolonner.Kolonne(1, "Timer", typeof(decimal), FieldType.Amount, true));
+            kolonner.Liste.Add(Kolonner.Kolonne(2, "Beløp", typeof(decimal), FieldType.Amount, true));
+            kolonner.GroupOptions.Add(1, GroupSummaryLocation.Both);
+            var kilde = new RegisterRapportStandaloneDataSource(kolonner);
+            kilde.AddRow(Kolonner.Rad(new BrowseDataSourceItem(), 8m, 100m));
+            kilde.AddRow(Kolonner.Rad(new BrowseDataSourceItem(), 8m, 50m));
+            var r = new MelrefenRapport();
+            var register = r.CreateRegisterRapport("Timer", kilde);
+            register.HeaderAppearance = register.ListAppearance = register.TotalsAppearance = new ReportAppearance(font);
+            r.EndDetailReport();
+
+            IRekkefølge(Assert.Single(TilPdf(r)), "Timer", "Beløp", "100.00", "50.00", "150.00");
+        }
+
+        [Fact]
         public void Tabellrapport_med_kolonnetyper()
         {
             var r = new MelrefenRapport();
