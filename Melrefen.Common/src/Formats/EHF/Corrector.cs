@@ -259,6 +259,7 @@ namespace Melrefen.Common.Formats.EHF
 				{
 					 newPriceAmountBeforeOrIncludingAllowance = newPriceAmountBeforeOrIncludingAllowance * decimal.MinusOne;
 					 quantity = quantity * decimal.MinusOne;
+					 matchingLine.InvoicedQuantity.Value = quantity;
 				}
 				// Only the first allowance or charge entry is read or rewritten. A new entry is
 				// appended only when the line has none.
@@ -346,6 +347,7 @@ namespace Melrefen.Common.Formats.EHF
 				{
 					newPriceAmountBeforeOrIncludingAllowance = newPriceAmountBeforeOrIncludingAllowance * decimal.MinusOne;
 					quantity = quantity * decimal.MinusOne;
+					matchingLine.CreditedQuantity.Value = quantity;
 				}
 
 				matchingLine.LineExtensionAmount.Value = decimal.Round(lineAmount, 2, MidpointRounding.AwayFromZero);

@@ -94,6 +94,22 @@ namespace Melrefen.Tests.CommonTests.EHF
         }
 
         [Fact]
+        public void Siste_linje_med_negativ_pris_faar_positiv_pris_og_negativt_antall()
+        {
+            InvoiceType faktura = Ehf.CreateInvoice(Ehf.CreateIDType("1002"), Ehf.CreateIssueDate(new DateTime(2024, 5, 2)),
+                Ehf.CreateDueDate(new DateTime(2024, 5, 16)), Ehf.CreateInvoiceTypeCode(), Ehf.CreateNotes(""), Ehf.CreateDocumentCurrencyCode(),
+                null, null, null, Ehf.CreateSupplierParty(Part("974760673", "Leverandør AS")), Ehf.CreateCustomerParty(Part("923609016", "Kunde AS")),
+                null, null, TomMva(), Ehf.CreateMonetaryTotal(-99m, -99m, -123.75m, 0m, -123.75m),
+                Ehf.CreateInvoiceLines(new List<InvoiceLineType> { Ehf.CreateInvoiceLine(1, Vare("Retur", 25), null, -99m, 3m, "EA", -33m) }));
+            new Corrector(faktura).CorrectLastLine("S");
+
+            InvoiceLineType linje = faktura.InvoiceLine.Single();
+            Assert.Equal(33m, linje.Price.PriceAmount.Value);
+            Assert.Equal(-3m, linje.InvoicedQuantity.Value);
+            Assert.Equal(-99m, linje.LineExtensionAmount.Value);
+        }
+
+        [Fact]
         public void Linjebelop_er_avrundet_pris_ganger_antall_med_tillegg_eller_rabatt()
         {
             // 3 x 33.33 = 99.99 against 100.00 gives a charge of 0.01; 3 x 16.67 = 50.01 against 50.00 an allowance of 0.01.
