@@ -189,6 +189,12 @@ namespace Melrefen.Tests.CustomFormsTests
                 Hendelse(boks, "OnKeyDown", new KeyEventArgs(Keys.Delete));
                 Assert.Equal("bilde.png", liste.Items.Single().Name);
                 Assert.Equal(new[] { "bilde.png" }, boks.Items.Cast<object>().Select(boks.GetItemText));
+
+                // A replaced entry shows its new file, and a cleared list shows none.
+                liste.Items[0] = new System.IO.FileInfo(Path.Combine(mappe, "tegning.dwg"));
+                Assert.Equal(new[] { "tegning.dwg" }, boks.Items.Cast<object>().Select(boks.GetItemText));
+                liste.Items.Clear();
+                Assert.Empty(boks.Items.Cast<object>());
             });
         }
 

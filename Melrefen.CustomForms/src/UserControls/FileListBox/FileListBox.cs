@@ -229,8 +229,8 @@ namespace Melrefen.CustomForms.UserControls.FileListBox
 
         /// <summary>
         /// Keeps m_ListItems index-aligned with Items, so an index in the list control is also an
-        /// index into Items. Added and deleted entries are mirrored at the same position; other
-        /// change types are not mirrored.
+        /// index into Items. Added, deleted and replaced entries are mirrored at the same position,
+        /// and a reset builds the view models again from Items.
         /// </summary>
         private void M_Items_ListChanged(object sender, ListChangedEventArgs e)
         {
@@ -267,6 +267,20 @@ namespace Melrefen.CustomForms.UserControls.FileListBox
             {
                 // For ItemDeleted, NewIndex holds the index of the removed item.
                 this.m_ListItems.RemoveAt(e.NewIndex);
+            }
+            else if (e.ListChangedType == ListChangedType.ItemChanged)
+            {
+                // A replaced entry gets a new view model, made as for an added one.
+                this.m_ListItems.RemoveAt(e.NewIndex);
+                this.M_Items_ListChanged(sender, new ListChangedEventArgs(ListChangedType.ItemAdded, e.NewIndex));
+            }
+            else if (e.ListChangedType == ListChangedType.Reset)
+            {
+                this.m_ListItems.Clear();
+                for (int i = 0; i < this.Items.Count; i++)
+                {
+                    this.M_Items_ListChanged(sender, new ListChangedEventArgs(ListChangedType.ItemAdded, i));
+                }
             }
         }
 
