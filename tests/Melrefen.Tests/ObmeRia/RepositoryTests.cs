@@ -280,6 +280,7 @@ namespace Melrefen.Tests.ObmeRiaTests
             melrefen.Lagre(new AvtaleTypeKonfig(3) { Beskrivelse = "Service" });
             var typer = RepositoryFactory.GetAvtaleTypeKonfigRepository();
             Assert.Equal("Service", (await typer.GetAvtaleTyperAsync()).Single().Beskrivelse);
+            Assert.Equal("Service", (await ((IRepository<AvtaleTypeKonfig>)typer).GetByIdAsync(3)).Beskrivelse);
         }
 
         [Fact]

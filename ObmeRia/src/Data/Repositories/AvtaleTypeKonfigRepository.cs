@@ -15,7 +15,7 @@ namespace ObmeRia.Data.Repositories
 
         protected override MelrefenObjectId CreateObjectId(object id)
         {
-            return AvtaleId.Create((int)id);
+            return AvtaleTypeId.Create((int)id);
         }
 
         public async Task<IEnumerable<AvtaleTypeKonfig>> GetAvtaleTyperAsync()
