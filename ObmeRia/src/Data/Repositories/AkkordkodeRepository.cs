@@ -29,7 +29,7 @@ namespace ObmeRia.Data.Repositories
 			}
 			if (kategoriId.HasValue)
 			{
-				filter.Add(new OperatorFilter(FeltId.akkordKodeKategoriId, FilterOperator.Contains, new FilterValue(kategoriId)));
+				filter.Add(new OperatorFilter(FeltId.akkordKodeKategoriId, FilterOperator.Equals, new FilterValue(kategoriId)));
 			}
 
 			var rc = new ReadCommand(TypeId.Akkordkode, filter)
