@@ -20,7 +20,10 @@ namespace SelviVio
 		public int GetInt32()
 		{
 			var bytes = new byte[4];
-			if (_stream.Read(bytes,0,4) == 4)
+			int got = 0, n;
+			while (got < 4 && (n = _stream.Read(bytes, got, 4 - got)) > 0)
+				got += n;
+			if (got == 4)
 			{
 				if (BitConverter.IsLittleEndian) 
 					Array.Reverse(bytes);				
@@ -32,7 +35,10 @@ namespace SelviVio
 		public async Task<int> GetInt32Async()
 		{
 			var buf = new byte[4];
-			if ((await _stream.ReadAsync(buf, 0, 4).ConfigureAwait(false)) == 4)
+			int got = 0, n;
+			while (got < 4 && (n = await _stream.ReadAsync(buf, got, 4 - got).ConfigureAwait(false)) > 0)
+				got += n;
+			if (got == 4)
 			{
 				if (BitConverter.IsLittleEndian)
 					Array.Reverse(buf);

@@ -187,6 +187,22 @@ namespace Melrefen.Tests.SelviVioTests
                     Assert.Equal(tekst, await inn.GetStringAsync());
                     Assert.Equal(1000, inn.GetMessage());
                     await sending;
+
+                    // A code whose four bytes come in two pieces.
+                    sender.NoDelay = true;
+                    byte[] kode = { 0, 0, 3, 232 };
+                    sending = Task.Run(async () =>
+                    {
+                        for (int i = 0; i < 2; i++)
+                        {
+                            sender.GetStream().Write(kode, 0, 2);
+                            await Task.Delay(200);
+                            sender.GetStream().Write(kode, 2, 2);
+                        }
+                    });
+                    Assert.Equal(1000, inn.GetMessage());
+                    Assert.Equal(1000, await inn.GetMessageAsync());
+                    await sending;
                 }
             }
             lytter.Stop();
