@@ -29,7 +29,7 @@ namespace ObmeRia.Data.Repositories
         public async Task<IEnumerable<Anlegg>> GetKundeAnelggAsync(int kundenr, int? pageNumber, int? pageSize)
         {
             var rc = new ReadCommand(TypeId.Anlegg, new OperatorFilter(FeltId.anleggKundeNr,
-                FilterOperator.Contains, new FilterValue(kundenr)))
+                FilterOperator.Equals, new FilterValue(kundenr)))
             {
                 Pagination = (pageNumber.HasValue && pageSize.HasValue)?new Pagination(pageNumber, pageSize):null,
             };

@@ -24,7 +24,7 @@ namespace ObmeRia.Data.Repositories
         {
             var filter = new AndGroup();
             filter.Add(new OperatorFilter(FeltId.avtaleMedarbeidernr,
-                FilterOperator.Contains, new FilterValue(employeeNumber)));
+                FilterOperator.Equals, new FilterValue(employeeNumber)));
             if (fromDate != null)
                 filter.Add(new OperatorFilter(FeltId.avtaleDate,
                     FilterOperator.GreaterThan, new FilterValue(fromDate)));
